@@ -1,0 +1,11 @@
+namespace ObriVex.Core
+{
+	/// <summary>
+	/// Build flavour, read through IConfigurationService.BuildConfig.
+	/// </summary>
+	public enum AppBuildConfig
+	{
+		Develop,
+		Release
+	}
+}

@@ -1,0 +1,212 @@
+using MvvmCross.Core.ViewModels;
+using QuasaDex.Resources.Core;
+using System;
+using System.Linq.Expressions;
+using System.Runtime.CompilerServices;
+
+namespace ObriVex.Core
+{
+    /// <summary>
+    /// Shows the active digital and plastic loyalty cards and routes to adding or replacing a
+    /// plastic card.
+    /// </summary>
+    public class CardManagementViewModel : LUViewModel
+    {
+        private readonly ILoyalityCardDataService _loyalityCardDataService;
+        private readonly IExceptionReportingService _exceptionReportingService;
+        private bool _hasPlasticCard;
+        private string _digitalCardNumber;
+        private string _plasticCardNumber;
+
+        public CardManagementViewModel(ILoyalityCardDataService loyalityCardDataService, IExceptionReportingService exceptionReportingService)
+        {
+            _loyalityCardDataService = loyalityCardDataService;
+            _exceptionReportingService = exceptionReportingService;
+        }
+
+        public bool HasPlasticCard
+        {
+            get
+            {
+                return _hasPlasticCard;
+            }
+            set
+            {
+                _hasPlasticCard = value;
+                RaisePropertyChanged("HasPlasticCard");
+                // Footer and plastic-card title both derive from HasPlasticCard, so both are
+                // re-announced.
+                RaisePropertyChanged<string>(Expression.Lambda<Func<string>>(Expression.Property(Expression.Constant(this, typeof(CardManagementViewModel)), typeof(CardManagementViewModel).GetMethod("get_FooterDisplayString", new Type[0])), new ParameterExpression[0]));
+                RaisePropertyChanged<string>(Expression.Lambda<Func<string>>(Expression.Property(Expression.Constant(this, typeof(CardManagementViewModel)), typeof(CardManagementViewModel).GetMethod("get_PlasticCardTitleDisplayString", new Type[0])), new ParameterExpression[0]));
+            }
+        }
+
+        public string PlasticCardTitleDisplayString
+        {
+            get
+            {
+                if (HasPlasticCard)
+                {
+                    return NMResources.GetString("CardManagementViewPlasticCardTitleLabelText");
+                }
+                return NMResources.GetString("CardManagementViewPlasticCardTitleLabelTextStarred");
+            }
+        }
+
+        public string DigitalCardDisplayString
+        {
+            get
+            {
+                // The label is concatenated directly, so a null number shows the label alone.
+                return NMResources.GetString("CardManagementViewDigitalCardNumberLabelText") + DigitalCardNumber;
+            }
+        }
+
+
+        public string DigitalCardNumber
+        {
+            get
+            {
+                return _digitalCardNumber;
+            }
+            set
+            {
+                _digitalCardNumber = value;
+                RaisePropertyChanged("DigitalCardNumber");
+                RaisePropertyChanged<string>(Expression.Lambda<Func<string>>(Expression.Property(Expression.Constant(this, typeof(CardManagementViewModel)), typeof(CardManagementViewModel).GetMethod("get_DigitalCardDisplayString", new Type[0])), new ParameterExpression[0]));
+            }
+        }
+
+        public string PlasticCardDisplayString
+        {
+            get
+            {
+                return NMResources.GetString("CardManagementViewPlasticCardNumberLabelText") + PlasticCardNumber;
+            }
+        }
+
+
+        public string PlasticCardNumber
+        {
+            get
+            {
+                return _plasticCardNumber;
+            }
+            set
+            {
+                _plasticCardNumber = value;
+                RaisePropertyChanged("PlasticCardNumber");
+                RaisePropertyChanged<string>(Expression.Lambda<Func<string>>(Expression.Property(Expression.Constant(this, typeof(CardManagementViewModel)), typeof(CardManagementViewModel).GetMethod("get_PlasticCardDisplayString", new Type[0])), new ParameterExpression[0]));
+            }
+        }
+
+        public string FooterDisplayString
+        {
+            get
+            {
+                if (HasPlasticCard)
+                {
+                    return NMResources.GetString("CardManagementView2FooterLabelText");
+                }
+                return NMResources.GetString("CardManagementView1FooterLabelText");
+            }
+        }
+
+        public IMvxCommand AddCardCommand
+        {
+            get
+            {
+                return new MvxCommand(() =>
+                {
+                    // Passes the current flag so the next screen knows whether a plastic card
+                    // already exists.
+                    ShowViewModel<NewCardViewModel>(new { hasPlasticCard = HasPlasticCard }, null, null);
+                });
+            }
+        }
+
+        public IMvxCommand ReplaceCardCommand
+        {
+            get
+            {
+                return new MvxCommand(OnReplaceCardClicked);
+            }
+        }
+
+        private void OnReplaceCardClicked()
+        {
+            ShowViewModel<ReplaceCardConfirmationViewModel>(null, null, null);
+        }
+
+        public IMvxCommand AddOrReplaceCardCommand
+        {
+            get
+            {
+                // With a plastic card this replaces it, otherwise it adds one; exactly one command
+                // runs.
+                return new MvxCommand(() =>
+                {
+                    if (HasPlasticCard)
+                    {
+                        ReplaceCardCommand.Execute();
+                        return;
+                    }
+                    AddCardCommand.Execute();
+                });
+            }
+        }
+
+        public IMvxCommand CloseCommand
+        {
+            get
+            {
+                return new MvxCommand(() =>
+                {
+                    Close(this);
+                });
+            }
+        }
+
+        public override void Start()
+        {
+            base.Start();
+        }
+
+        /// <summary>
+        /// async void because it overrides a void lifecycle method; exceptions from All() are not
+        /// caught here and the card list is reloaded each time the view appears.
+        /// </summary>
+        public override async void OnViewModelWillAppear()
+        {
+            base.OnViewModelWillAppear();
+            System.Collections.Generic.IEnumerable<LoyalityCard> cards = await _loyalityCardDataService.All();
+            // With a null card list nothing changes and any previously shown numbers stay on
+            // screen.
+            if (cards != null)
+            {
+                LoyalityCard digitalCard = LoyalityCardsExtensionMethods.GetActiveCard(cards, true);
+                // A missing digital card leaves DigitalCardNumber at its previous value rather
+                // than clearing it.
+                if (digitalCard != null)
+                {
+                    DigitalCardNumber = digitalCard.UniqueName;
+                }
+				// The second argument selects digital (true) or plastic (false) cards.
+				LoyalityCard platicCard = LoyalityCardsExtensionMethods.GetActiveCard(cards, false);
+				if (platicCard != null)
+				{
+					PlasticCardNumber = platicCard.UniqueName;
+					HasPlasticCard = true;
+				}
+				else
+				{
+					// PlasticCardNumber is not cleared here, so an earlier number stays stored
+					// even though the flag is now false.
+					HasPlasticCard = false;
+				}
+            }
+        }
+
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace ObriVex.Core
+{
+	public interface ICustomerDataService
+	{
+		Customer Customer { get; set; }
+	}
+}

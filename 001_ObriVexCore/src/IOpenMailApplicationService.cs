@@ -1,0 +1,10 @@
+namespace ObriVex.Core
+{
+	public interface IOpenMailApplicationService
+	{
+		/// <summary>
+		/// Opens the device mail app.
+		/// </summary>
+		void OpenMailApplication();
+	}
+}

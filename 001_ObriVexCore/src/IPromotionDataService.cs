@@ -1,0 +1,10 @@
+namespace ObriVex.Core
+{
+	public interface IPromotionDataService
+	{
+		/// <summary>
+		/// Cached image set by IPromotionProcessService.
+		/// </summary>
+		ImageResource PromotionImage { get; set; }
+	}
+}

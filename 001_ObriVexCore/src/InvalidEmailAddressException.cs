@@ -1,0 +1,30 @@
+using QuasaDex.Resources.Core;
+namespace ObriVex.Core
+{
+	public class InvalidEmailAddressException : LUReportableException
+	{
+		public InvalidEmailAddressException(string message) : base(message)
+		{}
+        
+        /// <summary>
+        /// The alert text is fixed, and the offending input appears only in DebugMessage.
+        /// </summary>
+        public override string AlertMessage
+        {
+            get
+            {
+				var titleMessage = NMResources.GetString("InvalidEmailAddressExceptionTitleMessage");
+	            return titleMessage;
+            }
+        }
+        
+		public override string DebugMessage
+        {
+            get
+            {
+				var debugMessage = NMResources.GetString("InvalidEmailAddressExceptionTitleDebugMessage");
+				return string.Format(debugMessage, Message);
+            }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using MvvmCross.Core.ViewModels;
+
+namespace ObriVex.Core
+{
+    /// <summary>
+    /// Asks the presenter to pop back to the root screen. Animated says whether that transition is
+    /// animated.
+    /// </summary>
+    public class PopToRootPresentationHint: MvxPresentationHint
+    {
+        public PopToRootPresentationHint(bool animated)
+        {
+            Animated = animated;
+        }
+
+        public bool Animated { get; private set; }
+    }
+}

@@ -1,0 +1,14 @@
+using MvvmCross.Plugins.Messenger;
+
+namespace ObriVex.Core
+{
+    /// <summary>
+    /// Message carrying only its sender, asking for the promotion image to be refreshed.
+    /// </summary>
+    public class RefreshPromotionImageMessage : MvxMessage
+    {
+        public RefreshPromotionImageMessage(object sender) : base(sender)
+        {
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using MvvmCross.Core.ViewModels;
+using QuasaDex.Misc.Core.Device;
+using MvvmCross.Plugins.Messenger;
+using MvvmCross.Plugins.File;
+using MvvmCross.Platform;
+using QuasaDex.Resources.Core;
+
+
+namespace ObriVex.Core
+{
+	/// <summary>
+	/// Base for outage screens; subclasses supply the Description text.
+	/// </summary>
+	public abstract class ServiceNotAvailableViewModel : AbstractCustomerInfoViewModel
+	{
+		private readonly ILoyalityCardDataService _loyalityCardDataService;
+
+		private readonly ICampainService _campainService;
+
+		private string _digitalCardNumber;
+
+		public abstract string Description { get; }
+
+		public ServiceNotAvailableViewModel (IExceptionReportingService exceptionReportingService,
+                                             ICustomerProcessService customerProcessService,
+                                             ILoyalityCardDataService loyalityCardDataService,
+		                                     ICampainService campainService) : base(exceptionReportingService, customerProcessService)
+		{
+			_loyalityCardDataService = loyalityCardDataService;
+			_campainService = campainService;
+		}
+
+	}
+}

@@ -1,0 +1,11 @@
+namespace ObriVex.Core
+{
+	/// <summary>
+	/// Controls how a detail is shown.
+	/// </summary>
+	public enum SuperSummerDetailType
+	{
+		Normal,
+		Highlighted
+	}
+}

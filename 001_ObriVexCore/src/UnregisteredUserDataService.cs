@@ -1,0 +1,29 @@
+using QuasaDex.Misc.Core;
+using QuasaDex.Misc.Core.Device;
+
+namespace ObriVex.Core
+{
+	/// <summary>
+	/// An in-memory holder only; Clear sets the account to null and nothing is persisted.
+	/// </summary>
+	public class UnregisteredUserDataService : IUnregisteredUserDataService
+	{
+		private UnregisteredUserAccount _unregisteredUserDataService;
+		public UnregisteredUserAccount UnregisteredUserAccount
+		{
+			get
+			{
+				return _unregisteredUserDataService;
+			}
+			set
+			{
+				_unregisteredUserDataService = value;
+			}
+		}
+
+		public void Clear()
+		{
+			_unregisteredUserDataService = null;
+		}
+	}
+}

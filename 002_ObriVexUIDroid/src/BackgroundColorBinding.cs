@@ -1,0 +1,34 @@
+using Android.Views;
+using MvvmCross.Binding.Droid.Target;
+using System;
+using Android.Graphics;
+
+namespace ObriVex.UI.Droid
+{
+    /// <summary>
+    /// Sets a view's background colour from a bound Color.
+    /// </summary>
+    public class BackgroundColorBinding : MvxAndroidTargetBinding
+    {
+        public BackgroundColorBinding(View view) : base(view)
+        {
+
+        }
+
+        protected override void SetValueImpl(object target, object value)
+        {
+            var view = (View)target;
+            if (view == null)
+            {
+                return;
+            }
+            // A value that is not a Color, or null, throws at this cast.
+            view.SetBackgroundColor((Color)value);
+        }
+
+        public override Type TargetType
+        {
+            get { return typeof(int);}
+        }
+    }
+}

@@ -1,0 +1,322 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Android.OS;
+using Android.Support.V4.App;
+using QuasaDex.Misc.Core.CoreAbstractions;
+using MvvmCross.Platform;
+
+namespace QuasaDex.MvvmCross.Droid
+{
+    public enum NMNavigationStackMode
+    {
+        /// <summary>
+        /// Hidden fragments are also detached, so their views are destroyed while the fragments
+        /// stay in the manager.
+        /// </summary>
+        AttachDetach,
+        /// <summary>
+        /// Hidden fragments keep their views; they are only hidden and shown.
+        /// </summary>
+        ShowHide
+    }
+
+    /// <summary>
+    /// Tracks the fragments of one container as a stack of tags, top tag being the visible
+    /// fragment; the fragment manager holds the fragments themselves.
+    /// </summary>
+    public class NMNavigationStack
+    {
+        private const bool EnableFragmentTransitions = true;
+        private const string NavigationStackList = "NavigationStackList";
+        private readonly FragmentManager _fragmentManager;
+        private readonly int _containerResourceId;
+        private readonly NMNavigationStackMode _mode;
+
+        private string SavedStateBundleKey
+        {
+            // Includes the container id so several stacks in one activity can save into the same
+            // bundle without overwriting each other, e.g. "NavigationStackList_2131230720".
+            get { return $"{NavigationStackList}_{_containerResourceId}"; }
+        }
+
+        private Stack<string> _fragmentStack = new Stack<string>();
+        private Fragment _mostRecentlyAddedFragment;
+
+        public NMNavigationStack(FragmentManager fragmentManager, int containerResourceId, NMNavigationStackMode mode = NMNavigationStackMode.AttachDetach)
+        {
+            _fragmentManager = fragmentManager;
+            _containerResourceId = containerResourceId;
+            _mode = mode;
+        }
+
+        public Fragment RootFragment
+        {
+            get
+            {
+                // With one entry the root is the current fragment, which can also fall back to the
+                // not-yet-committed fragment.
+                if (Count == 1)
+                {
+                    return CurrentFragment;
+                }
+                else if (Count > 1)
+                {
+                    // ElementAt(0) on a Stack enumerates from the top, so this returns the most
+                    // recently pushed tag, not the bottom one.
+                    return _fragmentManager.FindFragmentByTag(_fragmentStack.ElementAt(0));
+                }
+                else
+                {
+                    Mvx.Error("Fragment stack is empty");
+                    return null;
+                }
+            }
+        }
+        public Fragment CurrentFragment
+        {
+            get
+            {
+                if (Count > 0)
+                {
+                    var fragment =  _fragmentManager.FindFragmentByTag(_fragmentStack.Peek());
+                    // A fragment added in a transaction that has not been executed yet is not
+                    // found by tag, so the last pushed instance is returned instead.
+                    return fragment ?? _mostRecentlyAddedFragment;
+                }
+                else
+                {
+                    Mvx.Error("Fragment stack is empty");
+                    return null;
+                }
+            }
+        }
+
+        public bool CanPopFragment
+        {
+            get { return Count > 0; }
+        }
+
+        public bool CanPopFragmentKeepingRootFragment
+        {
+            get { return Count > 1; }
+        }
+
+        public int Count
+        {
+            get { return _fragmentStack.Count; }
+        }
+
+        public event EventHandler NavigationStackChanged;
+
+        public void PushFragment(Fragment fragment, FragmentTransaction tx = null, bool animated = true, string tag = null)
+        {
+            // When the caller supplies a transaction, the caller commits it; this method only
+            // commits transactions it began itself.
+            var commitTransaction = false;
+            if (tx == null)
+            {
+                tx = _fragmentManager.BeginTransaction();
+                commitTransaction = true;
+            }
+
+            if(tag == null)
+                tag = Guid.NewGuid().ToString();
+
+            if(animated)
+                tx.SetTransition(FragmentTransaction.TransitFragmentOpen);
+
+            if (Count > 0)
+            {
+                var currentFragment = _fragmentManager.FindFragmentByTag(_fragmentStack.Peek());
+                if (currentFragment != null)
+                    HideAndDetachFragment(currentFragment, tx);
+            }
+
+            tx.Add(_containerResourceId, fragment, tag);
+
+            _fragmentStack.Push(tag);
+            _mostRecentlyAddedFragment = fragment;
+
+            if(commitTransaction)
+                tx.Commit();
+
+            // Raised immediately, before a caller-supplied or committed transaction has actually
+            // run.
+            NotifyOnNavigationStackChanged();
+        }
+
+        public void PopFragment(FragmentTransaction tx = null, bool animated = true)
+        {
+            if (Count > 0)
+            {
+                var commitTransaction = false;
+                if (tx == null)
+                {
+                    tx = _fragmentManager.BeginTransaction();
+                    commitTransaction = true;
+                }
+
+                // Cleared because it may refer to the fragment being popped, which must no longer
+                // serve as the CurrentFragment fallback.
+                _mostRecentlyAddedFragment = null;
+
+                var fragmentTag = _fragmentStack.Pop();
+                var fragment = _fragmentManager.FindFragmentByTag(fragmentTag);
+
+                if(animated)
+                    tx.SetTransition(FragmentTransaction.TransitFragmentClose);
+
+                if (fragment != null)
+                    tx.Remove(fragment);
+
+                if (Count > 0)
+                {
+                    var fragmentBelow = _fragmentManager.FindFragmentByTag(_fragmentStack.Peek());
+                    if (fragmentBelow != null)
+                        AttachAndShowFragment(fragmentBelow, tx);
+                }
+
+                if(commitTransaction)
+                    tx.Commit();
+
+                NotifyOnNavigationStackChanged();
+            }
+            else
+            {
+                // Popping an empty stack only reports an error; it does not throw or change state.
+                Mvx.Error("Cannot pop fragment from stack. Count={0}", Count);
+            }
+        }
+
+        public void PopToRootFragment(FragmentTransaction tx = null, bool animated = true)
+        {
+            var commitTransaction = false;
+            if (tx == null)
+            {
+                tx = _fragmentManager.BeginTransaction();
+                commitTransaction = true;
+            }
+
+            // Removes every entry except the bottom one; with zero or one entries nothing is
+            // removed but the change event still fires.
+            while (Count > 1)
+            {
+                _mostRecentlyAddedFragment = null;
+
+                var fragmentTag = _fragmentStack.Pop();
+                var fragment = _fragmentManager.FindFragmentByTag(fragmentTag);
+
+                if(animated)
+                    tx.SetTransition(FragmentTransaction.TransitFragmentClose);
+
+                if (fragment != null)
+                    tx.Remove(fragment);
+            }
+
+            if (Count > 0)
+            {
+                var fragmentBelow = _fragmentManager.FindFragmentByTag(_fragmentStack.Peek());
+                if (fragmentBelow != null)
+                    AttachAndShowFragment(fragmentBelow, tx);
+            }
+
+            if(commitTransaction)
+                tx.Commit();
+
+            NotifyOnNavigationStackChanged();
+        }
+
+        /// <summary>
+        /// Removes every stacked fragment and leaves the given fragment as the sole entry; the
+        /// caller must commit the transaction.
+        /// </summary>
+        public void ReplaceWithRootFragment(FragmentTransaction tx, Fragment fragment)
+        {
+            foreach (var fragmentTag in _fragmentStack)
+            {
+                var currentFragment = _fragmentManager.FindFragmentByTag(fragmentTag);
+                if (currentFragment != null)
+                    tx.Remove(currentFragment);
+            }
+
+            var tag = Guid.NewGuid().ToString();
+            tx.Add(_containerResourceId, fragment, tag);
+
+            _fragmentStack.Clear();
+            _fragmentStack.Push(tag);
+            _mostRecentlyAddedFragment = fragment;
+
+            NotifyOnNavigationStackChanged();
+        }
+
+        /// <summary>
+        /// Empties the stack; the removals only take effect when the caller commits the
+        /// transaction.
+        /// </summary>
+        public void Clear(FragmentTransaction tx)
+        {
+            foreach (var fragmentTag in _fragmentStack)
+            {
+                var currentFragment = _fragmentManager.FindFragmentByTag(fragmentTag);
+                if (currentFragment != null)
+                    tx.Remove(currentFragment);
+            }
+
+            _fragmentStack.Clear();
+            _mostRecentlyAddedFragment = null;
+
+            NotifyOnNavigationStackChanged();
+        }
+
+        public void OnSaveInstanceState(Bundle outBundle)
+        {
+            // Stack enumerates top first, so the list is saved top to bottom.
+            outBundle.PutStringArrayList(SavedStateBundleKey, new List<string>(_fragmentStack));
+        }
+
+        public void OnRestoreSavedInstanceState(Bundle bundle)
+        {
+            var navigationStackTagList = bundle.GetStringArrayList(SavedStateBundleKey);
+            // Reversing the saved top-first list before building the Stack puts the original top
+            // back on top; without it the order would be inverted.
+            _fragmentStack = new Stack<string>(navigationStackTagList.Reverse());
+
+            // After restore only the top fragment is shown and all others hidden, independent of
+            // the mode.
+            var tx = _fragmentManager.BeginTransaction();
+
+            foreach (var fragmentTag in _fragmentStack)
+            {
+                var fragment = _fragmentManager.FindFragmentByTag(fragmentTag);
+                if (fragment != null)
+                {
+                    if(fragment != CurrentFragment)
+                        tx.Hide(fragment);
+                    else
+                        tx.Show(fragment);
+                }
+            }
+
+            tx.Commit();
+        }
+
+        private void AttachAndShowFragment(Fragment fragment, FragmentTransaction tx)
+        {
+            if (_mode == NMNavigationStackMode.AttachDetach) tx.Attach(fragment);
+
+            tx.Show(fragment);
+        }
+
+        private void HideAndDetachFragment(Fragment fragment, FragmentTransaction tx)
+        {
+            tx.Hide(fragment);
+            if (_mode == NMNavigationStackMode.AttachDetach) tx.Detach(fragment);
+        }
+
+        private void NotifyOnNavigationStackChanged()
+        {
+            NavigationStackChanged?.Invoke(this, EventArgs.Empty);
+        }
+    }
+}
