@@ -1,0 +1,12 @@
+using MvvmCross.Plugins.Messenger;
+
+namespace QuasaDex.MvvmCross.Core
+{
+    public class NMAppFinishedLaunchingMessage : MvxMessage
+    {
+        public NMAppFinishedLaunchingMessage(object sender)
+            : base(sender)
+        {
+        }
+    }
+}

@@ -1,0 +1,27 @@
+// Stand-in for MvvmCross.Platform.Converters.IMvxValueConverter / MvxValueConverter<TFrom,TTo>: typed value converters for bindings
+using System;
+using System.Globalization;
+
+namespace MvvmCross.Platform.Converters
+{
+    public interface IMvxValueConverter
+    {
+        object Convert(object value, Type targetType, object parameter, CultureInfo culture);
+        object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture);
+    }
+
+    public abstract class MvxValueConverter<TFrom, TTo> : IMvxValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+            => Convert(value is TFrom from ? from : default(TFrom), targetType, parameter, culture);
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+            => ConvertBack(value is TTo to ? to : default(TTo), targetType, parameter, culture);
+
+        protected virtual TTo Convert(TFrom value, Type targetType, object parameter, CultureInfo culture)
+            => throw new NotImplementedException();
+
+        protected virtual TFrom ConvertBack(TTo value, Type targetType, object parameter, CultureInfo culture)
+            => throw new NotImplementedException();
+    }
+}
