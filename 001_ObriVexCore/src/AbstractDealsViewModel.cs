@@ -138,7 +138,7 @@ namespace ObriVex.Core {
         });
 
         public IMvxCommand InfoCommand => new MvxCommand(() => {
-           ShowViewModel<HelpViewModel>(new { comingFromRegistration = false });
+           ShowViewModel<HelpViewModel>(new { isDealInfo = false });
         });
 
         public IMvxCommand SettingsCommand => new MvxCommand(() => {

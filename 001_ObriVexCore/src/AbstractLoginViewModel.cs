@@ -114,18 +114,18 @@ namespace ObriVex.Core
 				{
 					var deviceService = Mvx.Resolve <INMDeviceInfoService>();
 
-					if(deviceService.Platform == NMPlatform.Android)
+					if(deviceService.Platform == NMPlatform.Droid)
 					{
 						ShowViewModel <PasswordResetEmailViewModel>(new
 						{
-							prefilledEmail = Email
+							email = Email
 						});
 					}
 					else
 					{
 						ShowViewModel <PasswordResetRequestHostViewModel>(new
 						{
-							prefilledEmail = Email
+							email = Email
 						});
 					}
 				});
@@ -159,7 +159,7 @@ namespace ObriVex.Core
 
 					ShowViewModel <FaqViewModel>(new
 					{
-						faqUrl = faqUrl
+						url = faqUrl
 					});
 				});
 			}

@@ -42,7 +42,7 @@ namespace ObriVex.Core
                     result = Points.ToString();
                 }
 
-                if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Android)
+                if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Droid)
                 {
                     result += "Ms";
                 }

@@ -5,7 +5,6 @@ using System.Collections.ObjectModel;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
 using QuasaDex.Misc.Core;
-using QuasaDex.Misc.Core.AppLifecycle;
 using QuasaDex.Misc.Core.Device;
 using QuasaDex.Network.Core;
 using QuasaDex.Resources.Core;
@@ -135,7 +134,7 @@ namespace ObriVex.Core
                 // On Android the expiry text goes into Details and the Date is the default
                 // DateTime, so the expiry date shows only in the text. Elsewhere the row shows the
                 // local expiry date and has no details.
-                if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Android)
+                if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Droid)
                 {
                     expiredPointItem.Details = details;
                     expiredPointItem.Date = new DateTime();

@@ -56,11 +56,11 @@ namespace ObriVex.Core
           // Set before navigating so the popup appears only once, even if navigation is
           // interrupted.
           PushNotificationsPopupShown = true;
-          ShowViewModel<PushNotificationMotivationViewModel>(new { childViewModelType = DealsHostViewModel.ChildViewModelType.Coupons });
+          ShowViewModel<PushNotificationMotivationViewModel>(new { selectedChildViewModelType = DealsHostViewModel.ChildViewModelType.Coupons });
         }
         else
         {
-          ShowViewModel<DealsHostViewModel>(new { childViewModelType = DealsHostViewModel.ChildViewModelType.Coupons });
+          ShowViewModel<DealsHostViewModel>(new { selectedChildViewModelType = DealsHostViewModel.ChildViewModelType.Coupons });
         }
       }
       else
@@ -104,7 +104,7 @@ namespace ObriVex.Core
       get
       {
         // Only Android gets the plain key. Every other platform falls back to the iOS text.
-        if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Android)
+        if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Droid)
         {
           return NMResources.GetString("AdventsCalendarViewModelInfoButtonTitle");
         }

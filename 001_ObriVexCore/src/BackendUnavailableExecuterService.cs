@@ -45,7 +45,7 @@ namespace ObriVex.Core
     {
       // On Android the screen is suppressed during the app-unavailable or new-app campaign
       // periods. On other platforms it is always shown.
-      if (_deviceInfoService.Platform == NMPlatform.Android)
+      if (_deviceInfoService.Platform == NMPlatform.Droid)
       {
         if (!_campainService.IsAppUnavailableTime() && !_campainService.IsNewAppTime())
         {

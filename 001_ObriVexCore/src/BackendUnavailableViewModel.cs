@@ -38,7 +38,7 @@ namespace ObriVex.Core
 			_appWillEnterForegroundToken = _messenger.Subscribe<NMAppWillEnterForegroundMessage>(OnAppWillEnterForeground);
 		}
 
-        public bool IsNewAppTime
+        public override bool IsNewAppTime
         {
             get 
             { 

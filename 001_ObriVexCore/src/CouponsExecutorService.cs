@@ -41,13 +41,13 @@ namespace ObriVex.Core
 		/// </summary>
 		public Task ExecuteDeepLink(NMDeepLink deepLink, string host, IList<string> pathComponents)
 		{
-			if (_deviceInfoService.Platform == QuasaDex.Misc.Core.NMPlatform.Android)
+			if (_deviceInfoService.Platform == QuasaDex.Misc.Core.NMPlatform.Droid)
 			{
 				ShowViewModel<HomeRootViewModel>();
-				ShowViewModel<DealsHostViewModel>(new { childViewModelType = DealsHostViewModel.ChildViewModelType.Coupons });
+				ShowViewModel<DealsHostViewModel>(new { selectedChildViewModelType = DealsHostViewModel.ChildViewModelType.Coupons });
 			} else
 			{
-				ShowViewModel<HomeRootViewModel>(new { deepLinkTarget = DeepLinkConstants.DeeplinkTarget.Coupons }); 
+				ShowViewModel<HomeRootViewModel>(new { deeplinkTarget = DeepLinkConstants.DeeplinkTarget.Coupons }); 
 			}
 			return Task.FromResult(true);
 		}

@@ -53,14 +53,14 @@ namespace ObriVex.Core
             base.Start();
 
             // The flag is set before navigating, so a later Start does not open the prompt again.
-            if (_deviceInfoService.Platform == NMPlatform.Android && !PushNotificationsPopupShown)
+            if (_deviceInfoService.Platform == NMPlatform.Droid && !PushNotificationsPopupShown)
             {
                 PushNotificationsPopupShown = true;
 
-                // The Coupons enum value is passed under the parameter name "token".
+                // The Coupons enum value is passed under the parameter name "selectedChildViewModelType".
                 ShowViewModel<PushNotificationMotivationViewModel>(new
                 {
-                    token = DealsHostViewModel.ChildViewModelType.Coupons,
+                    selectedChildViewModelType = DealsHostViewModel.ChildViewModelType.Coupons,
                     notificationSettingsRequested = true
                 });
             }

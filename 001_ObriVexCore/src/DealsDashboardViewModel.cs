@@ -154,7 +154,7 @@ namespace ObriVex.Core
 			// The overlays are shown from Start only on Android. OnViewModelWillAppear shows them
 			// on every platform, so on Android they may be requested twice. The preference flags
 			// checked in the overlay methods are not set here.
-			if (_deviceInfoService.Platform == NMPlatform.Android)
+			if (_deviceInfoService.Platform == NMPlatform.Droid)
 			{
 				ShowSchirmespannenOverlayIfNecessary();
 				ShowGlobalAppOverlayIfNecessary();
@@ -357,9 +357,9 @@ namespace ObriVex.Core
 
                     // On Android, rewards open inside DealsHostViewModel with the Rewards child.
                     // On other platforms the standalone RewardsViewModel opens.
-                    if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Android)
+                    if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Droid)
                     {
-                        ShowViewModel<DealsHostViewModel>(new { childViewModelType = DealsHostViewModel.ChildViewModelType.Rewards });
+                        ShowViewModel<DealsHostViewModel>(new { selectedChildViewModelType = DealsHostViewModel.ChildViewModelType.Rewards });
                     }
                     else
                     {
@@ -377,7 +377,7 @@ namespace ObriVex.Core
                 {
                     if (_isLoading) return;
 
-                    if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Android)
+                    if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Droid)
                     {
                         // On Android the first coupon tap shows the push-motivation screen once
                         // and marks it as shown before navigating. Later taps go straight to the
@@ -388,11 +388,11 @@ namespace ObriVex.Core
                         {
 							PushNotificationsPopupShown = true;
 
-                            ShowViewModel<PushNotificationMotivationViewModel>(new { childViewModelType = DealsHostViewModel.ChildViewModelType.Coupons });
+                            ShowViewModel<PushNotificationMotivationViewModel>(new { selectedChildViewModelType = DealsHostViewModel.ChildViewModelType.Coupons });
                         }
                         else
                         {
-                            ShowViewModel<DealsHostViewModel>(new { childViewModelType = DealsHostViewModel.ChildViewModelType.Coupons });
+                            ShowViewModel<DealsHostViewModel>(new { selectedChildViewModelType = DealsHostViewModel.ChildViewModelType.Coupons });
                         }
                     }
                     else
@@ -411,7 +411,7 @@ namespace ObriVex.Core
 				{
 					if (_isLoading) return;
 
-					ShowViewModel<HelpViewModel>(new { shouldShowBackButton = true });
+					ShowViewModel<HelpViewModel>(new { isDealInfo = true });
 				});
 			}
 		}
@@ -599,7 +599,7 @@ namespace ObriVex.Core
                 // BigMacRocks. Outside all of them the title is an empty string.
                 if (_campainService.IsChristmasTime(DateTime.Now))
                 {
-					if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Android)
+					if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Droid)
 					{
 						return NMResources.GetString("DealsDashboardViewAdventCalendarLabelText");
 					}
@@ -614,7 +614,7 @@ namespace ObriVex.Core
 				}
 				else if (_campainService.IsEasterPreviewTime() || _campainService.IsEasterTime())
 				{
-					if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Android)
+					if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Droid)
 					{
 						return NMResources.GetString("DealsDashboardViewEasterLabelText");
 					}
@@ -625,7 +625,7 @@ namespace ObriVex.Core
 				}
 				else if (_campainService.BigMacRocksTime())
                 {
-					if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Android)
+					if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Droid)
 					{
 						return NMResources.GetString("DealsDashboardViewBigMacRocksLabelText");
 					}
@@ -1051,9 +1051,9 @@ namespace ObriVex.Core
 			// && binds tighter than ||, so this reads (iOS and notifications enabled) or (Android
 			// and settings hidden). The same condition appears in OnAppWillEnterForeground, and
 			// the two must stay in step.
-			if (_deviceInfoService.Platform == NMPlatform.IOS &&
+			if (_deviceInfoService.Platform == NMPlatform.iOS &&
 				_notificationSettingsService.NotificationsEnabled ||
-				_deviceInfoService.Platform == NMPlatform.Android &&
+				_deviceInfoService.Platform == NMPlatform.Droid &&
 				_notificationSettingsService.ShouldHideNotificationsSettings)
 			{
 				StartPushNotificationRegistrationFlow();
@@ -1113,9 +1113,9 @@ namespace ObriVex.Core
 			// OnViewModelWillDisappear can release just that one.
 			_refreshImageToken = _messenger.Subscribe<RefreshPromotionImageMessage>(RefreshImage);
 
-			if (_deviceInfoService.Platform == NMPlatform.IOS &&
+			if (_deviceInfoService.Platform == NMPlatform.iOS &&
 				_notificationSettingsService.NotificationsEnabled ||
-				_deviceInfoService.Platform == NMPlatform.Android &&
+				_deviceInfoService.Platform == NMPlatform.Droid &&
 				_notificationSettingsService.ShouldHideNotificationsSettings)
 			{
 				StartPushNotificationRegistrationFlow();

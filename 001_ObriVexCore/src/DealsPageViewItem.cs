@@ -83,7 +83,7 @@ namespace ObriVex.Core {
         public string CouponDetails {
             set {
                 _couponDetails = value;
-                RaisePropertyChanged (() => CouponDetails);
+                RaisePropertyChanged (nameof (CouponDetails));
             }
         }
 

@@ -15,7 +15,7 @@ namespace ObriVex.Core
 			// so that it is not left behind.
 			get => new MvxCommand(() => {
                 ShowViewModel<DeleteAccountVerificationViewModel>();
-				if(Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Android)
+				if(Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Droid)
 				{
 					Close(this);
 				}

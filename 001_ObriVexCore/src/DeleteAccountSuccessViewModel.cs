@@ -33,7 +33,7 @@ namespace ObriVex.Core
 				var sharingService = Mvx.Resolve<ISharingService>();
 				sharingService.SendEmail(recipient: NMResources.GetString("ContactRecipient"),
 						subject: NMResources.GetString("ContactSubject"),
-						message: "");
+						body: "");
 			}
 			catch (EmailNotSetException exception)
 			{

@@ -47,7 +47,7 @@ namespace ObriVex.Core
 		public IMvxCommand ForgotPasswordCommand
 		{
 			get => new MvxCommand(() => {
-				if(Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Android)
+				if(Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Droid)
 				{
 					ShowViewModel<PasswordResetRequestHostViewModel>();
 				}

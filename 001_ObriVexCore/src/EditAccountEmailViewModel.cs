@@ -172,7 +172,7 @@ namespace ObriVex.Core
                     // On phone this screen closes after the success screen is pushed; on other
                     // platforms it stays underneath and the success screen unwinds to the profile.
                     ShowViewModel<SuccessViewModel>(new { successType = LUMSuccessType.EmailEdit }, null, null);
-                    if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Phone)
+                    if (Mvx.Resolve<INMDeviceInfoService>().FormFactor == NMFormFactor.Phone)
                     {
                         Close(this);
                     }

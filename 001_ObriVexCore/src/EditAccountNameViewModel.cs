@@ -135,7 +135,7 @@ namespace ObriVex.Core
                     // On phone this screen closes after pushing the success screen; elsewhere it
                     // stays and the success screen returns to the profile.
                     ShowViewModel<SuccessViewModel>(new { successType = LUMSuccessType.NameEdit }, null, null);
-					if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Phone)
+					if (Mvx.Resolve<INMDeviceInfoService>().FormFactor == NMFormFactor.Phone)
 					{
 						Close(this);
 					}

@@ -102,7 +102,7 @@ namespace ObriVex.Core
                 return new MvxCommand(() =>
                 {
                     // Phone and other platforms open different password-reset screens.
-                    if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Phone)
+                    if (Mvx.Resolve<INMDeviceInfoService>().FormFactor == NMFormFactor.Phone)
                     {
                         ShowViewModel<PasswordResetRequestHostViewModel>(null, null, null);
                     }
@@ -127,7 +127,7 @@ namespace ObriVex.Core
                 // isAlreadyLoggedIn is true because this flow starts from the profile, so closing
                 // the success screen returns there on tablet.
                 ShowViewModel<SuccessViewModel>(new { successType = LUMSuccessType.PasswordEdit, isAlreadyLoggedIn = true }, null, null);
-				if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Phone)
+				if (Mvx.Resolve<INMDeviceInfoService>().FormFactor == NMFormFactor.Phone)
 				{
 					Close(this);
 				}

@@ -1,4 +1,5 @@
 using System;
+using QuasaDex.Misc.Core;
 using QuasaDex.Misc.Core.Device;
 using MvvmCross.Platform;
 using QuasaDex.Resources.Core;
@@ -35,7 +36,7 @@ namespace ObriVex.Core
 			{
 				// Only Android shows the date text; other platforms return empty. Math.Abs keeps
 				// the count positive after the sign flip.
-				if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Android)
+				if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Droid)
 				{
 					string template = NMResources.GetString("ExpiringPointsAccountActivityViewItem");
 					return string.Format(template, Math.Abs(Points), Date.ToDotNotation());

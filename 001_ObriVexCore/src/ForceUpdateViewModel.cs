@@ -53,7 +53,7 @@ namespace ObriVex.Core
 			get{
                 return new MvxCommand(() =>{
                     // Every platform that is not Android falls back to the iTunes page.
-                    if(_deviceInfoService.Platform == NMPlatform.Android)
+                    if(_deviceInfoService.Platform == NMPlatform.Droid)
                     {
                         // Does nothing if the URL cannot be opened, so the button then has no
                         // effect.

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
 using QuasaDex.Misc.Core;
-using QuasaDex.Misc.Core.AppLifecycle;
 using QuasaDex.Misc.Core.Device;
 using QuasaDex.Network.Core;
 using QuasaDex.Resources.Core;
@@ -120,7 +119,7 @@ namespace ObriVex.Core
             // service must be registered before Start, or Resolve throws.
             switch (Mvx.Resolve<INMDeviceInfoService>().Platform)
             {
-                case NMPlatform.IOS:
+                case NMPlatform.iOS:
                     {
                         // Add padding at the top:
                         Items.Add(new PaddingViewItem()
@@ -341,7 +340,7 @@ namespace ObriVex.Core
             // As in the help list, any platform other than iOS takes the default branch.
             switch (Mvx.Resolve<INMDeviceInfoService>().Platform)
             {
-                case NMPlatform.IOS:
+                case NMPlatform.iOS:
                     {
                         // Add padding at the top:
                         Items.Add(new PaddingViewItem()

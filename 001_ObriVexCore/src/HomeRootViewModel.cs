@@ -226,12 +226,12 @@ namespace ObriVex.Core
                     ChangePresentation(new PopToRootPresentationHint());
                     // The anonymous object's property name is the navigation parameter name and
                     // must match it exactly as spelled.
-                    ShowViewModel<DealsHostViewModel>(new { ChildViewModeType = DealsHostViewModel.ChildViewModelType.Rewards });
+                    ShowViewModel<DealsHostViewModel>(new { selectedChildViewModelType = DealsHostViewModel.ChildViewModelType.Rewards });
                     break;
                 case QuickActionType.Coupons:
                     ChangePresentation(new PopToRootPresentationHint());
                     ChangePresentation(new NavigateToInitialTabBarItemHint());
-                    ShowViewModel<DealsHostViewModel>(new { ChildViewModeType = DealsHostViewModel.ChildViewModelType.Coupons });
+                    ShowViewModel<DealsHostViewModel>(new { selectedChildViewModelType = DealsHostViewModel.ChildViewModelType.Coupons });
                     break;
                 case QuickActionType.Card:
                     ShowViewModel<CardViewModel>();
@@ -256,7 +256,7 @@ namespace ObriVex.Core
             {
                 return new MvxCommand(() => 
                 {
-                    ShowViewModel<HelpViewModel>(new { ShowCloseButton = true });
+                    ShowViewModel<HelpViewModel>(new { isDealInfo = true });
                 });
             }
         }
@@ -280,7 +280,7 @@ namespace ObriVex.Core
                             // Navigation and the flags below run only when OpenGame succeeds; on
                             // failure the exception is reported and the campaign state stays as it
                             // was.
-                            ShowViewModel<FullScreenWebViewViewModel>(new { HistoryUrl = url });
+                            ShowViewModel<FullScreenWebViewViewModel>(new { url = url });
                             IsCampainTime = false;
                             _userPreferencesService.DidShowSummerGamePormotionView = true;
                         } 

@@ -1,5 +1,4 @@
 using System.Net.Http;
-using QuasaDex.Core;
 
 namespace ObriVex.Core
 {

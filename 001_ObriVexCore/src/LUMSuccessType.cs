@@ -9,6 +9,8 @@ namespace ObriVex.Core
         EmailEdit,
         PasswordEdit,
         AddPlasticCard,
-        ReplacePlasticCard
+        ReplacePlasticCard,
+        AssociateCardsWithPlastic,
+        AssociateCardsWithoutPlastic
     }
 }

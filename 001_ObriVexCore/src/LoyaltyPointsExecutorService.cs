@@ -40,13 +40,13 @@ namespace ObriVex.Core
 		/// </summary>
 		public Task ExecuteDeepLink(NMDeepLink deepLink, string host, IList<string> pathComponents)
 		{
-			if (_deviceInfoService.Platform == QuasaDex.Misc.Core.NMPlatform.Android)
+			if (_deviceInfoService.Platform == QuasaDex.Misc.Core.NMPlatform.Droid)
 			{
 				ShowViewModel<HomeRootViewModel>();
 				ShowViewModel<AccountActivityViewModel>();
 			} else
 			{
-				ShowViewModel<HomeRootViewModel>(new { deepLinkTarget = DeepLinkConstants.DeeplinkTarget.LoyalityPoints });
+				ShowViewModel<HomeRootViewModel>(new { deeplinkTarget = DeepLinkConstants.DeeplinkTarget.LoyalityPoints });
 			}
 			return Task.FromResult(true);
 		}

@@ -39,7 +39,7 @@ namespace ObriVex.Core
 					// the rewards screen directly.
 					if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.iOS)
 					{
-						ShowViewModel<DealsHostViewModel>(new { activeViewModelType = DealsHostViewModel.ChildViewModelType.Rewards });
+						ShowViewModel<DealsHostViewModel>(new { selectedChildViewModelType = DealsHostViewModel.ChildViewModelType.Rewards });
 					}
 					else
 					{

@@ -56,6 +56,19 @@ namespace ObriVex.Core
             }).ConfigureAwait(false);
         }
 
+        // Gives a new session for the token's account; an unknown token is rejected.
+        public async Task<OAuthToken> RefreshLogin(OAuthToken token)
+        {
+            await Task.Delay(DefaultMockBackendDelay).ConfigureAwait(false);
+            MockUtil.TryToRandomlyThowException<UnexpectedBackendException>();
+            var account = MockUtil.FindForSession(token);
+            if (account == null)
+            {
+                throw new InvalidCredentialsException();
+            }
+            return MockUtil.GetSessionForUser(account.Email, null);
+        }
+
         /// <summary>
         /// Always succeeds after one second.
         /// </summary>

@@ -62,5 +62,16 @@ namespace ObriVex.Core
                 EmailVerified = false
             };
         }
+
+        // Every token confirms; the returned customer is verified.
+        public async Task<Customer> ConfirmEmailAddress(string token, string applicationId)
+        {
+            await Task.Delay(300);
+            MockUtil.TryToRandomlyThowException<UnexpectedBackendException>();
+            return new Customer
+            {
+                EmailVerified = true
+            };
+        }
     }
 }

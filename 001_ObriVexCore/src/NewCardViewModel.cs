@@ -139,7 +139,7 @@ namespace ObriVex.Core
 
                 // Only Android closes this screen after submitting or navigating; other platforms
                 // leave it on the stack.
-                if(this._deviceInfoService.Platform == NMPlatform.Android)
+                if(this._deviceInfoService.Platform == NMPlatform.Droid)
                 {
                     this.Close(this);
                 }

@@ -88,14 +88,14 @@ namespace ObriVex.Core
                 {
                     Title = NMResources.GetString("NewsFiftyYearsBicMacFirstTitle"),
                     SubTitle = NMResources.GetString("NewsFiftyYearsBicMacSubTitle"),
-                    ButtonTitle = (_deviceInfoService.Platform == NMPlatform.Android) ? NMResources.GetString("NewsFiftyYearsBicMacButtonTitle") : NMResources.GetString("NewsFiftyYearsBicMacButtonTitleIOS"),
+                    ButtonTitle = (_deviceInfoService.Platform == NMPlatform.Droid) ? NMResources.GetString("NewsFiftyYearsBicMacButtonTitle") : NMResources.GetString("NewsFiftyYearsBicMacButtonTitleIOS"),
                     Date = new System.DateTime(2016, 12, 31),
-                    ColorHex = (_deviceInfoService.Platform == NMPlatform.Android) ? 0x1AA5CB : 0x274E37,
+                    ColorHex = (_deviceInfoService.Platform == NMPlatform.Droid) ? 0x1AA5CB : 0x274E37,
                     Url = _backendUrlService.NewsFiftyYearsOfBicMacUrl,
                     Image = new ImageResource{ResourceName = "img_news_50_jahren"},
                     NewsDetailsCommand = new MvxCommand(() =>
                     {
-                        ShowViewModel<NewsDetailsViewModel>(new { newsUrl = _backendUrlService.NewsFiftyYearsOfBicMacUrl });
+                        ShowViewModel<NewsDetailsViewModel>(new { url = _backendUrlService.NewsFiftyYearsOfBicMacUrl });
                     })
                 });
             }
@@ -107,14 +107,14 @@ namespace ObriVex.Core
                 {
                     Title = NMResources.GetString("NewsMcFirstTitle"),
                     SubTitle = NMResources.GetString("NewsMcFirstSubTitle"),
-                    ButtonTitle = (_deviceInfoService.Platform == NMPlatform.Android) ? NMResources.GetString("NewsMcFirstButtonTitle") : NMResources.GetString("NewsMcFirstButtonTitleIOS"),
+                    ButtonTitle = (_deviceInfoService.Platform == NMPlatform.Droid) ? NMResources.GetString("NewsMcFirstButtonTitle") : NMResources.GetString("NewsMcFirstButtonTitleIOS"),
                     Date = new System.DateTime(2016, 12, 31),
-                    ColorHex = (_deviceInfoService.Platform == NMPlatform.Android) ? 0x1AA5CB : 0x274E37,
+                    ColorHex = (_deviceInfoService.Platform == NMPlatform.Droid) ? 0x1AA5CB : 0x274E37,
                     Url = _backendUrlService.NewsMcFirstUrl,
                     Image = new ImageResource { ResourceName = "imgNewsMcfirst" },
                     NewsDetailsCommand = new MvxCommand(() =>
                     {
-                        ShowViewModel<NewsDetailsViewModel>(new { newsUrl = _backendUrlService.NewsMcFirstUrl });
+                        ShowViewModel<NewsDetailsViewModel>(new { url = _backendUrlService.NewsMcFirstUrl });
                     })
                 });
             }
@@ -126,14 +126,14 @@ namespace ObriVex.Core
                 {
                     Title = NMResources.GetString("NewsMcDealTitle"),
                     SubTitle = NMResources.GetString("NewsMcDealSubTitle"),
-                    ButtonTitle = (_deviceInfoService.Platform == NMPlatform.Android) ? NMResources.GetString("NewsMcDealButtonTitle") : NMResources.GetString("NewsMcDealButtonTitleIOS"),
+                    ButtonTitle = (_deviceInfoService.Platform == NMPlatform.Droid) ? NMResources.GetString("NewsMcDealButtonTitle") : NMResources.GetString("NewsMcDealButtonTitleIOS"),
                     Date = new System.DateTime(2016, 12, 31),
-                    ColorHex = (_deviceInfoService.Platform == NMPlatform.Android) ? 0x1AA5CB : 0x274E37,
+                    ColorHex = (_deviceInfoService.Platform == NMPlatform.Droid) ? 0x1AA5CB : 0x274E37,
                     Url = _backendUrlService.NewsMcDealUrl,
                     Image = new ImageResource { ResourceName = "img_news_mcdeal" },
                     NewsDetailsCommand = new MvxCommand(() =>
                     {
-                        ShowViewModel<NewsDetailsViewModel>(new { newsUrl = _backendUrlService.NewsMcDealUrl });
+                        ShowViewModel<NewsDetailsViewModel>(new { url = _backendUrlService.NewsMcDealUrl });
                     })
                 });
             }
@@ -147,14 +147,14 @@ namespace ObriVex.Core
                 {
                     Title = NMResources.GetString("NewsSuperCombiTitle"),
                     SubTitle = NMResources.GetString("NewsSuperCombiSubTitle"),
-                    ButtonTitle = (_deviceInfoService.Platform == NMPlatform.Android) ? NMResources.GetString("NewsSuperCombiButtonTitle") : NMResources.GetString("NewsSuperCombiButtonTitleIOS"),
+                    ButtonTitle = (_deviceInfoService.Platform == NMPlatform.Droid) ? NMResources.GetString("NewsSuperCombiButtonTitle") : NMResources.GetString("NewsSuperCombiButtonTitleIOS"),
                     Date = new System.DateTime(2016, 12, 31),
-                    ColorHex = (_deviceInfoService.Platform == NMPlatform.Android) ? 0x1AA5CB : 0x274E37,
+                    ColorHex = (_deviceInfoService.Platform == NMPlatform.Droid) ? 0x1AA5CB : 0x274E37,
                     Url = _backendUrlService.NewsYourNewBonusBookUrl,
                     Image = new ImageResource { ResourceName = "img_news_food3" },
                     NewsDetailsCommand = new MvxCommand(() =>
                     {
-                        ShowViewModel<NewsDetailsViewModel>(new { newsUrl = _backendUrlService.NewsSuperCombiUrl });
+                        ShowViewModel<NewsDetailsViewModel>(new { url = _backendUrlService.NewsSuperCombiUrl });
                     })
                 });
             }
@@ -168,14 +168,14 @@ namespace ObriVex.Core
                 {
                     Title = NMResources.GetString("NewsHungryTitle"),
                     SubTitle = NMResources.GetString("NewsHungrySubTitle"),
-                    ButtonTitle = (_deviceInfoService.Platform == NMPlatform.Android) ? NMResources.GetString("NewsHungryButtonTitle") : NMResources.GetString("NewsHungryButtonTitleIOS"),
+                    ButtonTitle = (_deviceInfoService.Platform == NMPlatform.Droid) ? NMResources.GetString("NewsHungryButtonTitle") : NMResources.GetString("NewsHungryButtonTitleIOS"),
                     Date = new System.DateTime(2016, 12, 31),
-                    ColorHex = (_deviceInfoService.Platform == NMPlatform.Android) ? 0x1AA5CB : 0x274E37,
+                    ColorHex = (_deviceInfoService.Platform == NMPlatform.Droid) ? 0x1AA5CB : 0x274E37,
                     Url = _backendUrlService.NewsYourNewBonusBookUrl,
                     Image = new ImageResource { ResourceName = "img_news_royals1" },
                     NewsDetailsCommand = new MvxCommand(() =>
                     {
-                        ShowViewModel<NewsDetailsViewModel>(new { newsUrl = _backendUrlService.NewsHungryUrl });
+                        ShowViewModel<NewsDetailsViewModel>(new { url = _backendUrlService.NewsHungryUrl });
                     })
                 });
             }
@@ -185,14 +185,14 @@ namespace ObriVex.Core
             {
                 Title = NMResources.GetString("News1Title"),
                 SubTitle = NMResources.GetString("News1SubTitle"),
-                ButtonTitle = (_deviceInfoService.Platform == NMPlatform.Android) ? NMResources.GetString("News1ButtonTitle") : NMResources.GetString("News1ButtonTitleIOS"),
+                ButtonTitle = (_deviceInfoService.Platform == NMPlatform.Droid) ? NMResources.GetString("News1ButtonTitle") : NMResources.GetString("News1ButtonTitleIOS"),
                 Date = new System.DateTime(2016, 12, 31),
                 ColorHex = 0x1AA5CB,
                 Url = _backendUrlService.PointsOverviewUrl,
                 Image = new ImageResource { ResourceName = "img_news_food" },
                 NewsDetailsCommand = new MvxCommand(() =>
                 {
-                    ShowViewModel<NewsDetailsViewModel>(new { newsUrl = _backendUrlService.PointsOverviewUrl });
+                    ShowViewModel<NewsDetailsViewModel>(new { url = _backendUrlService.PointsOverviewUrl });
                 })
             });
 

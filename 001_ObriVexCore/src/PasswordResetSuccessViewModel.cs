@@ -25,7 +25,7 @@ namespace ObriVex.Core
 
 			// Other platforms show nothing from Start and depend on CloseCommand to leave the
 			// screen.
-			if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Android)
+			if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Droid)
 			{
 				_alertService.ShowInfoAlert(
 					"Dein Passwort wurde geändert",

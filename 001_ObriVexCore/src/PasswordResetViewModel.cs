@@ -173,7 +173,7 @@ namespace ObriVex.Core
 					ShowViewModel<SuccessViewModel>(new
 					{
 						successType = LUMSuccessType.PasswordEdit,
-						wasLoggedIn = isLoggedIn
+						isAlreadyLoggedIn = isLoggedIn
 					});
 				}
 			}

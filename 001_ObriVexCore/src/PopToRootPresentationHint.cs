@@ -8,7 +8,7 @@ namespace ObriVex.Core
     /// </summary>
     public class PopToRootPresentationHint: MvxPresentationHint
     {
-        public PopToRootPresentationHint(bool animated)
+        public PopToRootPresentationHint(bool animated = true)
         {
             Animated = animated;
         }

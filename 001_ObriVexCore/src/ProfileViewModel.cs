@@ -1,4 +1,3 @@
-using ObriVex.Core.Constants;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
 using QuasaDex.Data.Core;
@@ -388,7 +387,7 @@ namespace ObriVex.Core
                     // Adding or moving a row there means changing these numbers too.
                     if(currentIndex == 2) //pass index value for emailitem
                     {
-                        ShowViewModel<EditAccountEmailViewModel>(new {emailValue = Email });
+                        ShowViewModel<EditAccountEmailViewModel>(new {email = Email });
                     }
                     else if(currentIndex == 3) //pass index value for password item
                     {
@@ -609,7 +608,7 @@ namespace ObriVex.Core
                                         // outside edit mode.
                                         if(IsEditMode)
                                         {
-                                            ShowViewModel<EditAccountNameViewModel>(new {firstName = FirstName, lastName = LastName, isLastName = false});
+                                            ShowViewModel<EditAccountNameViewModel>(new {firstName = FirstName, lastName = LastName, editSurname = false});
                                         }
                                     })
                                 }
@@ -630,7 +629,7 @@ namespace ObriVex.Core
                                     {
                                         if(IsEditMode)
                                         {
-                                            ShowViewModel<EditAccountNameViewModel>(new {firstName = FirstName, lastName = LastName,isLastName = true});
+                                            ShowViewModel<EditAccountNameViewModel>(new {firstName = FirstName, lastName = LastName,editSurname = true});
                                         }
                                      })
                                 }
@@ -676,7 +675,7 @@ namespace ObriVex.Core
                                     IsEdittable = false,
                                     HasImage = true,
                                     Command = new MvxCommand(() => 
-                                                             { if(IsEditMode) ShowViewModel<EditAccountEmailViewModel>(new { emailValue = Email });
+                                                             { if(IsEditMode) ShowViewModel<EditAccountEmailViewModel>(new { email = Email });
                                     })
                                 }
                             },

@@ -10,7 +10,6 @@ namespace ObriVex.Core
 
 	using QuasaDex.Misc.Core;
 	using QuasaDex.Misc.Core.Device;
-	using QuasaDex.Misc.Core.Storage;
 	using QuasaDex.Notifications.Core.PushNotifications;
 	using QuasaDex.Data.Core;
 	using QuasaDex.Network.Core;
@@ -56,7 +55,7 @@ namespace ObriVex.Core
 				{
 					// Only Android registers again here, and only when notifications are enabled
 					// but not yet registered.
-					if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Android && _notificationSettingsService.NotificationsEnabled && !_pushNotificationService.IsRegistered)
+					if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Droid && _notificationSettingsService.NotificationsEnabled && !_pushNotificationService.IsRegistered)
 					{
 						await _pushNotificationService.StartPushRegistrationFlow();
 					}

@@ -49,7 +49,7 @@ namespace ObriVex.Core
                 {
                     // Android starts again at registration step 1; other platforms open the
                     // registration host.
-                    if (Mvx.Resolve<QuasaDex.Misc.Core.Device.INMDeviceInfoService>().Platform == QuasaDex.Misc.Core.NMPlatform.Android)
+                    if (Mvx.Resolve<QuasaDex.Misc.Core.Device.INMDeviceInfoService>().Platform == QuasaDex.Misc.Core.NMPlatform.Droid)
                     {
                         ShowViewModel<RegisterStep1ViewModel>();
                     }
@@ -67,7 +67,7 @@ namespace ObriVex.Core
             {
                 return new MvxCommand(() => 
                 {
-                    ShowViewModel<FaqViewModel>(new { HistoryUrl = Mvx.Resolve<IBackendUrlService>().FaqProblemsWithRegistrationUrl });
+                    ShowViewModel<FaqViewModel>(new { url = Mvx.Resolve<IBackendUrlService>().FaqProblemsWithRegistrationUrl });
                 });
             }
         }

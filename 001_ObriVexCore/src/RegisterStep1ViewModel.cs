@@ -153,8 +153,8 @@ namespace ObriVex.Core
             {
                 return new MvxCommand(() =>
                 {
-                    // The FAQ page receives the backend URL under the parameter name titleText.
-                    ShowViewModel<FaqViewModel>(new { titleText = _backendUrlService.FaqProblemsWithRegistrationUrl });
+                    // The FAQ page receives the backend URL under the parameter name url.
+                    ShowViewModel<FaqViewModel>(new { url = _backendUrlService.FaqProblemsWithRegistrationUrl });
                 });
             }
         }
@@ -178,7 +178,7 @@ namespace ObriVex.Core
                     {
                         // On Android a taken address opens a dedicated screen; every other
                         // platform gets an alert instead.
-                        if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Android)
+                        if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Droid)
                         {
                             ShowViewModel<RegisterEmailAlreadyExistViewModel>();
                         }
@@ -188,7 +188,7 @@ namespace ObriVex.Core
                             // Android here and the button title is always upper-cased.
                             NMPlatform platform = Mvx.Resolve<INMDeviceInfoService>().Platform;
                             var buttonTitle = string.Empty;
-                            if (platform == NMPlatform.Android)
+                            if (platform == NMPlatform.Droid)
                             {
                                 buttonTitle = NMResources.GetString("RegisterEmailAddressAlreadyInUseViewModelLoginButtonTitle");
                             }
@@ -203,7 +203,7 @@ namespace ObriVex.Core
                                                         {
                                                             // Both alert callbacks close this step only on
                                                             // Android and then return to the intro screen.
-                                                            if (platform == NMPlatform.Android)
+                                                            if (platform == NMPlatform.Droid)
                                                             {
                                                                 Close(this);
                                                             }
@@ -215,7 +215,7 @@ namespace ObriVex.Core
                                                         },
                                                         () =>
                                                         {
-                                                            if (platform == NMPlatform.Android)
+                                                            if (platform == NMPlatform.Droid)
                                                             {
                                                                 Close(this);
                                                             }

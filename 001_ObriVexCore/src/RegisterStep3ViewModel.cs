@@ -178,7 +178,7 @@ namespace ObriVex.Core
             // changed it.
             if (!_registrationProcessService.IsAtAllowedAge(_dateOfBirth))
             {
-                if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Android)
+                if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Droid)
                 {
                     ShowViewModel<RegisterInvalidAgeViewModel>();
                 }
@@ -193,7 +193,7 @@ namespace ObriVex.Core
                                                            // This callback runs only on non-Android platforms,
                                                            // so it always kills the app; the Android branch is
                                                            // never taken here.
-                                                           if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Android)
+                                                           if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Droid)
                                                            {
                                                                Close(this);
                                                            }

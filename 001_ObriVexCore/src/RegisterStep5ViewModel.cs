@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using QuasaDex.Network.Core.Exceptions;
 using QuasaDex.Network.Core.Reachability;
 using QuasaDex.Resources.Core;
 
@@ -122,7 +121,7 @@ namespace ObriVex.Core
 					}
 					else
 						ShowViewModel<RegisterStep5DetailViewModel>(new
-               				                               { urlString = _backendUrlService.TermsOfUseUrl, viewControllerTitle = NMResources.GetString("TermsOfAgreementViewTitleLabelText") });
+               				                               { url = _backendUrlService.TermsOfUseUrl, title = NMResources.GetString("TermsOfAgreementViewTitleLabelText") });
 				});
 			}
 		}
@@ -140,7 +139,7 @@ namespace ObriVex.Core
 					}
 					else
 						ShowViewModel<RegisterStep5DetailViewModel>(new
-							{ urlString = _backendUrlService.PrivacyPolicyUrl, viewControllerTitle = NMResources.GetString("TermsOfAgreementViewTitleLabelText") });
+							{ url = _backendUrlService.PrivacyPolicyUrl, title = NMResources.GetString("TermsOfAgreementViewTitleLabelText") });
 				});
 			}
 		}
@@ -223,7 +222,7 @@ namespace ObriVex.Core
 					// failure the user's input stays for a retry.
 					_registrationEnteredDataService.ClearData();
 
-					ShowViewModel<RegisterConfirmationViewModel>(new { registrationEmail = email });
+					ShowViewModel<RegisterConfirmationViewModel>(new { email = email });
 				}
 			}
 			catch (InvalidAgeException)

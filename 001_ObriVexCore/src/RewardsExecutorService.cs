@@ -41,13 +41,13 @@ namespace ObriVex.Core
 		/// </summary>
 		public Task ExecuteDeepLink(NMDeepLink deepLink, string host, IList<string> pathComponents)
 		{
-			if (_deviceInfoService.Platform == QuasaDex.Misc.Core.NMPlatform.Android)
+			if (_deviceInfoService.Platform == QuasaDex.Misc.Core.NMPlatform.Droid)
 			{
 				ShowViewModel<HomeRootViewModel>();
-                ShowViewModel<DealsHostViewModel>(new { childViewModelType = DealsHostViewModel.ChildViewModelType.Rewards });
+                ShowViewModel<DealsHostViewModel>(new { selectedChildViewModelType = DealsHostViewModel.ChildViewModelType.Rewards });
 			} else
 			{
-				ShowViewModel<HomeRootViewModel>(new { deepLinkTarget = DeepLinkConstants.DeeplinkTarget.Rewards });
+				ShowViewModel<HomeRootViewModel>(new { deeplinkTarget = DeepLinkConstants.DeeplinkTarget.Rewards });
 			}
 			return Task.FromResult(true);
 		}

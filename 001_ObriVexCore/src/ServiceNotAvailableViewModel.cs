@@ -30,5 +30,33 @@ namespace ObriVex.Core
 			_campainService = campainService;
 		}
 
+		public override bool IsAppUnavailableTime
+		{
+			get { return _campainService.IsAppUnavailableTime(); }
+		}
+
+		public override bool IsNewAppTime
+		{
+			get { return _campainService.IsNewAppTime(); }
+		}
+
+		public override string DigitalCardNumber
+		{
+			get { return _digitalCardNumber; }
+		}
+
+		// The card number comes from the locally stored cards, so it is there without the backend.
+		public override async void Start()
+		{
+			base.Start();
+
+			var card = (await _loyalityCardDataService.All())?.GetActiveCard(true);
+			if (card != null)
+			{
+				_digitalCardNumber = card.UniqueName;
+				RaisePropertyChanged(() => DigitalCardNumber);
+			}
+		}
+
 	}
 }

@@ -118,7 +118,7 @@ namespace ObriVex.Core
                 // unwinds to the screen that started the flow.
                 return new MvxCommand(() =>
                 {
-                    if (MvvmCross.Platform.Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Phone)
+                    if (MvvmCross.Platform.Mvx.Resolve<INMDeviceInfoService>().FormFactor == NMFormFactor.Phone)
                     {
                         Close(this);
                     }

@@ -40,7 +40,7 @@ namespace ObriVex.Core
     {
       // The Android list uses image, subtitle, title, five instructions and legal text. Order here
       // is the display order.
-      if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Android)
+      if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Droid)
       {
         return new List<TopRewardsViewItem>()
         {

@@ -7,8 +7,8 @@ namespace Backend
 	// Bound from configuration: command line --Key=value, environment variables.
 	public class Settings
 	{
-		// The Authorization parameter the app sends on login and refresh: base64("obrivex-app:obrivex-secret").
-		public string BasicAuthCredentials { get; set; } = "b2JyaXZleC1hcHA6b2JyaXZleC1zZWNyZXQ=";
+		// The Authorization parameter the app sends on login and refresh: base64("obrivex-app:obrivex-client-secret").
+		public string BasicAuthCredentials { get; set; } = "b2JyaXZleC1hcHA6b2JyaXZleC1jbGllbnQtc2VjcmV0";
 		public int AccessTokenLifetime { get; set; } = 3600;
 		public int RefreshTokenLifetime { get; set; } = 2592000;
 		public int ConfirmationTokenLifetime { get; set; } = 172800;

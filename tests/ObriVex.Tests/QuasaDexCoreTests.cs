@@ -348,11 +348,11 @@ namespace ObriVex.Tests
             Mvx.RegisterSingleton<INMPushBackendService>(backend);
             var service = new TestPushService(new MemoryPreferences(), _messenger);
 
-            await Assert.ThrowsAsync<HttpRequestException>(() => service.Register());
+            await Assert.ThrowsAsync<HttpRequestException>(() => Register(service));
             Assert.Null(service.RegisteredPushIdentifier);
 
             backend.Fail = false;
-            await service.Register();
+            await Register(service);
 
             Assert.Equal(new[] { "register t1", "register t1" }, backend.Calls);
             Assert.Equal("t1", service.RegisteredPushIdentifier);
