@@ -8,6 +8,426 @@ namespace ObriVex.UI.Droid {
 	/// </summary>
 	public partial class Resource {
 		
+		public partial class Animation {
+			
+			// aapt resource value: 0x7f040000
+			public const int card_scale_down = 2130968576;
+			
+			// aapt resource value: 0x7f040001
+			public const int card_scale_up = 2130968577;
+		}
+		
+		public partial class Color {
+			
+			// aapt resource value: 0x7f050000
+			public const int luFontDarkGray = 2131034112;
+			
+			// aapt resource value: 0x7f050001
+			public const int luWhite = 2131034113;
+			
+			// aapt resource value: 0x7f050002
+			public const int lu_red = 2131034114;
+			
+			// aapt resource value: 0x7f050003
+			public const int yellow_main = 2131034115;
+		}
+		
+		public partial class Drawable {
+			
+			// aapt resource value: 0x7f020000
+			public const int IconClose = 2130837504;
+			
+			// aapt resource value: 0x7f020001
+			public const int IconFemaleGray = 2130837505;
+			
+			// aapt resource value: 0x7f020002
+			public const int IconFemaleWhite = 2130837506;
+			
+			// aapt resource value: 0x7f020003
+			public const int IconMaleGray = 2130837507;
+			
+			// aapt resource value: 0x7f020004
+			public const int IconMaleWhite = 2130837508;
+			
+			// aapt resource value: 0x7f020005
+			public const int N_icon_back_arrow_1 = 2130837509;
+			
+			// aapt resource value: 0x7f020006
+			public const int N_icon_close = 2130837510;
+			
+			// aapt resource value: 0x7f020007
+			public const int N_icon_close_1 = 2130837511;
+			
+			// aapt resource value: 0x7f020008
+			public const int N_icon_close_white = 2130837512;
+			
+			// aapt resource value: 0x7f020009
+			public const int bb_dish_tabbar = 2130837513;
+			
+			// aapt resource value: 0x7f02000a
+			public const int bb_gift = 2130837514;
+			
+			// aapt resource value: 0x7f02000b
+			public const int bb_news = 2130837515;
+			
+			// aapt resource value: 0x7f02000c
+			public const int card_frame = 2130837516;
+			
+			// aapt resource value: 0x7f02000d
+			public const int card_frame_red = 2130837517;
+			
+			// aapt resource value: 0x7f02000e
+			public const int close = 2130837518;
+			
+			// aapt resource value: 0x7f02000f
+			public const int deals_dashboard_fallback_image = 2130837519;
+			
+			// aapt resource value: 0x7f020010
+			public const int icon_action_back = 2130837520;
+			
+			// aapt resource value: 0x7f020011
+			public const int icon_back = 2130837521;
+			
+			// aapt resource value: 0x7f020012
+			public const int icon_broken_image = 2130837522;
+			
+			// aapt resource value: 0x7f020013
+			public const int icon_x_button = 2130837523;
+		}
+		
+		public partial class Id {
+			
+			// aapt resource value: 0x7f080000
+			public const int AppBarWidget = 2131230720;
+			
+			// aapt resource value: 0x7f080001
+			public const int Button_Female = 2131230721;
+			
+			// aapt resource value: 0x7f080002
+			public const int Button_FemaleImageView = 2131230722;
+			
+			// aapt resource value: 0x7f080003
+			public const int Button_FemaleText = 2131230723;
+			
+			// aapt resource value: 0x7f080004
+			public const int Button_Male = 2131230724;
+			
+			// aapt resource value: 0x7f080005
+			public const int Button_MaleImageView = 2131230725;
+			
+			// aapt resource value: 0x7f080006
+			public const int Button_MaleText = 2131230726;
+			
+			// aapt resource value: 0x7f080007
+			public const int EditText_Birthday = 2131230727;
+			
+			// aapt resource value: 0x7f080008
+			public const int EditText_EmployeeId = 2131230728;
+			
+			// aapt resource value: 0x7f080009
+			public const int EndSchirmSpannenButton = 2131230729;
+			
+			// aapt resource value: 0x7f08000a
+			public const int GlobalAppOverlayView_CloseButton = 2131230730;
+			
+			// aapt resource value: 0x7f08000b
+			public const int LoadingIndicatorViewPagerItemImageViewWidget_ImageView = 2131230731;
+			
+			// aapt resource value: 0x7f08000c
+			public const int LoadingIndicatorViewPagerItemImageViewWidget_LoadingIndicator = 2131230732;
+			
+			// aapt resource value: 0x7f08000d
+			public const int LoadingIndicatorViewPagerItemImageViewWidget_Text = 2131230733;
+			
+			// aapt resource value: 0x7f08000e
+			public const int QRCodeView_ImageView = 2131230734;
+			
+			// aapt resource value: 0x7f08000f
+			public const int RegisterDetailView_WebView = 2131230735;
+			
+			// aapt resource value: 0x7f080010
+			public const int RegisterStep1View_EmailField = 2131230736;
+			
+			// aapt resource value: 0x7f080011
+			public const int RegisterStep1View_Menu_FAQ = 2131230737;
+			
+			// aapt resource value: 0x7f080012
+			public const int RootFAB = 2131230738;
+			
+			// aapt resource value: 0x7f080013
+			public const int ServiceNotAvailableView_Card = 2131230739;
+			
+			// aapt resource value: 0x7f080014
+			public const int ServiceNotAvailableView_Layout = 2131230740;
+			
+			// aapt resource value: 0x7f080015
+			public const int SuggestedOffers_Item_BackgroundView = 2131230741;
+			
+			// aapt resource value: 0x7f080016
+			public const int SuggestedOffers_Item_ImageView = 2131230742;
+			
+			// aapt resource value: 0x7f080017
+			public const int SuggestedOffers_Item_TextHolderLayout = 2131230743;
+			
+			// aapt resource value: 0x7f080018
+			public const int SuperSummerDetailView_RecyclerView = 2131230744;
+			
+			// aapt resource value: 0x7f080019
+			public const int Tabs = 2131230745;
+			
+			// aapt resource value: 0x7f08001a
+			public const int ToolBar = 2131230746;
+			
+			// aapt resource value: 0x7f08001b
+			public const int TopOffers_Item_CircleLogo = 2131230747;
+			
+			// aapt resource value: 0x7f08001c
+			public const int TopOffers_Item_DistanceLabel = 2131230748;
+			
+			// aapt resource value: 0x7f08001d
+			public const int TopOffers_Item_ExpirationLabel = 2131230749;
+			
+			// aapt resource value: 0x7f08001e
+			public const int TopOffers_Item_NoDealsExpireYaLabel = 2131230750;
+			
+			// aapt resource value: 0x7f08001f
+			public const int TopOffers_Item_SubSubTitleLabel = 2131230751;
+			
+			// aapt resource value: 0x7f080020
+			public const int TopOffers_Item_SubTitleLabel = 2131230752;
+			
+			// aapt resource value: 0x7f080021
+			public const int TopRewardsInfoView_RecyclerView = 2131230753;
+			
+			// aapt resource value: 0x7f080022
+			public const int ViewPager = 2131230754;
+			
+			// aapt resource value: 0x7f080023
+			public const int account__content_container = 2131230755;
+			
+			// aapt resource value: 0x7f080024
+			public const int action_badge_imageview = 2131230756;
+			
+			// aapt resource value: 0x7f080025
+			public const int action_badge_textview = 2131230757;
+			
+			// aapt resource value: 0x7f080026
+			public const int card_frame = 2131230758;
+			
+			// aapt resource value: 0x7f080027
+			public const int card_number = 2131230759;
+			
+			// aapt resource value: 0x7f080028
+			public const int coupons__detailed_view_view_pager = 2131230760;
+			
+			// aapt resource value: 0x7f080029
+			public const int coupons__toolbar = 2131230761;
+			
+			// aapt resource value: 0x7f08002a
+			public const int deals__dashboard_fall_back_image_view = 2131230762;
+			
+			// aapt resource value: 0x7f08002b
+			public const int deals__dashboard_header_image_view = 2131230763;
+			
+			// aapt resource value: 0x7f08002c
+			public const int fragmentContainer = 2131230764;
+			
+			// aapt resource value: 0x7f08002d
+			public const int loadingProcessWidget = 2131230765;
+			
+			// aapt resource value: 0x7f08002e
+			public const int loading_pswd = 2131230766;
+			
+			// aapt resource value: 0x7f08002f
+			public const int profile_bartitle = 2131230767;
+			
+			// aapt resource value: 0x7f080030
+			public const int profile_edit_button = 2131230768;
+			
+			// aapt resource value: 0x7f080031
+			public const int profile_save_button = 2131230769;
+			
+			// aapt resource value: 0x7f080032
+			public const int recylerView = 2131230770;
+			
+			// aapt resource value: 0x7f080033
+			public const int scanner_view = 2131230771;
+			
+			// aapt resource value: 0x7f080034
+			public const int toolbar = 2131230772;
+		}
+		
+		public partial class Layout {
+			
+			// aapt resource value: 0x7f030000
+			public const int BadgeableImageView = 2130903040;
+			
+			// aapt resource value: 0x7f030001
+			public const int CardAlreadyInUseView = 2130903041;
+			
+			// aapt resource value: 0x7f030002
+			public const int CardManagementView = 2130903042;
+			
+			// aapt resource value: 0x7f030003
+			public const int CardReplacementNotAllowedView = 2130903043;
+			
+			// aapt resource value: 0x7f030004
+			public const int ChangePasswordView = 2130903044;
+			
+			// aapt resource value: 0x7f030005
+			public const int DeleteAccountSuccessView = 2130903045;
+			
+			// aapt resource value: 0x7f030006
+			public const int ForceUpdateView = 2130903046;
+			
+			// aapt resource value: 0x7f030007
+			public const int GlobalAppOverlayView = 2130903047;
+			
+			// aapt resource value: 0x7f030008
+			public const int HomeRootView = 2130903048;
+			
+			// aapt resource value: 0x7f030009
+			public const int McCafeView = 2130903049;
+			
+			// aapt resource value: 0x7f03000a
+			public const int NewCardView = 2130903050;
+			
+			// aapt resource value: 0x7f03000b
+			public const int OfflineView = 2130903051;
+			
+			// aapt resource value: 0x7f03000c
+			public const int Partial_AccountHeader = 2130903052;
+			
+			// aapt resource value: 0x7f03000d
+			public const int Partial_AccountItem = 2130903053;
+			
+			// aapt resource value: 0x7f03000e
+			public const int Partial_AccountVersion = 2130903054;
+			
+			// aapt resource value: 0x7f03000f
+			public const int Partial_HelpItem = 2130903055;
+			
+			// aapt resource value: 0x7f030010
+			public const int Partial_HelpLegalItem = 2130903056;
+			
+			// aapt resource value: 0x7f030011
+			public const int Partial_SuperSummerDetailViewFooterType = 2130903057;
+			
+			// aapt resource value: 0x7f030012
+			public const int Partial_SuperSummerDetailViewImageType = 2130903058;
+			
+			// aapt resource value: 0x7f030013
+			public const int Partial_SuperSummerDetailViewWebViewType = 2130903059;
+			
+			// aapt resource value: 0x7f030014
+			public const int Partial_TopRewardImageSubTitleItem = 2130903060;
+			
+			// aapt resource value: 0x7f030015
+			public const int Partial_TopRewardsInfoImageItem = 2130903061;
+			
+			// aapt resource value: 0x7f030016
+			public const int Partial_TopRewardsInfoItem = 2130903062;
+			
+			// aapt resource value: 0x7f030017
+			public const int Partial_TopRewardsInfoMenuTitleItem = 2130903063;
+			
+			// aapt resource value: 0x7f030018
+			public const int PasswordResetHostView = 2130903064;
+			
+			// aapt resource value: 0x7f030019
+			public const int PasswordResetRequestHostView = 2130903065;
+			
+			// aapt resource value: 0x7f03001a
+			public const int ProfileView = 2130903066;
+			
+			// aapt resource value: 0x7f03001b
+			public const int RecyclerViewCell_AccountActivityExpiringPointsRow = 2130903067;
+			
+			// aapt resource value: 0x7f03001c
+			public const int RecyclerViewCell_AccountActivityRow = 2130903068;
+			
+			// aapt resource value: 0x7f03001d
+			public const int RegisterStep2View = 2130903069;
+			
+			// aapt resource value: 0x7f03001e
+			public const int RegisterStep3View = 2130903070;
+			
+			// aapt resource value: 0x7f03001f
+			public const int RegisterStep4View = 2130903071;
+			
+			// aapt resource value: 0x7f030020
+			public const int RegisterStep5View = 2130903072;
+			
+			// aapt resource value: 0x7f030021
+			public const int ReplaceCardConfirmationView = 2130903073;
+			
+			// aapt resource value: 0x7f030022
+			public const int ScanCardView = 2130903074;
+			
+			// aapt resource value: 0x7f030023
+			public const int SchirmespannenOverlayView = 2130903075;
+			
+			// aapt resource value: 0x7f030024
+			public const int SettingsView = 2130903076;
+			
+			// aapt resource value: 0x7f030025
+			public const int SuccessViewAndroid = 2130903077;
+			
+			// aapt resource value: 0x7f030026
+			public const int SuperSummerDetailView = 2130903078;
+			
+			// aapt resource value: 0x7f030027
+			public const int TermsOfUseHostView = 2130903079;
+			
+			// aapt resource value: 0x7f030028
+			public const int View_AdventCalendar = 2130903080;
+			
+			// aapt resource value: 0x7f030029
+			public const int View_BackendUnavailable = 2130903081;
+			
+			// aapt resource value: 0x7f03002a
+			public const int View_PasswordResetEmail = 2130903082;
+			
+			// aapt resource value: 0x7f03002b
+			public const int View_RegisterEmailVerificationExpired = 2130903083;
+			
+			// aapt resource value: 0x7f03002c
+			public const int View_RegisterStep1 = 2130903084;
+			
+			// aapt resource value: 0x7f03002d
+			public const int View_RegisterStep5Detail = 2130903085;
+			
+			// aapt resource value: 0x7f03002e
+			public const int View_TopRewardsInfo = 2130903086;
+			
+			// aapt resource value: 0x7f03002f
+			public const int Widget_LoadingIndicatorViewPagerItemImageViewWidget = 2130903087;
+			
+			// aapt resource value: 0x7f030030
+			public const int Widget_LoadingProcess = 2130903088;
+			
+			// aapt resource value: 0x7f030031
+			public const int activity_coupons = 2130903089;
+			
+			// aapt resource value: 0x7f030032
+			public const int view_account = 2130903090;
+			
+			// aapt resource value: 0x7f030033
+			public const int view_deals_dashboard = 2130903091;
+			
+			// aapt resource value: 0x7f030034
+			public const int view_news = 2130903092;
+		}
+		
+		public partial class Menu {
+			
+			// aapt resource value: 0x7f0d0000
+			public const int RegistrationStep1 = 2131558400;
+			
+			// aapt resource value: 0x7f0d0001
+			public const int profile_menu = 2131558401;
+		}
+		
 		public partial class String {
 			
 			// aapt resource value: 0x7f0e0214
@@ -2103,6 +2523,13 @@ namespace ObriVex.UI.Droid {
 			
 			// aapt resource value: 0x7f0e002d
 			public const int status_bar_notification_info_overflow = 2131296301;
+		}
+		
+		public partial class Styleable {
+			
+			public static int[] CustomFontTextView = new int[] {
+					2130771968,
+					2130771969};
 		}
 	}
 }
