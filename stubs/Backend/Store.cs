@@ -112,6 +112,9 @@ namespace Backend
 			return age < _s.MinimumAge || age > 120 ? Err(400, "InvalidDate", $"Age must be {_s.MinimumAge} to 120 years") : null;
 		}
 
+		// The app sends its whole Customer to the name and address updates: a birth date in it is checked as well.
+		IResult CheckSentBirth(JsonObject j) => j["dateOfBirth"] == null ? null : CheckBirth(j, out _);
+
 		IResult CheckPassword(string password) => password == null || password.Length < _s.PasswordMinLength ? Err(400, "PasswordPolicyViolated", $"Passwords take at least {_s.PasswordMinLength} characters") : null;
 
 		static string ReadGender(JsonNode j)
@@ -433,7 +436,7 @@ namespace Backend
 		public IResult UpdateName(Req r)
 		{
 			var j = r.Json;
-			if (CheckNames(Str(j, "firstName"), Str(j, "lastName")) is IResult e)
+			if ((CheckNames(Str(j, "firstName"), Str(j, "lastName")) ?? CheckSentBirth(j)) is IResult e)
 			{
 				return e;
 			}
@@ -448,6 +451,10 @@ namespace Backend
 			if (r.Json["address"] is not JsonObject a)
 			{
 				return Err(400, "InvalidRequest", "address is required");
+			}
+			if (CheckSentBirth(r.Json) is IResult e)
+			{
+				return e;
 			}
 			r.Me.Address = new Address { Street = Str(a, "street"), StreetNumber = Str(a, "streetNumber"), City = Str(a, "city"), Zip = Str(a, "zip"), Mobile = Str(a, "mobile") };
 			Touch(r.Me);
