@@ -26,6 +26,11 @@ namespace QuasaDex.MvvmCross.Droid
         public const int EmptyViewResourceId = -23;
 
         /// <summary>
+        /// Returned by subclasses for items they have no layout for; such items get the empty view.
+        /// </summary>
+        protected const int InvalidItemViewType = EmptyViewResourceId;
+
+        /// <summary>
         /// Holds one row count per section. All position math reads this cache rather than
         /// GetRowsInSection, so it must be recalculated after every change to the data and must
         /// have exactly Sections entries.

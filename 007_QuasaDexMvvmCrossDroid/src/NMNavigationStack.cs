@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Android.OS;
 using Android.Support.V4.App;
-using QuasaDex.Misc.Core.CoreAbstractions;
 using MvvmCross.Platform;
 
 namespace QuasaDex.MvvmCross.Droid

@@ -27,7 +27,7 @@ namespace QuasaDex.Notifications.Droid
 
             // The show intent is broadcast instead of posted directly, so the show receiver
             // decides between a tray notification and an in-app message.
-            var intent = NMNotificationHelper.CreateShowNotificationIntent(Context, collapseId, title, null, NMNotificationType.UserNotification, userInfo);
+            var intent = NMNotificationHelper.CreateShowNotificationIntent(Context, collapseId, title, null, NMNotificationType.Push, userInfo);
             Context.SendBroadcast(intent);
         }
 

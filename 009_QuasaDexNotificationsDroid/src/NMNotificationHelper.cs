@@ -48,7 +48,7 @@ namespace QuasaDex.Notifications.Droid
             Guid guid,
             string title = null,
             string categoryIdentifier = null,
-            NMNotificationType type = NMNotificationType.Generic,
+            NMNotificationType type = NMNotificationType.Unknown,
             IDictionary<string, string> userInfo = null)
         {
             var intent = CreateShowNotificationIntent(ctx, guid, title, categoryIdentifier, type, userInfo);
@@ -60,7 +60,7 @@ namespace QuasaDex.Notifications.Droid
             Guid guid,
             string title = null,
             string categoryIdentifier = null,
-            NMNotificationType type = NMNotificationType.Generic,
+            NMNotificationType type = NMNotificationType.Unknown,
             IDictionary<string, string> userInfo = null)
         {
             var intentExtras = GetIntentExtras(title, type, userInfo);
@@ -87,7 +87,7 @@ namespace QuasaDex.Notifications.Droid
 
         private static IDictionary<string, string> GetIntentExtras(
             string title = null,
-            NMNotificationType type = NMNotificationType.Generic,
+            NMNotificationType type = NMNotificationType.Unknown,
             IDictionary<string, string> userInfo = null)
         {
             var intentExtras = new Dictionary<string, string>
@@ -362,7 +362,7 @@ namespace QuasaDex.Notifications.Droid
                 // Enum.Parse throws on a type name the enum does not define.
                 return (NMNotificationType)Enum.Parse(typeof(NMNotificationType), fromPayload);
             }
-            return NMNotificationType.Generic;
+            return NMNotificationType.Unknown;
         }
 
         public static IDictionary<string, string> UserInfoFromBundle(Bundle extras)

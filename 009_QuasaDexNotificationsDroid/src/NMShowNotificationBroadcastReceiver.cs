@@ -23,7 +23,7 @@ namespace QuasaDex.Notifications.Droid
             localNotificationDataService.RemoveScheduledNotification(guid);
 
             var applicationStateMonitor = Mvx.Resolve<INMAndroidApplicationStateMonitor>();
-            if (applicationStateMonitor.ApplicationState == NMAndroidApplicationState.BroughtToForeground)
+            if (applicationStateMonitor.ApplicationState == NMAndroidApplicationState.Foreground)
             {
                 // App is in foreground. We don't want to display UI native notification since user is already working in the app.
                 // Send local NMNotificationMessage instead.

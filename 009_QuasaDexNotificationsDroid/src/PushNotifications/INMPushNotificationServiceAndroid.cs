@@ -1,0 +1,8 @@
+using QuasaDex.Notifications.Core.PushNotifications;
+
+namespace QuasaDex.Notifications.Droid.PushNotifications
+{
+    public interface INMPushNotificationServiceAndroid : INMPushNotificationService
+    {
+    }
+}

@@ -1,0 +1,62 @@
+// Stand-in for MvvmCross.Droid.Views.IMvxAndroidViewPresenter / MvxAndroidViewPresenter: shows a request by starting its
+// activity and closes a view model by finishing the activity on top that shows it
+using Android.App;
+using Android.Content;
+using MvvmCross.Core.ViewModels;
+using MvvmCross.Core.Views;
+using MvvmCross.Platform;
+using MvvmCross.Platform.Droid;
+using MvvmCross.Platform.Droid.Platform;
+using MvvmCross.Platform.Platform;
+
+namespace MvvmCross.Droid.Views
+{
+    public interface IMvxAndroidViewPresenter : IMvxViewPresenter
+    {
+    }
+
+    public class MvxAndroidViewPresenter : IMvxAndroidViewPresenter
+    {
+        protected Activity Activity => Mvx.Resolve<IMvxAndroidCurrentTopActivity>().Activity;
+
+        public virtual void Show(MvxViewModelRequest request)
+        {
+            var intent = Mvx.Resolve<IMvxAndroidViewModelRequestTranslator>().GetIntentFor(request);
+            Show(intent);
+        }
+
+        // Without an activity on top the application context starts it.
+        protected virtual void Show(Intent intent)
+        {
+            var activity = Activity;
+            if (activity != null)
+            {
+                activity.StartActivity(intent);
+                return;
+            }
+            intent.AddFlags(ActivityFlags.NewTask);
+            Mvx.Resolve<IMvxAndroidGlobals>().ApplicationContext.StartActivity(intent);
+        }
+
+        public virtual void ChangePresentation(MvxPresentationHint hint)
+        {
+            if (hint is MvxClosePresentationHint close)
+            {
+                Close(close.ViewModelToClose);
+                return;
+            }
+            MvxTrace.Warning("Hint ignored {0}", hint.GetType().Name);
+        }
+
+        public virtual void Close(IMvxViewModel viewModel)
+        {
+            var activity = Activity;
+            if (activity is IMvxView view && view.ViewModel == viewModel)
+            {
+                activity.Finish();
+                return;
+            }
+            MvxTrace.Warning("Ignoring close for {0}: it is not shown by the activity on top", viewModel?.GetType().Name);
+        }
+    }
+}
