@@ -255,8 +255,6 @@ namespace Android.App
 
         public virtual void StartActivityForResult(Intent intent, int requestCode) => AndroidDevice.StartActivity(this, intent, requestCode);
 
-        public override void StartActivity(Intent intent) => AndroidDevice.StartActivity(this, intent, -1);
-
         public void RunOnUiThread(Action action) => action();
 
         internal int State => _state;

@@ -218,7 +218,8 @@ namespace Android.Graphics
         public static Bitmap DecodeResource(Resources res, int id)
         {
             var folder = System.IO.Path.Combine(App.AndroidDevice.AppDirectory, "Resources", "drawable");
-            var file = Directory.Exists(folder) ? Directory.GetFiles(folder, res.NameOf(id).Name + ".*").FirstOrDefault() : null;
+            var name = res.NameOf(id).Name;
+            var file = Directory.Exists(folder) ? Directory.GetFiles(folder).FirstOrDefault(f => string.Equals(System.IO.Path.GetFileNameWithoutExtension(f), name, StringComparison.OrdinalIgnoreCase)) : null;
             return (file == null ? null : DecodeFile(file)) ?? Bitmap.CreateBitmap(1, 1, Bitmap.Config.Argb8888);
         }
     }

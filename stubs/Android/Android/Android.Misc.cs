@@ -14,8 +14,6 @@ namespace Android
         public static class Permission
         {
             public const string Camera = "android.permission.CAMERA";
-            public const string Internet = "android.permission.INTERNET";
-            public const string Vibrate = "android.permission.VIBRATE";
         }
     }
 
@@ -106,12 +104,6 @@ namespace Android.Util
         public static int Error(string tag, string msg)
         {
             Console.Error.WriteLine($"E/{tag}: {msg}");
-            return 0;
-        }
-
-        public static int Debug(string tag, string msg)
-        {
-            Console.WriteLine($"D/{tag}: {msg}");
             return 0;
         }
     }

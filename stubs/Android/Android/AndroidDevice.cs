@@ -186,8 +186,10 @@ namespace Android.App
 
         internal static IEnumerable<Type> AppTypes(Type baseType)
         {
-            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic))
             {
+                var name = assembly.GetName().Name;
+                if (name.StartsWith("System") || name.StartsWith("Microsoft") || name == "netstandard" || name.StartsWith("xunit")) continue;
                 Type[] types;
                 try
                 {

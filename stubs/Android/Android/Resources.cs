@@ -19,7 +19,8 @@ namespace Android.Content.Res
 
         // id -> (type, name) from the Resource classes; (type/name) -> id back
         readonly Dictionary<int, (string Type, string Name)> _names = new Dictionary<int, (string, string)>();
-        readonly Dictionary<string, int> _ids = new Dictionary<string, int>();
+        // Names match without case: file-based resources are lower-cased on the device.
+        readonly Dictionary<string, int> _ids = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
         readonly HashSet<Assembly> _scanned = new HashSet<Assembly>();
         Dictionary<string, string> _values;
         int _nextId = 0x7f800000;
@@ -78,7 +79,7 @@ namespace Android.Content.Res
 
         static Dictionary<string, string> LoadValues()
         {
-            var values = new Dictionary<string, string>();
+            var values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             var folder = System.IO.Path.Combine(AndroidDevice.AppDirectory, "Resources", "values");
             if (!Directory.Exists(folder)) return values;
             foreach (var file in Directory.GetFiles(folder, "*.xml").OrderBy(f => f))
@@ -126,7 +127,7 @@ namespace Android.Content.Res
         static bool ResourceFileExists(string type, string name)
         {
             var folder = System.IO.Path.Combine(AndroidDevice.AppDirectory, "Resources", type);
-            return Directory.Exists(folder) && Directory.GetFiles(folder, name + ".*").Length > 0;
+            return Directory.Exists(folder) && Directory.GetFiles(folder).Any(f => string.Equals(System.IO.Path.GetFileNameWithoutExtension(f), name, StringComparison.OrdinalIgnoreCase));
         }
 
         // "@string/AppName" -> its id
