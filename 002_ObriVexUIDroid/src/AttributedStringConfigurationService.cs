@@ -11,6 +11,7 @@ using Android.Text.Style;
 using MvvmCross.Platform.Droid.Platform;
 using Android.App;
 using Android.Support.V4.Content;
+using ObriVex.Core;
 
 namespace ObriVex.UI.Droid
 {

@@ -15,7 +15,7 @@ namespace ObriVex.UI.Droid
 		{
 			get
 			{
-				return AppBuildConfig.Debug;
+				return AppBuildConfig.Develop;
 			}
 		}
 
@@ -23,7 +23,7 @@ namespace ObriVex.UI.Droid
 		{
 			get
 			{
-				return AppBuildEnvironment.Stage;
+				return AppBuildEnvironment.Staging;
 			}
 		}
 	}

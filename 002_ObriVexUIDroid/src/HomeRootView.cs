@@ -10,7 +10,6 @@ using Android.Support.Design.Widget;
 using Android.Support.V4.App;
 using Android.Support.V7.Widget;
 using MvvmCross.Core.ViewModels;
-using ObriVex.UI.Droid.Typography;
 using MvvmCross.Platform;
 using Android.Support.V4.View;
 using Android.Graphics;

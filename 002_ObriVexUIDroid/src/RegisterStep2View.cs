@@ -23,10 +23,10 @@ namespace ObriVex.UI.Droid
             var view = this.BindingInflate(Resource.Layout.RegisterStep2View, null);
 
             var maleButton = view.FindViewById<LinearLayout>(Resource.Id.Button_Male);
-            maleButton.Click += (sender, e) => ViewModel.SetGenderToMaleCommand.Execute(Gender.Male);
+            maleButton.Click += (sender, e) => ViewModel.SetGenderToMaleCommand.Execute(Gender.Sir);
 
             var femaleButton = view.FindViewById<LinearLayout>(Resource.Id.Button_Female);
-            femaleButton.Click += (sender, e) => ViewModel.SetGenderToFemaleCommand.Execute(Gender.Female);
+            femaleButton.Click += (sender, e) => ViewModel.SetGenderToFemaleCommand.Execute(Gender.Mrs);
 
             // Runs on every change of the view model's Gender, including the first value when the
             // binding is applied, so the tiles start in the right state.
@@ -41,7 +41,7 @@ namespace ObriVex.UI.Droid
                 // are drawn unselected.
                 if (obj != null)
                 {
-                    if ((Gender)obj == Gender.Male)
+                    if ((Gender)obj == Gender.Sir)
                     {
                         maleImage.SetImageResource(Resource.Drawable.IconMaleWhite);
                         maleText.SetTextColor(ContextCompat.GetColorStateList(this.Context, Resource.Color.luWhite));
@@ -50,7 +50,7 @@ namespace ObriVex.UI.Droid
                         return;
                     }
 
-                    if ((Gender)obj == Gender.Female)
+                    if ((Gender)obj == Gender.Mrs)
                     {
                         maleImage.SetImageResource(Resource.Drawable.IconMaleGray);
                         maleText.SetTextColor(ContextCompat.GetColorStateList(this.Context, Resource.Color.luFontDarkGray));

@@ -255,6 +255,9 @@ namespace ObriVex.UI.Droid {
 			
 			// aapt resource value: 0x7f080034
 			public const int toolbar = 2131230772;
+			
+			// aapt resource value: 0x7f080035
+			public const int WebView_WebView = 2131230773;
 		}
 		
 		public partial class Layout {
@@ -417,6 +420,21 @@ namespace ObriVex.UI.Droid {
 			
 			// aapt resource value: 0x7f030034
 			public const int view_news = 2130903092;
+			
+			// aapt resource value: 0x7f030035
+			public const int Partial_ProfileAddressKeyValueItem = 2130903093;
+			
+			// aapt resource value: 0x7f030036
+			public const int Partial_ProfileButtonItem = 2130903094;
+			
+			// aapt resource value: 0x7f030037
+			public const int Partial_ProfileHeader = 2130903095;
+			
+			// aapt resource value: 0x7f030038
+			public const int Partial_ProfileKeyValueItem = 2130903096;
+			
+			// aapt resource value: 0x7f030039
+			public const int View_WebView = 2130903097;
 		}
 		
 		public partial class Menu {

@@ -21,13 +21,13 @@ namespace ObriVex.UI.Droid
             var item = GetItemForSectionAndRow(section, row);
             if (item is SuperSummerDetailViewItem viewItem)
             {
-                if (viewItem.Type == SuperSummerDetailType.IMAGE)
+                if (viewItem.Type == SuperSummerDetailType.Normal)
                 {
                     return Resource.Layout.Partial_SuperSummerDetailViewImageType;
                 }
                 else
                 {
-                    // Any Type other than IMAGE falls back to the web view layout.
+                    // Any Type other than Normal falls back to the web view layout.
                     return Resource.Layout.Partial_SuperSummerDetailViewWebViewType;
                 }
             }

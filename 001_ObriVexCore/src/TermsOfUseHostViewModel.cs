@@ -1,0 +1,6 @@
+namespace ObriVex.Core
+{
+    public class TermsOfUseHostViewModel : LUViewModel
+    {
+    }
+}
