@@ -262,6 +262,63 @@ namespace ObriVex.UI.Droid {
 		
 		public partial class Layout {
 			
+			// aapt resource value: 0x7f030104
+			public const int IntroView = 2130903300;
+			
+			// aapt resource value: 0x7f030105
+			public const int LoginView = 2130903301;
+			
+			// aapt resource value: 0x7f030106
+			public const int PasswordResetConfirmationView = 2130903302;
+			
+			// aapt resource value: 0x7f030107
+			public const int PasswordResetErrorView = 2130903303;
+			
+			// aapt resource value: 0x7f030108
+			public const int PasswordResetSuccessView = 2130903304;
+			
+			// aapt resource value: 0x7f030109
+			public const int RegisterConfirmationView = 2130903305;
+			
+			// aapt resource value: 0x7f03010a
+			public const int RegisterEmailAlreadyExistView = 2130903306;
+			
+			// aapt resource value: 0x7f03010b
+			public const int RegisterInvalidAgeView = 2130903307;
+			
+			// aapt resource value: 0x7f03010c
+			public const int RegistrationHostView = 2130903308;
+			
+			// aapt resource value: 0x7f030168
+			public const int AccountActivityView = 2130903400;
+			
+			// aapt resource value: 0x7f030169
+			public const int CardView = 2130903401;
+			
+			// aapt resource value: 0x7f03016a
+			public const int DeleteAccountConfirmationView = 2130903402;
+			
+			// aapt resource value: 0x7f03016b
+			public const int DeleteAccountVerificationView = 2130903403;
+			
+			// aapt resource value: 0x7f03016c
+			public const int EditAccountEmailView = 2130903404;
+			
+			// aapt resource value: 0x7f03016d
+			public const int EditAccountNameView = 2130903405;
+			
+			// aapt resource value: 0x7f03016e
+			public const int EditAccountPasswordView = 2130903406;
+			
+			// aapt resource value: 0x7f03016f
+			public const int HelpView = 2130903407;
+			
+			// aapt resource value: 0x7f030170
+			public const int PushNotificationMotivationView = 2130903408;
+			
+			// aapt resource value: 0x7f030171
+			public const int SuccessView = 2130903409;
+			
 			// aapt resource value: 0x7f030000
 			public const int BadgeableImageView = 2130903040;
 			
