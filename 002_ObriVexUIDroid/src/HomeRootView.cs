@@ -226,6 +226,18 @@ namespace ObriVex.UI.Droid
             SetUpTabLayoutIcons();
         }
 
+        public override bool ChangePresentation(MvxPresentationHint hint)
+        {
+            // The initial tab is the first page.
+            if (hint is NavigateToInitialTabBarItemHint)
+            {
+                _viewPager.CurrentItem = 0;
+                return true;
+            }
+
+            return base.ChangePresentation(hint);
+        }
+
         #endregion
 
     }

@@ -1,5 +1,6 @@
 using Android.App;
 using Android.Content;
+using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
 using MvvmCross.Plugins.Messenger;
 using QuasaDex.MvvmCross.Core;
@@ -18,6 +19,11 @@ namespace ObriVex.UI.Droid
         {
             base.OnActivityResult(requestCode, resultCode, data);
             Mvx.Resolve<IMvxMessenger>().Publish(new NMActivityResultMessage(this, requestCode, resultCode, data));
+        }
+
+        public override bool ChangePresentation(MvxPresentationHint hint)
+        {
+            return LUPresentationHintHandler.ChangePresentation(this, ViewModel, hint);
         }
     }
 }

@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Android.App;
 using Android.Content;
 using MvvmCross.Core.ViewModels;
+using MvvmCross.Core.Views;
 using MvvmCross.Platform;
 using MvvmCross.Plugins.Messenger;
+using ObriVex.Core;
 using QuasaDex.MvvmCross.Core;
 using QuasaDex.MvvmCross.Droid;
 
@@ -58,6 +61,20 @@ namespace ObriVex.UI.Droid
         {
             base.OnActivityResult(requestCode, resultCode, data);
             Mvx.Resolve<IMvxMessenger>().Publish(new NMActivityResultMessage(this, requestCode, resultCode, data));
+        }
+
+        // A view model shown in this activity's stack is closed to by popping the fragments above it.
+        public override bool ChangePresentation(MvxPresentationHint hint)
+        {
+            if (hint is CloseToViewModelPresentationHint closeTo
+                && NavigationStack.Fragments.Any(f => (f as IMvxView)?.ViewModel?.GetType() == closeTo.ViewModelType))
+            {
+                while ((NavigationStack.CurrentFragment as IMvxView)?.ViewModel?.GetType() != closeTo.ViewModelType)
+                    NavigationStack.PopFragment();
+                return true;
+            }
+
+            return LUPresentationHintHandler.ChangePresentation(this, ViewModel, hint);
         }
     }
 }

@@ -14,5 +14,7 @@ namespace QuasaDex.MvvmCross.Droid
         void ShowRequest(MvxViewModelRequest request, Fragment fragment);
         bool CanCloseViewModel(IMvxViewModel viewModel);
         void CloseViewModel(IMvxViewModel viewModel);
+        // Applies a presentation hint other than close; true when the hint stops at this host.
+        bool ChangePresentation(MvxPresentationHint hint) => false;
     }
 }

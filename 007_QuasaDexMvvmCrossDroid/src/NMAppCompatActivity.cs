@@ -117,6 +117,11 @@ namespace QuasaDex.MvvmCross.Droid
         {
         }
 
+        public virtual bool ChangePresentation(MvxPresentationHint hint)
+        {
+            return false;
+        }
+
         #endregion
     }
 }

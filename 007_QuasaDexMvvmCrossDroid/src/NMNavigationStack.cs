@@ -91,6 +91,12 @@ namespace QuasaDex.MvvmCross.Droid
             }
         }
 
+        // The fragments of the stack, top first.
+        public IEnumerable<Fragment> Fragments
+        {
+            get { return _fragmentStack.Select(_fragmentManager.FindFragmentByTag); }
+        }
+
         public bool CanPopFragment
         {
             get { return Count > 0; }

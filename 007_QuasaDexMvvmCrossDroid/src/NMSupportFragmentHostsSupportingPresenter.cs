@@ -79,7 +79,8 @@ namespace QuasaDex.MvvmCross.Droid
         {
             var handled = false;
 
-            // Only close hints are routed to hosts; every other hint goes to the base presenter.
+            // A close hint goes to the host that can close its view model; any other hint goes to
+            // the hosts from the most recent one down until one of them has applied it.
             if (hint is MvxClosePresentationHint close)
             {
                 var viewModelToClose = close.ViewModelToClose;
@@ -88,6 +89,17 @@ namespace QuasaDex.MvvmCross.Droid
                     if (host.CanCloseViewModel(viewModelToClose))
                     {
                         host.CloseViewModel(viewModelToClose);
+                        handled = true;
+                        break;
+                    }
+                }
+            }
+            else
+            {
+                foreach (var host in HostsFromMostRecentToLast.ToArray())
+                {
+                    if (host.ChangePresentation(hint))
+                    {
                         handled = true;
                         break;
                     }
