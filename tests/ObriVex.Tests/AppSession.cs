@@ -1,0 +1,80 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Android.App;
+using Android.Content;
+using AndroidHost;
+using Microsoft.AspNetCore.Builder;
+using MvvmCross.Core.ViewModels;
+using MvvmCross.Core.Views;
+using ObriVex.Core;
+using Xunit;
+
+namespace ObriVex.Tests
+{
+    // The app on an empty device as the Android host runs it (MainApplication, the launcher, the project's Setup and App),
+    // against the backend stand-in on a free loopback port; typed lines go through the host as a user types them.
+    public sealed class AppSession : IAsyncDisposable
+    {
+        static readonly TimeSpan Timeout = TimeSpan.FromSeconds(30);
+
+        readonly Looper _looper = new Looper();
+        readonly SynchronizationContext _previous = SynchronizationContext.Current;
+        readonly string _oldBaseUrl = Environment.GetEnvironmentVariable(AbstractConfigurationService.BaseUrlVariable);
+
+        public WebApplication Server { get; private set; }
+        public Backend.Store Store => Backend.BackendServer.State(Server);
+
+        public static async Task<AppSession> StartAsync(params string[] backendSettings)
+        {
+            var session = new AppSession();
+            session.Server = Backend.BackendServer.Build(new[] { "--urls", "http://127.0.0.1:0", "--Logging:LogLevel:Default=Warning" }.Concat(backendSettings).ToArray());
+            await session.Server.StartAsync();
+            Environment.SetEnvironmentVariable(AbstractConfigurationService.BaseUrlVariable, Backend.BackendServer.BaseUrl(session.Server));
+            // An empty device: the preferences the platform adaptions keep are wiped.
+            foreach (var name in new[] { "QuasaDex.Data.UserPreferences", "QuasaDex.Security.SecureUserPreferences" })
+                Application.Context.GetSharedPreferences(name, FileCreationMode.Private).Edit().Clear().Commit();
+            AndroidDevice.IsConnected = true;
+            SynchronizationContext.SetSynchronizationContext(session._looper);
+            Host.Start();
+            return session;
+        }
+
+        // The view model of the screen on top, and of its shown page
+        public IMvxViewModel Top => (Host.Top as IMvxView)?.ViewModel;
+        public IMvxViewModel Page => (Host.Top as Screen)?.Page;
+
+        // Runs the main looper until the condition holds; fails the test when it does not in time.
+        public void WaitUntil(Func<bool> condition, string what = null)
+            => Assert.True(Run(condition, Timeout), "timed out waiting for " + (what ?? "the condition"));
+
+        public T WaitFor<T>() where T : class, IMvxViewModel
+        {
+            WaitUntil(() => Top is T || Page is T, typeof(T).Name);
+            return Top as T ?? Page as T;
+        }
+
+        // A line typed into the host (see README, Start), run on the main looper, which then runs what it posted.
+        public void Type(string line)
+        {
+            _looper.Post(_ => Host.Run(line), null);
+            Run(() => false, TimeSpan.FromMilliseconds(200));
+        }
+
+        // The test's thread is the main thread while the looper runs, so that awaits on it come back to the looper.
+        bool Run(Func<bool> condition, TimeSpan timeout)
+        {
+            SynchronizationContext.SetSynchronizationContext(_looper);
+            return _looper.RunUntil(condition, timeout);
+        }
+
+        public async ValueTask DisposeAsync()
+        {
+            Host.Quit();
+            SynchronizationContext.SetSynchronizationContext(_previous);
+            Environment.SetEnvironmentVariable(AbstractConfigurationService.BaseUrlVariable, _oldBaseUrl);
+            await Server.DisposeAsync();
+        }
+    }
+}
