@@ -33,7 +33,8 @@ namespace ObriVex.Tests
             await session.Server.StartAsync();
             Environment.SetEnvironmentVariable(AbstractConfigurationService.BaseUrlVariable, Backend.BackendServer.BaseUrl(session.Server));
             // An empty device: the preferences the platform adaptions keep are wiped.
-            foreach (var name in new[] { "QuasaDex.Data.UserPreferences", "QuasaDex.Security.SecureUserPreferences" })
+            MvvmCross.Plugins.File.PluginLoader.DefaultRootFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "obrivex-tests", Guid.NewGuid().ToString("N"));
+            foreach (var name in new[] { "QuasaDex.Data.UserPreferences", "QuasaDex.Security.SecureUserPreferences", Application.Context.PackageName + "_preferences" })
                 Application.Context.GetSharedPreferences(name, FileCreationMode.Private).Edit().Clear().Commit();
             AndroidDevice.IsConnected = true;
             SynchronizationContext.SetSynchronizationContext(session._looper);
@@ -47,7 +48,7 @@ namespace ObriVex.Tests
 
         // Runs the main looper until the condition holds; fails the test when it does not in time.
         public void WaitUntil(Func<bool> condition, string what = null)
-            => Assert.True(Run(condition, Timeout), "timed out waiting for " + (what ?? "the condition"));
+            => Assert.True(Run(condition, Timeout), "timed out waiting for " + (what ?? "the condition") + " on " + (Top?.GetType().Name ?? Host.Top?.GetType().Name ?? "no screen"));
 
         public T WaitFor<T>() where T : class, IMvxViewModel
         {
@@ -67,6 +68,38 @@ namespace ObriVex.Tests
         {
             SynchronizationContext.SetSynchronizationContext(_looper);
             return _looper.RunUntil(condition, timeout);
+        }
+
+        // Runs an async call off the main thread while the looper goes on.
+        public T Await<T>(Func<Task<T>> call)
+        {
+            var task = Task.Run(call);
+            WaitUntil(() => task.IsCompleted, "the call");
+            return task.GetAwaiter().GetResult();
+        }
+
+        // The link of the last mail the backend sent to the address
+        public string MailLink(string email)
+        {
+            lock (Store)
+            {
+                return Store.Outbox.Last(m => m.To == email).Link;
+            }
+        }
+
+        // A new customer, registered and confirmed at the backend, logged in from the intro screen; ends on home.
+        public string SignIn(string password = "Secret123")
+        {
+            WaitFor<IntroViewModel>();
+            var email = "customer" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@shop.example";
+            var registration = MvvmCross.Platform.Mvx.Resolve<IRegistrationBackendService>();
+            Await(() => registration.Register(new UnregisteredUserAccount { Email = email, Password = password, FirstName = "Anna", LastName = "Muster", DateOfBirth = DateTime.Today.AddYears(-30), TermsOfUseAccepted = true }));
+            Await(() => registration.ConfirmEmailAddress(MailLink(email).Split('/').Last(), "app-1"));
+            Type("set Email " + email);
+            Type("set Password " + password);
+            Type("tap PerformLoginCommand");
+            WaitFor<HomeRootViewModel>();
+            return email;
         }
 
         public async ValueTask DisposeAsync()
