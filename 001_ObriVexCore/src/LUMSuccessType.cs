@@ -10,7 +10,8 @@ namespace ObriVex.Core
         PasswordEdit,
         AddPlasticCard,
         ReplacePlasticCard,
-        AssociateCardsWithPlastic,
-        AssociateCardsWithoutPlastic
+        // The card-adding screens' names: a plastic card held is replaced, else one is added.
+        AssociateCardsWithPlastic = ReplacePlasticCard,
+        AssociateCardsWithoutPlastic = AddPlasticCard
     }
 }

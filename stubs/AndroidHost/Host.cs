@@ -25,8 +25,8 @@ namespace AndroidHost
 {
     public static class Host
     {
-        const string Help = "commands: show | set Property value | tap Command|N [value|Property.N] | tab N | back | alert N"
-            + " | open URL | push TEXT|JSON | net off|on | bg | fg | quit";
+        const string Help = "commands: show [List] | set Property|List.N.Property value | tap Command|N|List.N.Command [value|Property.N] | tab N | back | alert N"
+            + " | open URL | load URL | push TEXT|JSON | notification N | net off|on | bg | fg | quit";
 
         static readonly Assembly AppAssembly = typeof(ObriVex.UI.Droid.Setup).Assembly;
         static readonly DialogButtonType[] Buttons = { DialogButtonType.Positive, DialogButtonType.Negative, DialogButtonType.Neutral };
@@ -72,6 +72,7 @@ namespace AndroidHost
             {
                 switch (parts[0])
                 {
+                    case "show" when arg.Length > 0: PrintItems(arg); break;
                     case "show": PrintTop(); break;
                     case "set": Set(arg); break;
                     case "tap": Tap(arg); break;
@@ -79,7 +80,9 @@ namespace AndroidHost
                     case "back": AndroidDevice.Back(); break;
                     case "alert": Choices(Alert ?? throw new InvalidOperationException("no alert shown"))[int.Parse(arg) - 1].Press(); break;
                     case "open": Application.Context.StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(arg)).AddFlags(ActivityFlags.NewTask)); break;
+                    case "load": Load(arg); break;
                     case "push": Push(arg); break;
+                    case "notification": TapNotification(int.Parse(arg)); break;
                     case "net" when arg == "on" || arg == "off": AndroidDevice.IsConnected = arg == "on"; break;
                     case "bg": AndroidDevice.Home(); break;
                     case "fg" when Top == null: Launch(); break;
@@ -134,6 +137,18 @@ namespace AndroidHost
             Print(text.ToString().TrimEnd());
         }
 
+        // The items of a list on screen (e.g. "show Pages", "show AndroidItems.1.Items"), each with what its row or page shows
+        static void PrintItems(string name)
+        {
+            var row = name.Contains('.') ? Row(name) : default;
+            var list = (row.Property != null ? row.Property.GetValue(row.Owner) as IEnumerable : Shown.Reverse().Select(vm => vm.GetType().GetProperty(name)?.GetValue(vm)).OfType<IEnumerable>().FirstOrDefault())
+                ?? throw new ArgumentException("no list: " + name);
+            var i = 0;
+            foreach (var item in list)
+                Print("  " + i++ + " " + string.Join("  ", item.GetType().GetProperties().Where(p => p.CanRead && p.GetIndexParameters().Length == 0 && !IsCommand(p))
+                    .Select(p => p.Name + " = " + Read(() => p.GetValue(item)))));
+        }
+
         static string Read(Func<object> get)
         {
             try
@@ -174,9 +189,19 @@ namespace AndroidHost
         static void Set(string arg)
         {
             var parts = arg.Split(' ', 2);
-            var target = Shown.Reverse().Select(vm => (vm, Property: vm.GetType().GetProperty(parts[0]))).FirstOrDefault(t => t.Property?.CanWrite == true);
-            if (target.Property == null) throw new ArgumentException("no property to set: " + parts[0]);
-            target.Property.SetValue(target.vm, Parse(parts.Length > 1 ? parts[1] : "", target.Property.PropertyType));
+            var target = parts[0].Contains('.') ? Row(parts[0]) : Shown.Reverse().Select(vm => (Owner: (object)vm, Property: vm.GetType().GetProperty(parts[0]))).FirstOrDefault(t => t.Property?.CanWrite == true);
+            if (target.Property?.CanWrite != true) throw new ArgumentException("no property to set: " + parts[0]);
+            target.Property.SetValue(target.Owner, Parse(parts.Length > 1 ? parts[1] : "", target.Property.PropertyType));
+        }
+
+        // A property of a row of a list on screen ("AndroidItems.1.Items.2.Value"): what typing into or tapping that row reaches
+        static (object Owner, PropertyInfo Property) Row(string path)
+        {
+            var names = path.Split('.');
+            object owner = Shown.Reverse().FirstOrDefault(vm => vm.GetType().GetProperty(names[0]) != null);
+            for (var i = 0; i < names.Length - 1 && owner != null; i++)
+                owner = int.TryParse(names[i], out var n) ? ((IEnumerable)owner).Cast<object>().ElementAtOrDefault(n) : owner.GetType().GetProperty(names[i])?.GetValue(owner);
+            return (owner, owner?.GetType().GetProperty(names[^1]));
         }
 
         static void Tap(string arg)
@@ -185,10 +210,12 @@ namespace AndroidHost
             var commands = Commands();
             var (viewModel, property) = int.TryParse(parts[0], out var n) && n > 0 && n <= commands.Count ? commands[n - 1]
                 : commands.LastOrDefault(c => c.Property.Name == parts[0]);
-            if (property == null) throw new ArgumentException("no command: " + parts[0]);
-            var command = (ICommand)property.GetValue(viewModel);
+            object owner = viewModel;
+            if (property == null && parts[0].Contains('.')) (owner, property) = Row(parts[0]);
+            if (property == null || !IsCommand(property)) throw new ArgumentException("no command: " + parts[0]);
+            var command = (ICommand)property.GetValue(owner);
             var type = command.GetType().IsGenericType ? command.GetType().GetGenericArguments()[0] : typeof(string);
-            var parameter = parts.Length > 1 ? Value(viewModel, parts[1], type) : null;
+            var parameter = parts.Length > 1 ? Value(viewModel ?? Shown.Last(), parts[1], type) : null;
             if (command.CanExecute(parameter)) command.Execute(parameter);
             else Print("[tap] " + property.Name + " cannot execute");
         }
@@ -213,6 +240,24 @@ namespace AndroidHost
         }
 
         #endregion
+
+        // A tap on notification N of the tray (1 = the first shown)
+        static void TapNotification(int n)
+        {
+            Notification notification;
+            lock (AndroidDevice.Notifications) notification = AndroidDevice.Notifications.Values.ElementAt(n - 1);
+            notification.ContentIntent.Send();
+        }
+
+        // The web page shown navigates to a URL (a link or its script): the app's web view client hands a bridge request to the
+        // page's view model, any other URL the web view loads.
+        static void Load(string url)
+        {
+            var page = Shown.OfType<ObriVex.Core.AbstractWebViewModel>().LastOrDefault() ?? throw new InvalidOperationException("no web page shown");
+            var webView = new Android.Webkit.WebView(Top);
+            webView.SetWebViewClient(new ObriVex.UI.Droid.BaseWebViewClient { ViewModel = page });
+            webView.LoadUrl(url);
+        }
 
         // Firebase hands a message to the app's messaging service: a JSON object is its data, a text its title.
         static void Push(string text)

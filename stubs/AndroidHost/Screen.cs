@@ -4,11 +4,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Android.App;
+using Android.Content;
 using Android.OS;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Core.Views;
 using MvvmCross.Droid.Views;
 using MvvmCross.Platform;
+using MvvmCross.Plugins.Messenger;
 using ObriVex.Core;
 using ObriVex.UI.Droid;
 using QuasaDex.MvvmCross.Core;
@@ -63,6 +65,8 @@ namespace AndroidHost
         {
             base.OnResume();
             Listener.OnResume(this);
+            // The app's ProfileView tells its view model on each resume.
+            (ViewModel as ProfileViewModel)?.OnViewModelWillResume();
             Host.PrintTop();
         }
 
@@ -85,6 +89,13 @@ namespace AndroidHost
         {
             Listener.OnDestroy(this);
             base.OnDestroy();
+        }
+
+        // The app's activities hand each activity result on through the messenger (LUActivity, LUNavigatingActivity).
+        protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
+        {
+            base.OnActivityResult(requestCode, resultCode, data);
+            Mvx.Resolve<IMvxMessenger>().Publish(new NMActivityResultMessage(this, requestCode, resultCode, data));
         }
 
         // Back pops a pushed page first, as a navigating activity does.

@@ -10,6 +10,7 @@ using MvvmCross.Core.ViewModels;
 using MvvmCross.Core.Views;
 using MvvmCross.Droid.Views;
 using MvvmCross.Platform;
+using ObriVex.Core;
 using QuasaDex.MvvmCross.Droid;
 
 namespace AndroidHost
@@ -40,15 +41,21 @@ namespace AndroidHost
             AdjustIntent.Invoke(views, new object[] { intent, request });
             // Android starts the activity once the work in hand on the main thread is done.
             var main = SynchronizationContext.Current;
-            if (main == null) Start(intent, request);
-            else main.Post(_ => Start(intent, request), null);
+            if (main == null) Start(intent, request, top);
+            else main.Post(_ => Start(intent, request, top), null);
         }
 
         // The device clears the top down to an activity of the same class, and all screens are of one class: the screen of
         // the same view model is cleared with those above it once the new one is on top.
-        static void Start(Intent intent, MvxViewModelRequest request)
+        static void Start(Intent intent, MvxViewModelRequest request, Activity from)
         {
             var cleared = new List<Activity>();
+            // The app's DealsHostView draws nothing: of the children its view model requests, it starts the selected one and finishes.
+            if (from is Screen { ViewModel: DealsHostViewModel host } && (request.ViewModelType == typeof(CouponsViewModel) || request.ViewModelType == typeof(RewardsViewModel)))
+            {
+                if (request.ViewModelType != (host.SelectedChildViewModelType == DealsHostViewModel.ChildViewModelType.Rewards ? typeof(RewardsViewModel) : typeof(CouponsViewModel))) return;
+                cleared.Add(from);
+            }
             if (intent.Flags.HasFlag(ActivityFlags.ClearTop))
             {
                 var same = AndroidDevice.Activities.OfType<Screen>().LastOrDefault(s => s.ViewModel?.GetType() == request.ViewModelType);

@@ -57,7 +57,7 @@ namespace Backend
 						var req = new Req(ctx, body);
 						try
 						{
-							result = (bearer ? s.Authenticate(req) : null) ?? handler(req);
+							result = s.Outage > 0 ? Store.Err(s.Outage, "ServiceNotAvailable") : (bearer ? s.Authenticate(req) : null) ?? handler(req);
 						}
 						catch (Exception e) when (e is JsonException || e is FormatException || e is InvalidOperationException)
 						{
@@ -68,6 +68,12 @@ namespace Backend
 					return result;
 				});
 
+			// The operator's switch: every call answers this status (500, 503) until it is set to 0.
+			app.MapPut("outage/{status:int}", (int status) =>
+			{
+				lock (s) s.Outage = status;
+				return Results.NoContent();
+			});
 			M("POST", "oauth/token", false, s.Token);
 			M("POST", "customers/me/logins/{applicationId}", true, s.NotifyLogin);
 			M("POST", "customers", false, s.Register);

@@ -36,6 +36,8 @@ namespace Backend
 		public readonly List<Prize> Prizes;
 		public readonly List<Mail> Outbox = new List<Mail>();
 		public string PromotionImage = Seed.PromotionImage;
+		// While above 0, the status every call answers (a server outage).
+		public int Outage;
 
 		public Store(Settings settings, ILogger<Store> log)
 		{
@@ -112,8 +114,9 @@ namespace Backend
 			return age < _s.MinimumAge || age > 120 ? Err(400, "InvalidDate", $"Age must be {_s.MinimumAge} to 120 years") : null;
 		}
 
-		// The app sends its whole Customer to the name and address updates: a birth date in it is checked as well.
-		IResult CheckSentBirth(JsonObject j) => j["dateOfBirth"] == null ? null : CheckBirth(j, out _);
+		// The app sends its whole Customer to the name and address updates: a birth date in it is checked as well; the unset
+		// date of a new Customer (0001-01-01) is none.
+		IResult CheckSentBirth(JsonObject j) => j["dateOfBirth"] == null || Str(j, "dateOfBirth").StartsWith("0001-01-01") ? null : CheckBirth(j, out _);
 
 		IResult CheckPassword(string password) => password == null || password.Length < _s.PasswordMinLength ? Err(400, "PasswordPolicyViolated", $"Passwords take at least {_s.PasswordMinLength} characters") : null;
 

@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using Android.App;
@@ -37,6 +39,11 @@ namespace ObriVex.Tests
             foreach (var name in new[] { "QuasaDex.Data.UserPreferences", "QuasaDex.Security.SecureUserPreferences", Application.Context.PackageName + "_preferences" })
                 Application.Context.GetSharedPreferences(name, FileCreationMode.Private).Edit().Clear().Commit();
             AndroidDevice.IsConnected = true;
+            // A new process: the setup runs again (a new IoC container and App); the old one's dialogs and receivers are gone.
+            StopSynchronization();
+            typeof(MvvmCross.Droid.Platform.MvxAndroidSetupSingleton).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            AndroidDevice.Dialogs.Clear();
+            ((IList)typeof(AndroidDevice).GetProperty("Receivers", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
             SynchronizationContext.SetSynchronizationContext(session._looper);
             Host.Start();
             return session;
@@ -108,6 +115,14 @@ namespace ObriVex.Tests
             SynchronizationContext.SetSynchronizationContext(_previous);
             Environment.SetEnvironmentVariable(AbstractConfigurationService.BaseUrlVariable, _oldBaseUrl);
             await Server.DisposeAsync();
+            StopSynchronization();
+        }
+
+        // The app's process ends with the session: the customer synchronization, which a call still in flight schedules
+        // again after the app went to the background, must not reach into the next session.
+        static void StopSynchronization()
+        {
+            if (MvvmCross.Platform.Mvx.TryResolve<ICustomerProcessService>(out var customers)) customers.CancelSynchronization();
         }
     }
 }

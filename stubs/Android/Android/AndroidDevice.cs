@@ -94,12 +94,10 @@ namespace Android.App
         static void Launch(Type type, Intent intent, Activity caller, int requestCode)
         {
             var attribute = type.GetCustomAttribute<ActivityAttribute>();
+            // A cleared task's activities stop after the new one has started, as on a device.
+            var cleared = intent.Flags.HasFlag(ActivityFlags.ClearTask) ? _activities.ToArray() : new Activity[0];
             _clearing = true;
-            if (intent.Flags.HasFlag(ActivityFlags.ClearTask))
-            {
-                foreach (var activity in _activities.ToArray()) activity.Finish();
-            }
-            else if (intent.Flags.HasFlag(ActivityFlags.ClearTop) && _activities.Any(a => a.GetType() == type))
+            if (cleared.Length == 0 && intent.Flags.HasFlag(ActivityFlags.ClearTop) && _activities.Any(a => a.GetType() == type))
             {
                 var index = _activities.FindLastIndex(a => a.GetType() == type);
                 foreach (var activity in _activities.Skip(index).ToArray()) activity.Finish();
@@ -118,14 +116,19 @@ namespace Android.App
             top?.PerformPause();
             _activities.Add(started);
             started.PerformCreate(null);
-            if (started.IsFinishing) return;
-            started.PerformStart();
-            started.PerformResume();
-            if (top != null && _activities.Contains(top))
+            if (!started.IsFinishing)
             {
-                top.PerformStop();
-                if (top.GetType().GetCustomAttribute<ActivityAttribute>()?.NoHistory == true) top.Finish();
+                started.PerformStart();
+                started.PerformResume();
+                if (top != null && _activities.Contains(top))
+                {
+                    top.PerformStop();
+                    if (top.GetType().GetCustomAttribute<ActivityAttribute>()?.NoHistory == true) top.Finish();
+                }
             }
+            _clearing = true;
+            foreach (var activity in cleared) activity.Finish();
+            _clearing = false;
         }
 
         internal static void Finish(Activity activity)

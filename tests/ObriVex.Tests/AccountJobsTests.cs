@@ -1,0 +1,326 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using Android.App;
+using Android.Graphics;
+using Android.Graphics.Drawables;
+using Android.Widget;
+using MvvmCross.Core.ViewModels;
+using MvvmCross.Platform;
+using ObriVex.Core;
+using ObriVex.UI.Droid;
+using QuasaDex.Resources.Core;
+using Xunit;
+using ZXing.Mobile;
+
+namespace ObriVex.Tests
+{
+    // Account menu, profile, account edits, deletion, points history, card and card management, as a user reaches them in the host.
+    [Collection("Mvx")]
+    public class AccountJobsTests
+    {
+        const string Plastic = "4006381333931";
+
+        static Backend.Customer Me(AppSession app, string email)
+        {
+            lock (app.Store) return app.Store.Customers.SingleOrDefault(c => c.Email == email);
+        }
+
+        static string Token => Mvx.Resolve<ISessionDataService>().GetCredentials()?.AccessToken;
+
+        // The message of the alert shown, which is then dismissed
+        static string Alert(AppSession app)
+        {
+            app.WaitUntil(() => AndroidDevice.Dialogs.Count > 0, "an alert");
+            var message = ((AlertDialog)AndroidDevice.Dialogs.Last()).Message;
+            app.Type("alert 1");
+            return message;
+        }
+
+        // The message the app's exception reporting shows for the exception
+        static string Shown(LUReportableException e)
+            => Mvx.Resolve<IConfigurationService>().UseDebugMessagesInExceptionAlerts && !string.IsNullOrEmpty(e.DebugMessage) ? e.DebugMessage : e.AlertMessage;
+
+        static void Type(AppSession app, params string[] lines) => Array.ForEach(lines, app.Type);
+
+        // The lines typed, then the screen they lead to
+        static T Go<T>(AppSession app, params string[] lines) where T : class, IMvxViewModel
+        {
+            Type(app, lines);
+            return app.WaitFor<T>();
+        }
+
+        // Account tab, then the menu row
+        static void Open(AppSession app, int row)
+        {
+            Go<AccountViewModel>(app, "tab 2");
+            app.Type("tap AccountSettingsCommand Items." + row);
+        }
+
+        static ProfileViewModel EditProfile(AppSession app)
+        {
+            Open(app, 0);
+            var profile = app.WaitFor<ProfileViewModel>();
+            app.WaitUntil(() => profile.AndroidItems != null, "the profile rows");
+            app.Type("tap EditModeCommand");
+            return profile;
+        }
+
+        // The code as a camera close to the screen sees it (eight pixels a pixel)
+        static string Decode(Bitmap code)
+        {
+            int w = code.Width * 8, h = code.Height * 8;
+            var frame = Bitmap.CreateBitmap(w, h, Bitmap.Config.Argb8888);
+            frame.SetPixels(Enumerable.Range(0, w * h).Select(i => code.GetPixel(i % w / 8, i / w / 8)).ToArray(), 0, w, 0, 0, w, h);
+            string text = null;
+            var scanner = new ZXingScannerFragment();
+            scanner.StartScanning(r => text = r.Text);
+            scanner.ScanFrame(frame);
+            return text;
+        }
+
+        [Fact]
+        public async Task AccountMenuOpensProfileCardsAndSettingsAndShowsTheVersion()
+        {
+            await using var app = await AppSession.StartAsync();
+            app.SignIn();
+            foreach (var (row, screen) in new[] { (0, typeof(ProfileViewModel)), (1, typeof(CardManagementViewModel)), (2, typeof(SettingsViewModel)) })
+            {
+                Open(app, row);
+                app.WaitUntil(() => screen.IsInstanceOfType(app.Top), screen.Name);
+                app.Type("back");
+            }
+            var menu = app.WaitFor<AccountViewModel>();
+            Assert.Equal(NMResources.GetString("AccountVersionViewItem") + " 1.0.0", menu.Items.OfType<AccountVersionViewItem>().Single().AppVersionDisplayString);
+        }
+
+        [Fact]
+        public async Task ProfileSavesTheAddressToTheBackendAndCancelBringsBackTheOldOne()
+        {
+            await using var app = await AppSession.StartAsync();
+            var email = app.SignIn();
+            var profile = EditProfile(app);
+            Type(app, "set AndroidItems.1.Items.1.Value Hauptstrasse", "set AndroidItems.1.Items.2.Value 12", "set AndroidItems.1.Items.3.Value 10115",
+                "set AndroidItems.1.Items.4.Value Berlin", "tap SaveCommand");
+            app.WaitUntil(() => Me(app, email).Address.City == "Berlin", "the saved address");
+            var saved = Me(app, email).Address;
+            Assert.Equal(("Hauptstrasse", "12", "10115"), (saved.Street, saved.StreetNumber, saved.Zip));
+            Assert.Equal(("Berlin", false), (profile.Address.City, profile.IsEditMode));
+
+            Type(app, "tap EditModeCommand", "set AndroidItems.1.Items.4.Value Hamburg", "tap CancelCommand");
+            Assert.Equal(("Berlin", false), (profile.Address.City, profile.IsEditMode));
+            Assert.Equal("Berlin", Me(app, email).Address.City);
+        }
+
+        [Fact]
+        public async Task EditNameRefusesAnEmptyNameAndSavesTheNewOne()
+        {
+            await using var app = await AppSession.StartAsync();
+            var email = app.SignIn();
+            var profile = EditProfile(app);
+            Assert.True(Go<EditAccountNameViewModel>(app, "tap AndroidItems.0.Items.1.Command").EditSurname);
+            Type(app, "set LastName", "tap SaveCommand");
+            Assert.Equal(NMResources.GetString("EditAccountNameViewAlertMessage"), Alert(app));
+            Assert.Equal("Muster", Me(app, email).LastName);
+
+            Type(app, "set LastName Schmidt", "tap SaveCommand");
+            Assert.Equal(LUMSuccessType.NameEdit, app.WaitFor<SuccessViewModel>().SuccessType);
+            Assert.Equal("Schmidt", Me(app, email).LastName);
+            app.Type("tap CloseCommand");
+            app.WaitUntil(() => app.Top == profile && profile.LastName == "Schmidt", "the new name on the profile");
+        }
+
+        [Fact]
+        public async Task EditEmailChecksTheAddressesAndThePasswordThenStartsANewSession()
+        {
+            await using var app = await AppSession.StartAsync();
+            var email = app.SignIn();
+            var taken = "taken" + email;
+            app.Await(() => Mvx.Resolve<IRegistrationBackendService>().Register(new UnregisteredUserAccount { Email = taken, Password = "Secret123", FirstName = "Tom", LastName = "Tak", DateOfBirth = new DateTime(1990, 1, 1) }));
+            EditProfile(app);
+            app.Type("tap AndroidItems.0.Items.4.Command");
+            Assert.Equal(email, app.WaitFor<EditAccountEmailViewModel>().Email);
+            var token = Token;
+            var changed = "new" + email;
+            foreach (var (address, retype, password, shown) in new[]
+            {
+                ("new@", "new@", "Secret123", NMResources.GetString("InvalidEmailExceptionMessage")),
+                (changed, "other" + email, "Secret123", NMResources.GetString("NotMatchEmailExceptionMessage")),
+                (changed, changed, "Wrong1234", Shown(new AccessDeniedException())),
+                (taken, taken, "Secret123", Shown(new EmailInUseException(taken)))
+            })
+            {
+                Type(app, "set Email " + address, "set RetypeEmail " + retype, "set Password " + password, "tap SaveCommand");
+                Assert.Equal(shown, Alert(app));
+            }
+            Assert.NotNull(Me(app, email));
+
+            Type(app, "set Email " + changed, "set RetypeEmail " + changed, "set Password Secret123", "tap SaveCommand");
+            Assert.Equal(LUMSuccessType.EmailEdit, app.WaitFor<SuccessViewModel>().SuccessType);
+            Assert.NotNull(Me(app, changed));
+            Assert.NotEqual(token, Token);
+        }
+
+        [Fact]
+        public async Task EditPasswordChecksTheOldAndTheNewPasswordThenStartsANewSession()
+        {
+            await using var app = await AppSession.StartAsync();
+            var email = app.SignIn();
+            EditProfile(app);
+            Go<EditAccountPasswordViewModel>(app, "tap AndroidItems.0.Items.5.Command");
+            var token = Token;
+            foreach (var (old, password, retype, shown) in new[]
+            {
+                ("Wrong1234", "Better456", "Better456", Shown(new InvalidCredentialsException())),
+                ("Secret123", "abc", "abc", Shown(new PasswordNotValidException())),
+                ("Secret123", "Better456", "Better457", Shown(new PasswordsDoesNotMatchException("Better456", "Better457")))
+            })
+            {
+                Type(app, "set OldPassword " + old, "set NewPassword " + password, "set RetypeNewPassword " + retype, "tap SaveCommand");
+                Assert.Equal(shown, Alert(app));
+            }
+            Assert.Equal("Secret123", Me(app, email).Password);
+
+            Type(app, "set RetypeNewPassword Better456", "tap SaveCommand");
+            Assert.Equal(LUMSuccessType.PasswordEdit, app.WaitFor<SuccessViewModel>().SuccessType);
+            Assert.Equal("Better456", Me(app, email).Password);
+            Assert.NotEqual(token, Token);
+        }
+
+        [Fact]
+        public async Task DeleteAccountAsksForThePasswordThenDeletesAndLogsOut()
+        {
+            await using var app = await AppSession.StartAsync();
+            var email = app.SignIn();
+            Open(app, 0);
+            app.WaitFor<ProfileViewModel>();
+            Go<DeleteAccountConfirmationViewModel>(app, "tap DeleteAccountCommand");
+            Go<DeleteAccountVerificationViewModel>(app, "tap ConfirmCommand");
+            app.Type("tap ConfirmCommand");
+            Assert.Equal(Shown(new PasswordEmptyException()), Alert(app));
+            Type(app, "set Password Wrong1234", "tap ConfirmCommand");
+            Assert.Equal(Shown(new WrongPasswordException()), Alert(app));
+            Assert.NotNull(Me(app, email));
+
+            Type(app, "set Password Secret123", "tap ConfirmCommand");
+            app.WaitFor<DeleteAccountSuccessViewModel>();
+            Assert.Null(Me(app, email));
+            Assert.False(Mvx.Resolve<ISessionProcessService>().IsLoggedIn());
+            Go<IntroViewModel>(app, "tap CloseCommand");
+        }
+
+        [Fact]
+        public async Task PointsHistoryShowsTheBackendsActivitiesAndTheExpiringPoints()
+        {
+            await using var app = await AppSession.StartAsync();
+            var email = app.SignIn();
+            var at = DateTime.UtcNow.Date.AddDays(-2).AddHours(12);
+            lock (app.Store) Me(app, email).Activities.Add(new Backend.Activity { At = at, Points = 35, Store = new Backend.Address { Street = "Ring", StreetNumber = "1", Zip = "1010", City = "Wien" } });
+            var history = Go<AccountActivityViewModel>(app, "open https://stage.loyalty.example/loyaltypoints");
+            app.WaitUntil(() => history.Items?.Count == 3, "the activities");
+
+            // The oldest points expire first: the 35 collected in the shop, a year after.
+            var expiring = Assert.IsType<ExpiringPointsAccountActivityViewItem>(history.Items[0]);
+            Assert.Equal(string.Format(NMResources.GetString("ExpiringPointsAccountActivityViewItem"), 35, at.AddDays(365).ToDotNotation()), expiring.Details);
+            Assert.Equal(new[] { 200, 35 }, history.Items.Skip(1).Select(i => i.Points));
+            Assert.Equal((null, "Ring 1, 1010 Wien"), (history.Items[1].Details, history.Items[2].Details));
+        }
+
+        [Fact]
+        public async Task CardDrawsTheDigitalCardNumberAndTheOfflineScreenKeepsIt()
+        {
+            await using var app = await AppSession.StartAsync();
+            var email = app.SignIn();
+            string number;
+            lock (app.Store) number = app.Store.Cards.Single(k => k.CustomerId == Me(app, email).Id && k.Virtual).Number;
+            var card = Go<CardViewModel>(app, "tap CardCommand");
+            app.WaitUntil(() => card.DigitalCardNumber == number, "the card number");
+            // The app's CardView draws the number as a QR code.
+            var view = new CardView { ViewModel = card };
+            view.PerformCreate(null);
+            var image = (BitmapDrawable)view.FindViewById<ImageView>(Resource.Id.QRCodeView_ImageView).Drawable;
+            Assert.Equal(number, Decode(image.Bitmap));
+
+            app.Type("back");
+            var offline = Go<OfflineViewModel>(app, "net off");
+            app.WaitUntil(() => offline.DigitalCardNumber == number, "the card number offline");
+            // Since the new app's time (2018-09-13) the offline screen hides the code.
+            Assert.True(offline.IsNewAppTime);
+        }
+
+        [Fact]
+        public async Task NewCardRefusesAnInvalidAndATakenNumberAddsTheCardAndStopsAtTheLimit()
+        {
+            await using var app = await AppSession.StartAsync("--MaxCards=2");
+            var email = app.SignIn();
+            lock (app.Store) app.Store.Cards.Add(new Backend.Card { Id = 900, CustomerId = "other", Number = "5901234123457", Active = true });
+            Open(app, 1);
+            app.WaitFor<CardManagementViewModel>();
+            var add = Go<NewCardViewModel>(app, "tap AddOrReplaceCardCommand");
+            Type(app, "set CardNumber 1234", "tap SubmitCardNumberCommand");
+            Assert.Equal(NMResources.GetString("NewCardViewErrorMessage"), Alert(app));
+            // The form is locked for 4 s after an invalid number.
+            app.WaitUntil(() => add.SubmitCardNumberCommand.CanExecute(null), "the lock's end");
+            Type(app, "set CardNumber 5901234123457", "tap SubmitCardNumberCommand");
+            app.WaitFor<CardAlreadyInUseViewModel>();
+            Go<NewCardViewModel>(app, "tap CloseCommand");
+            Type(app, "set CardNumber 4006381333931", "tap SubmitCardNumberCommand");
+            Assert.Equal(NMResources.GetString("SuccessViewModelTitleAddPlasticCard"), app.WaitFor<SuccessViewModelAndroid>().Title);
+            lock (app.Store) Assert.Contains(app.Store.Cards, k => k.CustomerId == Me(app, email).Id && k.Number == Plastic && k.Active && !k.Virtual);
+            var cards = Go<CardManagementViewModel>(app, "tap CloseCommand");
+            app.WaitUntil(() => cards.HasPlasticCard && cards.PlasticCardNumber == Plastic, "the plastic card");
+
+            // With two cards the limit set is reached.
+            Go<NewCardViewModel>(app, "tap AddCardCommand");
+            Type(app, "set CardNumber 3012345678902", "tap SubmitCardNumberCommand");
+            Assert.Equal(Shown(new CardsLimitReachedException()), Alert(app));
+            lock (app.Store) Assert.Equal(2, app.Store.Cards.Count(k => k.CustomerId == Me(app, email).Id));
+        }
+
+        [Fact]
+        public async Task ReplacingThePlasticCardWorksOnceAYear()
+        {
+            await using var app = await AppSession.StartAsync();
+            var email = app.SignIn();
+            lock (app.Store) app.Store.Cards.Add(new Backend.Card { Id = 900, CustomerId = Me(app, email).Id, Number = Plastic, Active = true });
+            Open(app, 1);
+            app.WaitFor<CardManagementViewModel>();
+            foreach (var number in new[] { "5901234123457", "3012345678902" })
+            {
+                Go<ReplaceCardConfirmationViewModel>(app, "tap ReplaceCardCommand");
+                Assert.True(Go<NewCardViewModel>(app, "tap ConfirmCommand").HasPlasticCard);
+                Type(app, "set CardNumber " + number, "tap SubmitCommand");
+                if (number == "5901234123457")
+                {
+                    Assert.Equal(NMResources.GetString("SuccessViewModelTitleReplacePlasticCard"), app.WaitFor<SuccessViewModelAndroid>().Title);
+                    Go<CardManagementViewModel>(app, "tap CloseCommand");
+                }
+            }
+            app.WaitFor<CardReplacementNotAllowedViewModel>();
+            lock (app.Store)
+                Assert.Equal(new[] { "5901234123457" }, app.Store.Cards.Where(k => k.CustomerId == Me(app, email).Id && k.Active && !k.Virtual).Select(k => k.Number));
+        }
+
+        [Fact]
+        public async Task ScanningACardHandsItsNumberToTheAddingFlow()
+        {
+            await using var app = await AppSession.StartAsync();
+            var email = app.SignIn();
+            Open(app, 1);
+            app.WaitFor<CardManagementViewModel>();
+            Go<NewCardViewModel>(app, "tap AddCardCommand");
+            var scan = Go<ScanCardViewModel>(app, "tap ScanCardNumberCommand");
+            // The app's ScanCardView on screen; the camera sees the card's code.
+            var view = new ScanCardView { ViewModel = scan };
+            view.PerformCreate(null);
+            view.PerformStart();
+            view.PerformResume();
+            var camera = (ZXingScannerFragment)typeof(ScanCardView).GetField("_scannerFragment", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+            Assert.True(camera.ScanFrame(new QRCodeGenerator().EncodeAsBitmap(Plastic, 200)));
+
+            Assert.Equal(NMResources.GetString("SuccessViewModelTitleAddPlasticCard"), app.WaitFor<SuccessViewModelAndroid>().Title);
+            lock (app.Store) Assert.Contains(app.Store.Cards, k => k.CustomerId == Me(app, email).Id && k.Number == Plastic && k.Active);
+        }
+    }
+}

@@ -1,0 +1,214 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Threading.Tasks;
+using Android.App;
+using ObriVex.Core;
+using QuasaDex.Resources.Core;
+using Xunit;
+
+namespace ObriVex.Tests
+{
+    // The deals jobs (dashboard, coupons, rewards, top reward) and the dated campaigns, run as the host runs them.
+    [Collection("Mvx")]
+    public class DealsJobsTests
+    {
+        static Backend.Customer Customer(AppSession app, string email) => app.Store.Customers.Single(c => c.Email == email);
+
+        // The customer's balance at the backend, given points first when asked; the app picks them up when it comes back to the foreground.
+        static int Points(AppSession app, string email, int given = 0)
+        {
+            lock (app.Store)
+            {
+                if (given != 0) Customer(app, email).Activities.Add(new Backend.Activity { At = DateTime.UtcNow, Points = given });
+                return app.Store.Balance(Customer(app, email));
+            }
+        }
+
+        static T Open<T>(AppSession app, string command) where T : AbstractDealsViewModel
+        {
+            app.Type("tap " + command);
+            var deals = app.WaitFor<T>();
+            app.WaitUntil(() => deals.Pages.All(p => p.Title != null) && deals.Pages.Count > 1, typeof(T).Name + " pages");
+            return deals;
+        }
+
+        [Fact]
+        public async Task DashboardShowsPromotionImageAndCountsAndOpensEachCommandsScreen()
+        {
+            await using var app = await AppSession.StartAsync();
+            app.SignIn();
+            var dashboard = app.WaitFor<DealsDashboardViewModel>();
+            app.WaitUntil(() => dashboard.RewardImage != null && dashboard.CouponsCount > 0, "promotion image and counts");
+            lock (app.Store)
+            {
+                Assert.EndsWith("images/" + app.Store.PromotionImage, dashboard.RewardImage.ResourceName);
+                Assert.Equal(app.Store.Prizes.Count(p => p.Coupon), dashboard.CouponsCount);
+                Assert.Equal(app.Store.Prizes.Count(p => !p.Coupon), dashboard.RewardsCount);
+            }
+            Assert.False(dashboard.ShowFallBackImage);
+            foreach (var (command, screen) in new[] { ("CardOrRewardsCommand", typeof(CardViewModel)), ("HelpCommand", typeof(HelpViewModel)),
+                ("HelpOrAdventCalendarCommand", typeof(HelpViewModel)), ("RewardsCommand", typeof(RewardsViewModel)), ("CouponsCommand", typeof(PushNotificationMotivationViewModel)) })
+            {
+                app.Type("tap " + command);
+                app.WaitUntil(() => app.Top?.GetType() == screen, screen.Name + " from " + command);
+                app.Type("back");
+                app.WaitFor<HomeRootViewModel>();
+            }
+        }
+
+        [Fact]
+        public async Task CouponsFirstShowThePushPopupThenPageThroughTheCustomersCoupons()
+        {
+            await using var app = await AppSession.StartAsync();
+            app.SignIn();
+            app.Type("tap CouponsCommand");
+            app.WaitFor<PushNotificationMotivationViewModel>();
+            app.Type("tap ActivateCommand");
+            var coupons = app.WaitFor<CouponsViewModel>();
+            app.WaitUntil(() => coupons.Pages.Count == 3 && coupons.PushNotificationEnabled, "the coupons");
+            lock (app.Store) Assert.Equal(app.Store.Prizes.Where(p => p.Coupon).Select(p => p.Name), coupons.Pages.Select(p => p.Title));
+            Assert.Equal(NMResources.GetString("DealsViewNoDealsAlertLabelText"), coupons.Alert);
+            app.Type("tap NextPageCommand");
+            app.Type("tap NextPageCommand");
+            Assert.Equal((2, false), (coupons.SelectedPageIndex, coupons.HasNextPage));
+            app.Type("tap PreviousPageCommand");
+            Assert.Equal((1, true), (coupons.SelectedPageIndex, coupons.HasPreviousPage));
+            app.Type("tap InfoCommand");
+            app.WaitFor<HelpViewModel>();
+            app.Type("back");
+            app.Type("tap SettingsCommand");
+            app.WaitFor<SettingsViewModel>();
+            app.Type("back");
+            app.WaitFor<CouponsViewModel>();
+            // Back leaves the coupons for the dashboard; the popup is not shown a second time.
+            app.Type("back");
+            app.WaitFor<HomeRootViewModel>();
+            Open<CouponsViewModel>(app, "CouponsCommand");
+        }
+
+        [Fact]
+        public async Task CancelOnThePushPopupStillOpensTheCoupons()
+        {
+            await using var app = await AppSession.StartAsync();
+            app.SignIn();
+            app.Type("tap CouponsCommand");
+            app.WaitFor<PushNotificationMotivationViewModel>();
+            app.Type("tap CancelCommand");
+            var coupons = app.WaitFor<CouponsViewModel>();
+            app.WaitUntil(() => coupons.Pages.Count == 3, "the coupons");
+        }
+
+        [Fact]
+        public async Task RewardsShowThePointsStillMissingForEach()
+        {
+            await using var app = await AppSession.StartAsync();
+            var email = app.SignIn();
+            var rewards = Open<RewardsViewModel>(app, "RewardsCommand");
+            var balance = Points(app, email);
+            Backend.Prize[] prizes;
+            lock (app.Store) prizes = app.Store.Prizes.Where(p => !p.Coupon).ToArray();
+            Assert.Equal(prizes.Select(p => (p.Name, p.Points - balance)), rewards.Pages.Select(p => (p.Title, p.LoyalityPoints)));
+            // Too few points for the top reward: the points missing, no checkout.
+            var top = rewards.Pages.Single(p => p.IsPlaystationReward);
+            app.WaitUntil(() => top.TopRewardsProductCount == 3, "the product count");
+            Assert.Equal(string.Format(NMResources.GetString("DealsViewItemTopRewardPointsNeededText"), 1000 - balance), top.Details);
+            Assert.Null(top.Command);
+            Assert.Equal(NMResources.GetString("DealsViewItemEnoughPointsText"), rewards.Pages[0].Details);
+        }
+
+        // The top reward with enough points: its checkout page opens with the transaction; or, when the backend refuses, its message.
+        [Theory]
+        [InlineData("checkout", null)]
+        [InlineData("limit", typeof(TopRewardLimitReachedException))]
+        [InlineData("stock", typeof(TopRewardOutOfStockException))]
+        public async Task TopRewardOpensItsCheckoutOrTellsWhyNot(string backend, Type refusal)
+        {
+            await using var app = await AppSession.StartAsync(backend == "limit" ? new[] { "--TopRewardLimit=0" } : new string[0]);
+            var email = app.SignIn();
+            lock (app.Store) app.Store.Prizes.Single(p => p.Stock != null).Stock = backend == "stock" ? 0 : 3;
+            var balance = Points(app, email, 1000);
+            app.Type("bg");
+            app.Type("fg");
+            var customers = MvvmCross.Platform.Mvx.Resolve<ICustomerDataService>();
+            app.WaitUntil(() => customers.Customer?.CustomerStatus.LoyaltyPoints == balance, "the points synchronized");
+            var top = Open<RewardsViewModel>(app, "RewardsCommand").Pages.Single(p => p.IsPlaystationReward);
+            Assert.True(top.HasEnoughMSForPlayStationReward);
+            var screen = new StringWriter();
+            var device = AndroidDevice.Out;
+            AndroidDevice.Out = TextWriter.Synchronized(screen);
+            try
+            {
+                top.Command.Execute(null);
+                if (refusal == null)
+                {
+                    app.WaitUntil(() => screen.ToString().Contains("[browser] " + Backend.BackendServer.BaseUrl(app.Server) + "top-rewards/checkout/"), "the checkout page");
+                    Assert.Equal(balance - 1000, Points(app, email));
+                    lock (app.Store) Assert.Equal(2, app.Store.Prizes.Single(p => p.Stock != null).Stock);
+                    return;
+                }
+                app.WaitUntil(() => AndroidDevice.Dialogs.LastOrDefault() is AlertDialog, "the alert");
+                var alert = (AlertDialog)AndroidDevice.Dialogs.Last();
+                var expected = (LUReportableException)Activator.CreateInstance(refusal);
+                var debug = MvvmCross.Platform.Mvx.Resolve<IConfigurationService>().UseDebugMessagesInExceptionAlerts;
+                Assert.Equal((expected.AlertTitle, debug ? expected.DebugMessage : expected.AlertMessage), (alert.Title, alert.Message));
+                Assert.DoesNotContain("/top-rewards/checkout/", screen.ToString());
+                Assert.Equal(balance, Points(app, email));
+            }
+            finally
+            {
+                AndroidDevice.Out = device;
+            }
+        }
+
+        [Fact]
+        public async Task HomeCampainCommandOpensTheGameWithTheSessionToken()
+        {
+            await using var app = await AppSession.StartAsync();
+            app.SignIn();
+            var home = app.WaitFor<HomeRootViewModel>();
+            home.CampainCommand.Execute(null);
+            var game = app.WaitFor<FullScreenWebViewViewModel>();
+            Assert.StartsWith(Backend.BackendServer.BaseUrl(app.Server) + "games/campain?token=", game.Url);
+            var token = game.Url.Split("token=")[1];
+            var me = app.Await(async () =>
+            {
+                using var http = new HttpClient();
+                var request = new HttpRequestMessage(HttpMethod.Get, Backend.BackendServer.BaseUrl(app.Server) + "customers/me");
+                request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token);
+                return (await http.SendAsync(request)).StatusCode;
+            });
+            Assert.Equal(System.Net.HttpStatusCode.OK, me);
+        }
+
+        // The campaign windows are dated 2017-2018: today the dashboard, home and news show none of them, and its campaign taps open nothing.
+        [Fact]
+        public async Task CampaignsAreClosedTodayOnDashboardHomeAndNews()
+        {
+            await using var app = await AppSession.StartAsync();
+            app.SignIn();
+            var dashboard = app.WaitFor<DealsDashboardViewModel>();
+            var home = (HomeRootViewModel)app.Top;
+            Assert.Equal((false, false, false, false, ""), (dashboard.IsCampainTime, dashboard.IsContestTime, dashboard.IsSchirmespannenTime, dashboard.ShouldShowHelpItem, dashboard.CampainTitle));
+            Assert.Equal((false, false), (home.IsCampainTime, home.ShouldShowHelpItem));
+            dashboard.CampainCommand.Execute(null);
+            dashboard.ContestCommand.Execute(null);
+            app.Type("show");
+            Assert.Same(home, app.Top);
+            Assert.Empty(AndroidDevice.Dialogs);
+            app.Type("tab 1");
+            var news = app.WaitFor<NewsViewModel>();
+            Assert.Equal(new[] { "NewsMcFirstTitle", "News1Title" }.Select(NMResources.GetString), news.Items.Select(i => i.Title));
+        }
+
+        [Theory]
+        [InlineData("2017-11-10T00:00:00", true)]
+        [InlineData("2017-12-24T23:59:59", true)]
+        [InlineData("2017-11-09T23:59:59", false)]
+        [InlineData("2017-12-25T00:00:00", false)]
+        public void ChristmasWindowStaysAsWritten(string date, bool open)
+            => Assert.Equal(open, new CampainService().IsChristmasTime(DateTime.Parse(date, System.Globalization.CultureInfo.InvariantCulture)));
+    }
+}

@@ -1,0 +1,268 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Android.App;
+using AndroidHost;
+using Microsoft.Extensions.DependencyInjection;
+using MvvmCross.Core.ViewModels;
+using MvvmCross.Platform;
+using MvvmCross.Plugins.Messenger;
+using ObriVex.Core;
+using QuasaDex.Misc.Core.Version;
+using QuasaDex.MvvmCross.Core;
+using Xunit;
+
+namespace ObriVex.Tests
+{
+    // The jobs of the app shell: start, lifecycle, availability screens, deep links, push messages, quick actions, settings.
+    [Collection("Mvx")]
+    public class LifecycleJobsTests
+    {
+        static Backend.Customer Me(AppSession app, string email)
+        {
+            lock (app.Store) return app.Store.Customers.Single(c => c.Email == email);
+        }
+
+        static void Pause(AppSession app, int ms) => app.Await(async () => { await Task.Delay(ms); return 0; });
+
+        // Back on home leaves the app (home is the task's root); fg then taps its icon again.
+        static void Relaunch(AppSession app)
+        {
+            app.Type("back");
+            app.WaitUntil(() => Host.Top == null, "the app to leave the screen");
+            app.Type("fg");
+        }
+
+        [Fact]
+        public async Task StartEndsOnHomeWhenLoggedInAndOffersOfflineOverHomeWithoutNetwork()
+        {
+            await using var app = await AppSession.StartAsync();
+            app.SignIn();
+            Relaunch(app);
+            app.WaitFor<SplashViewModel>();
+            app.WaitFor<HomeRootViewModel>();
+
+            app.Type("back");
+            app.WaitUntil(() => Host.Top == null, "the app to leave the screen");
+            app.Type("net off");
+            app.Type("fg");
+            app.WaitFor<OfflineViewModel>();
+            Assert.Contains(AndroidDevice.Activities, a => (a as Screen)?.ViewModel is HomeRootViewModel);
+        }
+
+        [Fact]
+        public async Task BackgroundStopsTheSyncAndForegroundResumesItAndChecksTheVersionWithoutSendingIt()
+        {
+            await using var app = await AppSession.StartAsync();
+            var backgrounds = 0;
+            var token = Mvx.Resolve<IMvxMessenger>().Subscribe<NMAppDidEnterBackgroundMessage>(_ => Interlocked.Increment(ref backgrounds));
+            var email = app.SignIn();
+            // Intro and home replace the task's screens: no trip to the background
+            Assert.Equal(0, backgrounds);
+            // Home's first fetches are done (one still under way when the app leaves would schedule the next sync again).
+            Pause(app, 2000);
+
+            app.Type("bg");
+            Assert.Equal(1, backgrounds);
+            lock (app.Store)
+            {
+                Assert.Equal("1.0.0", Me(app, email).AppVersion);
+                Me(app, email).AppVersion = null;
+                Me(app, email).FirstName = "Berta";
+            }
+            app.Server.Services.GetRequiredService<Backend.Settings>().MinAppVersion = "9.0.0";
+            Mvx.Resolve<IUserPreferencesService>().MigratedPushSettingsVersion = null;
+            Pause(app, 11000);
+            Assert.Equal("Anna", Mvx.Resolve<ICustomerDataService>().Customer.FirstName);
+
+            app.Type("fg");
+            app.WaitUntil(() => Mvx.Resolve<ICustomerDataService>().Customer.FirstName == "Berta", "the synchronization");
+            app.WaitFor<ForceUpdateViewModel>();
+            lock (app.Store) Assert.Null(Me(app, email).AppVersion);
+            // The migration scheduled on return ran after the synchronization (1.0.0 is a build before 1.10.1).
+            app.WaitUntil(() => Mvx.Resolve<IUserPreferencesService>().MigratedPushSettingsVersion == "1.0.0", "the migration");
+        }
+
+        [Fact]
+        public async Task ForceUpdateOnLaunchOpensTheStore()
+        {
+            await using var app = await AppSession.StartAsync("--MinAppVersion=1.0.1");
+            app.SignIn();
+            Relaunch(app);
+            app.WaitFor<ForceUpdateViewModel>();
+
+            var screen = new StringWriter();
+            var output = AndroidDevice.Out;
+            AndroidDevice.Out = screen;
+            try
+            {
+                app.Type("tap UpdateAppCommand");
+            }
+            finally
+            {
+                AndroidDevice.Out = output;
+            }
+            Assert.Contains("[browser] https://play.google.com/store/apps/details?id=at.briberix.mym", screen.ToString());
+        }
+
+        [Fact]
+        public async Task OfflineScreenComesWithTheNetworkLossAndGoesWithItsReturn()
+        {
+            await using var app = await AppSession.StartAsync();
+            app.SignIn();
+            app.Type("net off");
+            app.WaitFor<OfflineViewModel>();
+            app.Type("net on");
+            app.WaitUntil(() => app.Top is HomeRootViewModel, "home");
+        }
+
+        [Theory]
+        [InlineData(500)]
+        [InlineData(503)]
+        public async Task BackendUnavailableShowsWhenTheSyncGetsAServerError(int status)
+        {
+            await using var app = await AppSession.StartAsync();
+            app.SignIn();
+            lock (app.Store) app.Store.Outage = status;
+            app.Type("bg");
+            app.Type("fg");
+            app.WaitFor<BackendUnavailableViewModel>();
+        }
+
+        [Fact]
+        public async Task DeepLinksOpenTheirScreensWhenLoggedInAndTheStartScreenOtherwise()
+        {
+            await using var app = await AppSession.StartAsync();
+            var intro = app.WaitFor<IntroViewModel>();
+            app.Type("open https://stage.loyalty.example/coupons");
+            app.WaitUntil(() => app.Top is IntroViewModel && app.Top != intro, "a new intro");
+
+            app.SignIn();
+            app.Type("open https://prod.loyalty.example/coupons");
+            app.WaitFor<PushNotificationMotivationViewModel>();
+            app.Type("tap CloseCommand");
+            app.WaitFor<CouponsViewModel>();
+            app.Type("open https://test.loyalty.example/rewards");
+            app.WaitFor<RewardsViewModel>();
+            app.Type("open https://apps.vendor.example/loyaltypoints");
+            app.WaitFor<AccountActivityViewModel>();
+            // The app's own link after a failed synchronization: a host it does not accept opens home.
+            Mvx.Resolve<IMvxMessenger>().Publish(new DeepLinkOpenedMessage(this, new NMDeepLink { Uri = new Uri("https://my.loyalty-app.example/backendunavailable") }));
+            app.WaitUntil(() => app.Top is HomeRootViewModel, "home");
+            // On Android the backend-unavailable screen stays hidden in the new-app time (CampainService.IsNewAppTime).
+            app.Type("open https://stage.loyalty.example/backendunavailable");
+            Pause(app, 500);
+            Assert.Equal(Mvx.Resolve<ICampainService>().IsNewAppTime(), !(app.Top is BackendUnavailableViewModel));
+        }
+
+        [Fact]
+        public async Task PushMessagesShowInTheTrayInTheBackgroundAndAreConfirmedWhenTappedOrReceivedInTheForeground()
+        {
+            await using var app = await AppSession.StartAsync();
+            var email = app.SignIn();
+            Backend.Notification first, second;
+            lock (app.Store)
+            {
+                first = app.Store.SendNotification(Me(app, email).Id);
+                second = app.Store.SendNotification(Me(app, email).Id);
+            }
+
+            app.Type("bg");
+            app.Type($"push {{\"title\":\"Double points\",\"aid\":\"{first.Aid}\",\"hash\":\"{first.Hash}\"}}");
+            Assert.Equal("Double points", AndroidDevice.Notifications.Values.Single().ContentText);
+            app.Type("notification 1");
+            app.WaitUntil(() => { lock (app.Store) return first.ConfirmedAt != null; }, "the receipt");
+            Assert.Empty(AndroidDevice.Notifications);
+
+            app.Type("fg");
+            app.Type($"push {{\"title\":\"News\",\"aid\":\"{second.Aid}\",\"hash\":\"{second.Hash}\"}}");
+            app.WaitUntil(() => { lock (app.Store) return second.ConfirmedAt != null; }, "the receipt");
+            Assert.Empty(AndroidDevice.Notifications);
+        }
+
+        [Fact]
+        public async Task QuickActionsOpenCouponsRewardsAndCard()
+        {
+            await using var app = await AppSession.StartAsync();
+            app.SignIn();
+            var messenger = Mvx.Resolve<IMvxMessenger>();
+            messenger.Publish(new QuickActionMessage(this, QuickActionType.Coupons));
+            app.WaitFor<CouponsViewModel>();
+            messenger.Publish(new QuickActionMessage(this, QuickActionType.Rewards));
+            app.WaitFor<RewardsViewModel>();
+            messenger.Publish(new QuickActionMessage(this, QuickActionType.Card));
+            app.WaitFor<CardViewModel>();
+        }
+
+        [Fact]
+        public async Task SettingsSaveTheOptInsAndThePushRegistrationFollowsThePushToggle()
+        {
+            await using var app = await AppSession.StartAsync();
+            var email = app.SignIn();
+            app.Type("open https://stage.loyalty.example/coupons");
+            app.WaitFor<PushNotificationMotivationViewModel>();
+            app.Type("tap CloseCommand");
+            app.Type("tap SettingsCommand");
+            app.WaitFor<SettingsViewModel>();
+            app.WaitUntil(() => ((SettingsViewModel)app.Top).HasBeenOrCanBeGrantedPlatformPermission, "the customer");
+
+            app.Type("tap ToggleIsPromotionOptinEnabledCommand true");
+            app.Type("tap ToggleIsGeneralOptinEnabledCommand true");
+            app.Type("tap ApplyUpdatedSettingsCommand");
+            app.WaitUntil(() => { lock (app.Store) return Me(app, email).PushOptin; }, "the opt-ins");
+            lock (app.Store)
+            {
+                Assert.True(Me(app, email).PromotionOptin && Me(app, email).GeneralOptin);
+                Assert.NotNull(Me(app, email).PushToken);
+            }
+
+            app.Type("tap ToggleIsPushNotificationOptinEnabledCommand false");
+            app.Type("tap CloseCommand");
+            app.WaitUntil(() => { lock (app.Store) return !Me(app, email).PushOptin; }, "the push opt-out");
+            lock (app.Store) Assert.Null(Me(app, email).PushToken);
+            app.WaitFor<CouponsViewModel>();
+        }
+
+        // MigrationProcessService: a build before 1.10.1 synchronizes the push settings once per schedule, after the next
+        // completed synchronization, and keeps its version as migrated; 1.10.1 and later do not.
+        [Theory]
+        [InlineData("1.0.0", 1)]
+        [InlineData("1.10.1", 0)]
+        public async Task PushSettingsMigrationRunsOnceAfterTheNextSynchronizationBefore1_10_1(string version, int syncs)
+        {
+            await using var app = await AppSession.StartAsync();
+            var messenger = Mvx.Resolve<IMvxMessenger>();
+            var preferences = Mvx.Resolve<IUserPreferencesService>();
+            var pushSync = new PushSync();
+            var migration = new MigrationProcessService(messenger, preferences, Mvx.Resolve<IExceptionReportingService>(), new Version(version), pushSync);
+            preferences.MigratedPushSettingsVersion = null;
+
+            migration.ScheduleMigrationAfterNextCompletedSynchronization();
+            Assert.Equal(0, pushSync.Count);
+            messenger.Publish(new SynchronizationCompletedMessage(this));
+            messenger.Publish(new SynchronizationCompletedMessage(this));
+            Assert.Equal(syncs, pushSync.Count);
+            Assert.Equal(syncs == 1 ? version : null, preferences.MigratedPushSettingsVersion);
+        }
+
+        sealed class PushSync : IPushSettingsSyncService
+        {
+            public int Count;
+
+            public void SyncPushSettings() => Count++;
+        }
+
+        sealed class Version : AbstractNMVersionService
+        {
+            readonly string _name;
+
+            public Version(string name) => _name = name;
+
+            public override string CurrentVersionName => _name;
+
+            public override string CurrentVersionCode => "1";
+        }
+    }
+}

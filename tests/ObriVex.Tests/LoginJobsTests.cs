@@ -1,0 +1,245 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Android.App;
+using MvvmCross.Platform;
+using ObriVex.Core;
+using QuasaDex.Resources.Core;
+using Xunit;
+
+namespace ObriVex.Tests
+{
+    // The session jobs: login from the intro screen, token refresh and expiry, registration, e-mail confirmation, password reset.
+    [Collection("Mvx")]
+    public class LoginJobsTests
+    {
+        static LoginJobsTests() { var w = new System.IO.StreamWriter("/tmp/h10/trace-" + Environment.ProcessId + ".log") { AutoFlush = true }; System.Diagnostics.Trace.Listeners.Add(new System.Diagnostics.TextWriterTraceListener(w)); AndroidDevice.Out = w; }//DBG
+        static Backend.Customer Me(AppSession app, string email)
+        {
+            lock (app.Store) return app.Store.Customers.SingleOrDefault(c => c.Email == email);
+        }
+
+        static string NewEmail() => "customer" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@shop.example";
+
+        // A customer registered and confirmed at the backend, not logged in
+        static string NewCustomer(AppSession app, bool confirmed = true)
+        {
+            var email = NewEmail();
+            var registration = Mvx.Resolve<IRegistrationBackendService>();
+            app.Await(() => registration.Register(new UnregisteredUserAccount { Email = email, Password = "Secret123", FirstName = "Anna", LastName = "Muster", DateOfBirth = DateTime.Today.AddYears(-30), TermsOfUseAccepted = true }));
+            if (confirmed) app.Await(() => registration.ConfirmEmailAddress(app.MailLink(email).Split('/').Last(), "app-1"));
+            return email;
+        }
+
+        static void Pause(AppSession app, int ms) => app.Await(async () => { await Task.Delay(ms); return 0; });
+
+        // The message of the alert shown, which is then dismissed
+        static string Alert(AppSession app)
+        {
+            app.WaitUntil(() => AndroidDevice.Dialogs.Count > 0, "an alert");
+            var message = ((AlertDialog)AndroidDevice.Dialogs.Last()).Message;
+            app.Type("alert 1");
+            return message;
+        }
+
+        static void Type(AppSession app, params string[] lines)
+        {
+            foreach (var line in lines) app.Type(line);
+        }
+
+        static void RegisterSteps(AppSession app, string email)
+        {
+            app.WaitFor<IntroViewModel>();
+            app.Type("tap RegisterCommand");
+            app.WaitFor<RegisterStep1ViewModel>();
+            Type(app, "set Email " + email, "set ConfirmEmail " + email, "tap SetEmailCommand");
+            app.WaitFor<RegisterStep2ViewModel>();
+            Type(app, "set FirstName Anna", "set LastName Muster", "tap SetGenderToFemaleCommand", "tap ProceedCommand");
+            app.WaitFor<RegisterStep3ViewModel>();
+            Type(app, "tap ChangeDateCommand 1990-05-01", "tap ProceedCommand");
+            app.WaitFor<RegisterStep4ViewModel>();
+            Type(app, "set Password Secret123", "set PasswordRepeat Secret123", "tap ProceedCommand");
+            app.WaitFor<RegisterStep5ViewModel>();
+            Type(app, "set AcceptedTermsOfUse true", "tap CompleteRegistrationCommand");
+            app.WaitFor<RegisterConfirmationViewModel>();
+        }
+
+        [Fact]
+        public async Task LoginFromIntroGoesHomeAndTellsTheBackendTheApp()
+        {
+            await using var app = await AppSession.StartAsync();
+            var email = app.SignIn();
+
+            Assert.True(Mvx.Resolve<ISessionProcessService>().IsLoggedIn());
+            var appId = Mvx.Resolve<IAppInstallationDataService>().AppIdentifier;
+            Assert.Contains(appId, Me(app, email).Installations.Keys);
+            Assert.Equal("1.0.0", Me(app, email).AppVersion);
+        }
+
+        [Fact]
+        public async Task LoginOnIntroTellsWhyNot_EmptyFieldWrongCredentialsOffline()
+        {
+            await using var app = await AppSession.StartAsync();
+            var intro = app.WaitFor<IntroViewModel>();
+            var email = NewCustomer(app);
+
+            Type(app, "set Email " + email, "tap PerformLoginCommand");
+            app.WaitUntil(() => intro.HasError, "the empty-field message");
+            Assert.Equal(NMResources.GetString("LoginViewModelLoginEmptyErrorIOS"), intro.ErrorMessage);
+
+            Type(app, "set Password Wrong1234", "tap PerformLoginCommand");
+            app.WaitUntil(() => intro.ErrorMessage == NMResources.GetString("LoginViewModelInvalidUsernameOrPassword"), "the wrong-credentials message");
+
+            Type(app, "net off", "set Password Secret123", "tap PerformLoginCommand");
+            Assert.Equal(NMResources.GetString("MissingInternetConnectionException"), Alert(app));
+            Assert.IsType<IntroViewModel>(app.Top);
+            Assert.False(Mvx.Resolve<ISessionProcessService>().IsLoggedIn());
+        }
+
+        [Fact]
+        public async Task RejectedTokenIsRefreshedOnceAndTheCallRetried()
+        {
+            await using var app = await AppSession.StartAsync("--AccessTokenLifetime=2");
+            var email = app.SignIn();
+            var session = Mvx.Resolve<ISessionProcessService>();
+            var token = session.GetSessionData();
+            // The device still takes the token as valid (its clock behind the server's): the backend rejects it on use.
+            token.ExpiresIn = 3600;
+            Pause(app, 2500);
+            lock (app.Store) Me(app, email).FirstName = "Berta";
+
+            Type(app, "bg", "fg");
+            app.WaitUntil(() => Mvx.Resolve<ICustomerDataService>().Customer.FirstName == "Berta", "the retried fetch");
+            Assert.NotEqual(token.AccessToken, session.GetSessionData().AccessToken);
+            Assert.Equal(token.RefreshToken, session.GetSessionData().RefreshToken);
+            Assert.IsType<HomeRootViewModel>(app.Top);
+        }
+
+        [Fact]
+        public async Task RefusedRefreshLogsOutToTheIntroScreen()
+        {
+            await using var app = await AppSession.StartAsync("--AccessTokenLifetime=1", "--RefreshTokenLifetime=4");
+            app.SignIn();
+            Assert.NotEmpty(app.Await(() => Mvx.Resolve<ILoyalityCardDataService>().All()));
+            Pause(app, 4500);
+
+            Type(app, "bg", "fg");
+            app.WaitFor<IntroViewModel>();
+            Assert.False(Mvx.Resolve<ISessionProcessService>().IsLoggedIn());
+            Assert.Empty(app.Await(() => Mvx.Resolve<ILoyalityCardDataService>().All()));
+        }
+
+        [Fact]
+        public async Task RegistrationStepsEndOnTheConfirmationScreen_ItsLinkLogsIn_AReusedLinkShowsExpired()
+        {
+            await using var app = await AppSession.StartAsync();
+            var email = NewEmail();
+            RegisterSteps(app, email);
+            var customer = Me(app, email);
+            Assert.Equal(("Anna", "Muster", "FEMALE", new DateTime(1990, 5, 1)), (customer.FirstName, customer.LastName, customer.Gender, customer.DateOfBirth));
+            Assert.True(customer.TermsOfUseAccepted);
+            Assert.False(customer.EmailVerified);
+
+            var link = app.MailLink(email);
+            app.Type("open " + link);
+            app.WaitFor<HomeRootViewModel>();
+            Assert.True(Me(app, email).EmailVerified);
+            Assert.True(Mvx.Resolve<ISessionProcessService>().IsLoggedIn());
+
+            app.Type("open " + link);
+            app.WaitFor<RegisterEmailVerificationExpiredViewModel>();
+        }
+
+        [Fact]
+        public async Task ExpiredConfirmationLinkShowsTheExpiredScreen()
+        {
+            await using var app = await AppSession.StartAsync("--ConfirmationTokenLifetime=0");
+            app.WaitFor<IntroViewModel>();
+            var email = NewCustomer(app, confirmed: false);
+
+            app.Type("open " + app.MailLink(email));
+            app.WaitFor<RegisterEmailVerificationExpiredViewModel>();
+            Assert.False(Me(app, email).EmailVerified);
+        }
+
+        [Fact]
+        public async Task RegistrationStepsRefuseWhatTheyCheck()
+        {
+            await using var app = await AppSession.StartAsync();
+            app.WaitFor<IntroViewModel>();
+            var taken = NewCustomer(app);
+            var email = NewEmail();
+            System.Diagnostics.Trace.WriteLine("=== REFUSE");//DBG
+            app.Type("tap RegisterCommand");
+            app.WaitFor<RegisterStep1ViewModel>();
+
+            Type(app, "set Email anna@shop", "set ConfirmEmail anna@shop", "tap SetEmailCommand");
+            Assert.Equal(NMResources.GetString("InvalidEmailExceptionMessage"), Alert(app));
+            Type(app, "set Email " + email, "set ConfirmEmail other" + email, "tap SetEmailCommand");
+            Assert.Equal(NMResources.GetString("RegisterStep1ViewModelEmailVerficationAlertMessage"), Alert(app));
+            Type(app, "set Email " + taken, "set ConfirmEmail " + taken, "tap SetEmailCommand");
+            app.WaitFor<RegisterEmailAlreadyExistViewModel>();
+            app.Type("back");
+            app.WaitFor<RegisterStep1ViewModel>();
+            Type(app, "set Email " + email, "set ConfirmEmail " + email, "tap SetEmailCommand");
+
+            app.WaitFor<RegisterStep2ViewModel>();
+            Type(app, "set FirstName", "set LastName Muster", "tap ProceedCommand");
+            Assert.Equal(NMResources.GetString("RegisterStep2ViewModelFirstOrLastNameMissingError"), Alert(app));
+            Type(app, "set FirstName Ann4", "tap ProceedCommand");
+            Assert.Equal(NMResources.GetString("NameInvalidCharacterMessage"), Alert(app));
+            Type(app, "set FirstName A", "tap ProceedCommand");
+            Assert.Equal(NMResources.GetString("NameInvalidLengthInputMessage"), Alert(app));
+            Type(app, "set FirstName Anna", "tap ProceedCommand");
+
+            app.WaitFor<RegisterStep3ViewModel>();
+            Type(app, "tap ChangeDateCommand " + DateTime.Today.AddYears(-16).AddDays(1).ToString("yyyy-MM-dd"), "tap ProceedCommand");
+            app.WaitFor<RegisterInvalidAgeViewModel>();
+            app.Type("back");
+            app.WaitFor<RegisterStep3ViewModel>();
+            Type(app, "tap ChangeDateCommand 1990-05-01", "tap ProceedCommand");
+
+            app.WaitFor<RegisterStep4ViewModel>();
+            Type(app, "set Password secret", "set PasswordRepeat secret", "tap ProceedCommand");
+            Assert.Equal(NMResources.GetString("RegisterStep4ViewModelPasswordNotificationMessage"), Alert(app));
+            Type(app, "set Password Secret123", "set PasswordRepeat Secret124", "tap ProceedCommand");
+            Assert.Equal(NMResources.GetString("RegisterStep4ViewModelPasswordsNotMatch"), Alert(app));
+            Type(app, "set PasswordRepeat Secret123", "tap ProceedCommand");
+
+            app.WaitFor<RegisterStep5ViewModel>();
+            app.Type("tap CompleteRegistrationCommand");
+            Assert.Equal(NMResources.GetString("RegisterStep5ViewModelToSNotAcceptedMessageDialogBody"), Alert(app));
+            Assert.IsType<RegisterStep5ViewModel>(app.Page);
+            Assert.Null(Me(app, email));
+        }
+
+        [Fact]
+        public async Task PasswordResetFromIntroMailsTheLinkWhichSetsTheNewPasswordAndLogsIn()
+        {
+            await using var app = await AppSession.StartAsync();
+            app.WaitFor<IntroViewModel>();
+            var email = NewCustomer(app);
+
+            Type(app, "set Email anna@shop", "tap ForgotPasswordCommand");
+            app.WaitFor<PasswordResetEmailViewModel>();
+            app.Type("tap SendEmailCommand");
+            Assert.Equal(NMResources.GetString("InvalidEmailExceptionMessage"), Alert(app));
+            Type(app, "set Email " + email, "tap SendEmailCommand");
+            app.WaitFor<PasswordResetConfirmationViewModel>();
+
+            app.Type("open " + app.MailLink(email));
+            app.WaitFor<PasswordResetViewModel>();
+            Type(app, "set Password secret12", "set PasswordRepeat secret12", "tap SavePasswordCommand");
+            Assert.Equal(NMResources.GetString("RegisterStep4ViewModelPasswordNotificationMessage"), Alert(app));
+            Type(app, "set Password NewSecret1", "set PasswordRepeat NewSecret2", "tap SavePasswordCommand");
+            Assert.Equal(NMResources.GetString("RegisterStep4ViewModelPasswordsNotMatch"), Alert(app));
+            Assert.Equal("Secret123", Me(app, email).Password);
+
+            Type(app, "set PasswordRepeat NewSecret1", "tap SavePasswordCommand");
+            app.WaitFor<SuccessViewModel>();
+            Assert.Equal("NewSecret1", Me(app, email).Password);
+            Assert.True(Mvx.Resolve<ISessionProcessService>().IsLoggedIn());
+            Assert.Contains(AndroidDevice.Activities, a => (a as AndroidHost.Screen)?.ViewModel is HomeRootViewModel);
+        }
+    }
+}
