@@ -13,7 +13,6 @@ namespace ObriVex.Tests
     [Collection("Mvx")]
     public class LoginJobsTests
     {
-        static LoginJobsTests() { var w = new System.IO.StreamWriter("/tmp/h10/trace-" + Environment.ProcessId + ".log") { AutoFlush = true }; System.Diagnostics.Trace.Listeners.Add(new System.Diagnostics.TextWriterTraceListener(w)); AndroidDevice.Out = w; }//DBG
         static Backend.Customer Me(AppSession app, string email)
         {
             lock (app.Store) return app.Store.Customers.SingleOrDefault(c => c.Email == email);
@@ -97,7 +96,7 @@ namespace ObriVex.Tests
         }
 
         [Fact]
-        public async Task RejectedTokenIsRefreshedOnceAndTheCallRetried()
+        public async Task RejectedTokenIsRefreshedAndTheCallRetried()
         {
             await using var app = await AppSession.StartAsync("--AccessTokenLifetime=2");
             var email = app.SignIn();
@@ -169,7 +168,6 @@ namespace ObriVex.Tests
             app.WaitFor<IntroViewModel>();
             var taken = NewCustomer(app);
             var email = NewEmail();
-            System.Diagnostics.Trace.WriteLine("=== REFUSE");//DBG
             app.Type("tap RegisterCommand");
             app.WaitFor<RegisterStep1ViewModel>();
 
