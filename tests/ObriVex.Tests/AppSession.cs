@@ -105,12 +105,17 @@ namespace ObriVex.Tests
             Type("set Email " + email);
             Type("set Password " + password);
             Type("tap PerformLoginCommand");
-            WaitFor<HomeRootViewModel>();
+            // home with its three tabs in place, as the user sees it
+            WaitUntil(() => Top is HomeRootViewModel && ((Screen)Host.Top).Pages.Count >= 3, "home with its tabs");
             return email;
         }
 
         public async ValueTask DisposeAsync()
         {
+            // A customer fetch still in flight schedules the synchronization again when it ends: let it end, then stop it.
+            StopSynchronization();
+            Run(() => false, TimeSpan.FromMilliseconds(500));
+            StopSynchronization();
             Host.Quit();
             SynchronizationContext.SetSynchronizationContext(_previous);
             Environment.SetEnvironmentVariable(AbstractConfigurationService.BaseUrlVariable, _oldBaseUrl);
