@@ -92,6 +92,8 @@ namespace Android.Util
 {
     public interface IAttributeSet : IJavaObject
     {
+        // The attribute's value as written in the layout (e.g. "@layout/Row"), or null
+        string GetAttributeValue(string namespaceValue, string name);
     }
 
     public class DisplayMetrics : Java.Lang.Object
