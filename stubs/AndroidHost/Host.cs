@@ -1,32 +1,36 @@
-// Stand-in for the Android device's part at run time: creates the app's Application and launcher activity as Android does,
-// puts text screens in place of the drawn views, and does what the user and the device do for each typed line.
+// Stand-in for the Android device's part at run time: creates the app's Application and launcher activity as Android does;
+// then it is the user's eyes and fingers: it prints the screen on top as its views show it and acts on those views for each
+// typed line, and it does the device's part (links, push messages, the network, the home key, the camera).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Threading;
-using System.Windows.Input;
 using Android.App;
 using Android.Content;
 using Android.Runtime;
+using Android.Support.Design.Widget;
+using Android.Support.V4.View;
+using Android.Support.V7.Widget;
+using Android.Views;
+using Android.Views.InputMethods;
+using Android.Webkit;
+using Android.Widget;
 using Firebase.Messaging;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Core.Views;
-using MvvmCross.Droid.Views;
-using MvvmCross.Platform;
-using MvvmCross.Platform.Core;
 using Newtonsoft.Json.Linq;
 using QuasaDex.Notifications.Droid;
+using Fragment = Android.Support.V4.App.Fragment;
 
 namespace AndroidHost
 {
     public static class Host
     {
-        const string Help = "commands: show [List] | set Property|List.N.Property value | tap Command|N|List.N.Command [value|Property.N] | tab N | back | alert N"
-            + " | open URL | load URL | push TEXT|JSON | notification N | net off|on | bg | fg | quit";
+        const string Help = "commands: show | tap VIEW | type VIEW [text] | enter VIEW | tab N | page N [VIEW] | date YYYY-MM-DD | back | up | alert N"
+            + " | camera TEXT | open URL | load URL | push TEXT|JSON | notification N | net off|on | bg | fg | quit   (VIEW: id, or list id.row[.id])";
 
         static readonly Assembly AppAssembly = typeof(ObriVex.UI.Droid.Setup).Assembly;
         static readonly DialogButtonType[] Buttons = { DialogButtonType.Positive, DialogButtonType.Negative, DialogButtonType.Neutral };
@@ -40,12 +44,6 @@ namespace AndroidHost
         {
             var applicationType = AppAssembly.GetTypes().Single(t => t.IsDefined(typeof(ApplicationAttribute)));
             ((Application)Activator.CreateInstance(applicationType, IntPtr.Zero, JniHandleOwnership.DoNotTransfer)).OnCreate();
-            var presenter = new TextPresenter();
-            Mvx.RegisterSingleton<IMvxAndroidViewPresenter>(presenter);
-            Mvx.RegisterSingleton<IMvxViewPresenter>(presenter);
-            var dispatcher = new MvxViewDispatcher(presenter);
-            Mvx.RegisterSingleton<IMvxViewDispatcher>(dispatcher);
-            Mvx.RegisterSingleton<IMvxMainThreadDispatcher>(dispatcher);
             Launch();
         }
 
@@ -68,19 +66,24 @@ namespace AndroidHost
             var parts = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
             if (parts.Length == 0) return;
             var arg = parts.Length > 1 ? parts[1].Trim() : "";
+            var words = arg.Split(' ', 2);
             try
             {
                 switch (parts[0])
                 {
-                    case "show" when arg.Length > 0: PrintItems(arg); break;
                     case "show": PrintTop(); break;
-                    case "set": Set(arg); break;
-                    case "tap": Tap(arg); break;
-                    case "tab": ((Screen)Top).Select(int.Parse(arg)); break;
+                    case "tap": Tap(Find(arg)); break;
+                    case "type": Find<TextView>(words[0]).Text = words.Length > 1 ? words[1] : ""; break;
+                    case "enter": Find<TextView>(arg).OnEditorAction(ImeAction.Done); break;
+                    case "tab": Shown().OfType<TabLayout>().First().GetTabAt(int.Parse(arg)).Select(); break;
+                    case "page": (words.Length > 1 ? Find<ViewPager>(words[1]) : Shown().OfType<ViewPager>().Last()).CurrentItem = int.Parse(words[0]); break;
+                    case "date": SetDate(DateTime.ParseExact(arg, "yyyy-MM-dd", CultureInfo.InvariantCulture)); break;
                     case "back": AndroidDevice.Back(); break;
+                    case "up": Top.PerformOptionsItemSelected(Android.Resource.Id.Home); break;
                     case "alert": Choices(Alert ?? throw new InvalidOperationException("no alert shown"))[int.Parse(arg) - 1].Press(); break;
+                    case "camera": Camera(arg); break;
                     case "open": Application.Context.StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(arg)).AddFlags(ActivityFlags.NewTask)); break;
-                    case "load": Load(arg); break;
+                    case "load": (Shown().OfType<WebView>().LastOrDefault() ?? throw new InvalidOperationException("no web page shown")).LoadUrl(arg); break;
                     case "push": Push(arg); break;
                     case "notification": TapNotification(int.Parse(arg)); break;
                     case "net" when arg == "on" || arg == "off": AndroidDevice.IsConnected = arg == "on"; break;
@@ -99,79 +102,97 @@ namespace AndroidHost
 
         #region Screen
 
-        static AlertDialog Alert => AndroidDevice.Dialogs.LastOrDefault() as AlertDialog;
+        static AlertDialog Alert => AndroidDevice.Dialogs.LastOrDefault(d => d.IsShowing) as AlertDialog;
 
-        // The view models on screen, as printed: the top activity's, then its shown page.
-        static IEnumerable<IMvxViewModel> Shown => new[] { (Top as IMvxView)?.ViewModel, (Top as Screen)?.Page }.Where(vm => vm != null);
+        static string Name(View view) => view.Id > 0 ? view.Resources.GetResourceEntryName(view.Id) : null;
 
-        static IEnumerable<PropertyInfo> Members(IMvxViewModel viewModel) => viewModel.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
-            .Where(p => p.GetIndexParameters().Length == 0 && p.DeclaringType.Assembly != typeof(MvxViewModel).Assembly);
+        // The content of the top activity as its views show it: no gone views, no hidden fragments, only the shown page of a pager.
+        static View Content(Activity activity) => activity?.Window.DecorView;
 
-        static bool IsCommand(PropertyInfo property) => typeof(ICommand).IsAssignableFrom(property.PropertyType);
+        // The fragments of the top activity that are not shown (hidden, detached)
+        static HashSet<View> HiddenViews()
+        {
+            var hidden = new HashSet<View>();
+            void Add(IEnumerable<Fragment> fragments)
+            {
+                foreach (var fragment in fragments)
+                {
+                    if (fragment.View != null && !fragment.IsVisible) hidden.Add(fragment.View);
+                }
+            }
+            if (Top is Android.Support.V4.App.FragmentActivity activity) Add(activity.SupportFragmentManager.Fragments);
+            return hidden;
+        }
 
-        static List<(IMvxViewModel ViewModel, PropertyInfo Property)> Commands()
-            => Shown.SelectMany(vm => Members(vm).Where(IsCommand).Select(p => (vm, p))).ToList();
+        static IEnumerable<View> Shown() => Shown(Content(Top), HiddenViews());
+
+        static IEnumerable<View> Shown(View view, HashSet<View> hidden)
+        {
+            if (view == null || view.Visibility != ViewStates.Visible || hidden.Contains(view)) yield break;
+            if (view.Parent is ViewPager pager && pager.PagePosition(view) != 0) yield break;
+            yield return view;
+            if (!(view is ViewGroup group)) yield break;
+            for (var i = 0; i < group.ChildCount; i++)
+            {
+                foreach (var shown in Shown(group.GetChildAt(i), hidden)) yield return shown;
+            }
+        }
+
+        // The view models of the screen on top: its activity's, then those of the fragments it shows
+        public static IEnumerable<IMvxViewModel> ShownViewModels()
+        {
+            var views = new HashSet<View>(Shown());
+            var fragments = (Top as Android.Support.V4.App.FragmentActivity)?.SupportFragmentManager.Fragments ?? new List<Fragment>();
+            return new[] { (Top as IMvxView)?.ViewModel }.Concat(fragments.Where(f => f.View != null && views.Contains(f.View)).Select(f => (f as IMvxView)?.ViewModel)).Where(vm => vm != null);
+        }
 
         // The screen on top in one piece, so that the app's traces from other threads do not cut into it
         public static void PrintTop()
         {
-            var number = 0;
-            var screen = Top as Screen;
-            if (!(Top is IMvxView view) || view.ViewModel == null)
+            var text = new StringBuilder("== " + (Top == null ? "no screen" : Top.GetType().Name + ((Top as IMvxView)?.ViewModel is object viewModel ? " (" + viewModel.GetType().Name + ")" : "")));
+            var hidden = HiddenViews();
+            void Describe(View view, string indent)
             {
-                Print("== " + (Top?.GetType().Name ?? "no screen"));
-                return;
+                if (view == null || view.Visibility != ViewStates.Visible || hidden.Contains(view) || view.Parent is ViewPager p && p.PagePosition(view) != 0) return;
+                var line = Line(view);
+                if (line != null) text.Append('\n').Append(indent).Append(line);
+                if (!(view is ViewGroup group)) return;
+                var rows = view is RecyclerView;
+                for (var i = 0; i < group.ChildCount; i++)
+                {
+                    if (rows) text.Append('\n').Append(indent).Append("  ").Append(i).Append('.');
+                    Describe(group.GetChildAt(i), indent + (rows ? "    " : line != null ? "  " : ""));
+                }
             }
-            var text = new StringBuilder();
-            var pages = screen?.Pages.Select((p, i) => (i == screen.Selected ? " *" : " ") + i + " " + p.GetType().Name);
-            foreach (var viewModel in Shown)
-            {
-                text.AppendLine("== " + viewModel.GetType().Name + (viewModel == screen?.Page ? " (page)" : pages?.Any() == true ? "   pages:" + string.Concat(pages) : ""));
-                foreach (var property in Members(viewModel).Where(p => !IsCommand(p)))
-                    text.AppendLine("  " + property.Name + " = " + Read(() => property.GetValue(viewModel)));
-                var commands = Members(viewModel).Where(IsCommand).Select(p => ++number + " " + p.Name).ToList();
-                if (commands.Count > 0) text.AppendLine("  commands: " + string.Join("  ", commands));
-            }
+            Describe(Content(Top), "  ");
             if (Alert != null)
-                text.AppendLine($"  alert: {Alert.Title}: {Alert.Message}  " + string.Join("  ", Choices(Alert).Select((c, i) => i + 1 + " " + c.Text)));
-            Print(text.ToString().TrimEnd());
+                text.Append($"\n  alert: {Alert.Title}: {Alert.Message}  " + string.Join("  ", Choices(Alert).Select((c, i) => i + 1 + " " + c.Text)));
+            Print(text.ToString());
         }
 
-        // The items of a list on screen (e.g. "show Pages", "show AndroidItems.1.Items"), each with what its row or page shows
-        static void PrintItems(string name)
+        // A view's line: its id name, what it is for the user and its text; null for a view that shows nothing of its own
+        static string Line(View view)
         {
-            var row = name.Contains('.') ? Row(name) : default;
-            var list = (row.Property != null ? row.Property.GetValue(row.Owner) as IEnumerable : Shown.Reverse().Select(vm => vm.GetType().GetProperty(name)?.GetValue(vm)).OfType<IEnumerable>().FirstOrDefault())
-                ?? throw new ArgumentException("no list: " + name);
-            var i = 0;
-            foreach (var item in list)
-                Print("  " + i++ + " " + string.Join("  ", item.GetType().GetProperties().Where(p => p.CanRead && p.GetIndexParameters().Length == 0 && !IsCommand(p))
-                    .Select(p => p.Name + " = " + Read(() => p.GetValue(item)))));
-        }
-
-        static string Read(Func<object> get)
-        {
-            try
+            var name = Name(view);
+            var what = view switch
             {
-                return Describe(get());
-            }
-            catch (Exception e)
-            {
-                return "!" + e.GetBaseException().GetType().Name;
-            }
-        }
-
-        static string Describe(object value)
-        {
-            var text = value switch
-            {
-                null => "null",
-                string s => "\"" + s + "\"",
-                IEnumerable items => "[" + string.Join(", ", items.Cast<object>().Select(Describe)) + "]",
-                _ => value.ToString() == value.GetType().ToString() ? value.GetType().Name : value.ToString()
+                EditText edit => $"[input] \"{edit.Text}\"" + (string.IsNullOrEmpty(edit.Text) && edit.Hint != null ? $" ({edit.Hint})" : ""),
+                CompoundButton box => (box.Checked ? "[x] " : "[ ] ") + Quote(box.Text),
+                TextView label => (view.HasOnClickListeners ? "[tap] " : "") + Quote(label.Text),
+                Android.Support.V7.Widget.Toolbar toolbar => Quote(toolbar.Title),
+                TabLayout tabs => "tabs: " + string.Join(" | ", Enumerable.Range(0, tabs.TabCount).Select(i => (tabs.SelectedTabPosition == i ? "*" : "") + i + " " + tabs.GetTabAt(i).Text)),
+                ViewPager pager => $"page {pager.CurrentItem} of {pager.Adapter?.Count ?? 0}",
+                WebView web => "web: " + web.Url,
+                RecyclerView list => $"list of {list.ChildCount}",
+                _ when view.HasOnClickListeners => "[tap]",
+                _ => null
             };
-            return text.Length > 120 ? text.Substring(0, 117) + "..." : text;
+            if (what == "\"\"" && name == null) return null;
+            if (!view.Enabled && what != null) what += " (disabled)";
+            return name == null ? what : what == null ? null : name + " " + what;
         }
+
+        static string Quote(string text) => "\"" + text + "\"";
 
         // The alert's list items, then its buttons as printed by the device
         static List<(string Text, Action Press)> Choices(AlertDialog dialog)
@@ -186,60 +207,47 @@ namespace AndroidHost
 
         #region User
 
-        static void Set(string arg)
-        {
-            var parts = arg.Split(' ', 2);
-            var target = parts[0].Contains('.') ? Row(parts[0]) : Shown.Reverse().Select(vm => (Owner: (object)vm, Property: vm.GetType().GetProperty(parts[0]))).FirstOrDefault(t => t.Property?.CanWrite == true);
-            if (target.Property?.CanWrite != true) throw new ArgumentException("no property to set: " + parts[0]);
-            target.Property.SetValue(target.Owner, Parse(parts.Length > 1 ? parts[1] : "", target.Property.PropertyType));
-        }
-
-        // A property of a row of a list on screen ("AndroidItems.1.Items.2.Value"): what typing into or tapping that row reaches
-        static (object Owner, PropertyInfo Property) Row(string path)
+        // A view on screen by its id name; "list.2" is row 2 of a list, "list.2.id" a view in that row.
+        static View Find(string path)
         {
             var names = path.Split('.');
-            object owner = Shown.Reverse().FirstOrDefault(vm => vm.GetType().GetProperty(names[0]) != null);
-            for (var i = 0; i < names.Length - 1 && owner != null; i++)
-                owner = int.TryParse(names[i], out var n) ? ((IEnumerable)owner).Cast<object>().ElementAtOrDefault(n) : owner.GetType().GetProperty(names[i])?.GetValue(owner);
-            return (owner, owner?.GetType().GetProperty(names[^1]));
+            IEnumerable<View> scope = Shown();
+            View found = null;
+            for (var i = 0; i < names.Length; i++)
+            {
+                found = int.TryParse(names[i], out var row) ? (found as ViewGroup)?.GetChildAt(row) : scope.FirstOrDefault(v => Name(v) == names[i]);
+                if (found == null) throw new ArgumentException("no view " + string.Join(".", names.Take(i + 1)) + " on screen");
+                scope = Shown(found, new HashSet<View>()).Skip(1);
+            }
+            return found;
         }
 
-        static void Tap(string arg)
+        static T Find<T>(string path) where T : View => Find(path) as T ?? throw new ArgumentException(path + " is no " + typeof(T).Name);
+
+        static void Tap(View view)
         {
-            var parts = arg.Split(' ', 2);
-            var commands = Commands();
-            var (viewModel, property) = int.TryParse(parts[0], out var n) && n > 0 && n <= commands.Count ? commands[n - 1]
-                : commands.LastOrDefault(c => c.Property.Name == parts[0]);
-            object owner = viewModel;
-            if (property == null && parts[0].Contains('.')) (owner, property) = Row(parts[0]);
-            if (property == null || !IsCommand(property)) throw new ArgumentException("no command: " + parts[0]);
-            var command = (ICommand)property.GetValue(owner);
-            var type = command.GetType().IsGenericType ? command.GetType().GetGenericArguments()[0] : typeof(string);
-            var parameter = parts.Length > 1 ? Value(viewModel ?? Shown.Last(), parts[1], type) : null;
-            if (command.CanExecute(parameter)) command.Execute(parameter);
-            else Print("[tap] " + property.Name + " cannot execute");
+            if (!view.Enabled) Print("[tap] " + (Name(view) ?? view.GetType().Name) + " is disabled");
+            else if (!view.PerformClick()) Print("[tap] nothing happens");
         }
 
-        // A value typed, or for an object parameter a property of the view model, or an item of it ("Items.2")
-        static object Value(IMvxViewModel viewModel, string text, Type type)
+        // The date picker shown takes a date; its OK button sets it.
+        static void SetDate(DateTime date)
         {
-            var path = text.Split('.');
-            var property = viewModel.GetType().GetProperty(path[0]);
-            if (property == null || type == typeof(string) || type.IsValueType) return Parse(text, type);
-            var value = property.GetValue(viewModel);
-            return path.Length > 1 ? ((IEnumerable)value).Cast<object>().ElementAt(int.Parse(path[1])) : value;
-        }
-
-        static object Parse(string text, Type type)
-        {
-            if (text == "null") return null;
-            type = Nullable.GetUnderlyingType(type) ?? type;
-            if (type.IsEnum) return Enum.Parse(type, text, true);
-            if (type == typeof(DateTime)) return DateTime.Parse(text, CultureInfo.InvariantCulture);
-            return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+            var dialog = Alert as DatePickerDialog ?? throw new InvalidOperationException("no date picker shown");
+            dialog.DatePicker.UpdateDate(date.Year, date.Month - 1, date.Day);
         }
 
         #endregion
+
+        #region Device
+
+        // The camera of the top screen's scanner sees a code holding the text.
+        static void Camera(string text)
+        {
+            var scanner = (Top as Android.Support.V4.App.FragmentActivity)?.SupportFragmentManager.Fragments.OfType<ZXing.Mobile.ZXingScannerFragment>().FirstOrDefault(f => f.IsScanning)
+                ?? throw new InvalidOperationException("no camera scanning");
+            if (!scanner.ScanFrame(new ObriVex.UI.Droid.QRCodeGenerator().EncodeAsBitmap(text, 300))) Print("[camera] no code found");
+        }
 
         // A tap on notification N of the tray (1 = the first shown)
         static void TapNotification(int n)
@@ -247,16 +255,6 @@ namespace AndroidHost
             Notification notification;
             lock (AndroidDevice.Notifications) notification = AndroidDevice.Notifications.Values.ElementAt(n - 1);
             notification.ContentIntent.Send();
-        }
-
-        // The web page shown navigates to a URL (a link or its script): the app's web view client hands a bridge request to the
-        // page's view model, any other URL the web view loads.
-        static void Load(string url)
-        {
-            var page = Shown.OfType<ObriVex.Core.AbstractWebViewModel>().LastOrDefault() ?? throw new InvalidOperationException("no web page shown");
-            var webView = new Android.Webkit.WebView(Top);
-            webView.SetWebViewClient(new ObriVex.UI.Droid.BaseWebViewClient { ViewModel = page });
-            webView.LoadUrl(url);
         }
 
         // Firebase hands a message to the app's messaging service: a JSON object is its data, a text its title.
@@ -275,5 +273,7 @@ namespace AndroidHost
             service.OnCreate();
             service.OnMessageReceived(message.Build());
         }
+
+        #endregion
     }
 }

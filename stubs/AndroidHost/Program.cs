@@ -24,6 +24,8 @@ namespace AndroidHost
                     {
                         if (Console.IsInputRedirected) Host.Print("> " + typed);
                         Host.Run(typed);
+                        // the screen once the work the line started on the main thread is done
+                        if (typed.Trim() != "show") looper.Post(__ => Host.PrintTop(), null);
                     }, null);
                 }
                 looper.Post(_ => Host.Quit(), null);

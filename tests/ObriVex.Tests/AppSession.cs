@@ -49,9 +49,9 @@ namespace ObriVex.Tests
             return session;
         }
 
-        // The view model of the screen on top, and of its shown page
+        // The view model of the screen on top, and of the last fragment it shows
         public IMvxViewModel Top => (Host.Top as IMvxView)?.ViewModel;
-        public IMvxViewModel Page => (Host.Top as Screen)?.Page;
+        public IMvxViewModel Page => Host.ShownViewModels().Skip(1).LastOrDefault();
 
         // Runs the main looper until the condition holds; fails the test when it does not in time.
         public void WaitUntil(Func<bool> condition, string what = null)
@@ -59,8 +59,8 @@ namespace ObriVex.Tests
 
         public T WaitFor<T>() where T : class, IMvxViewModel
         {
-            WaitUntil(() => Top is T || Page is T, typeof(T).Name);
-            return Top as T ?? Page as T;
+            WaitUntil(() => Host.ShownViewModels().OfType<T>().Any(), typeof(T).Name);
+            return Host.ShownViewModels().OfType<T>().Last();
         }
 
         // A line typed into the host (see README, Start), run on the main looper, which then runs what it posted.
@@ -102,11 +102,11 @@ namespace ObriVex.Tests
             var registration = MvvmCross.Platform.Mvx.Resolve<IRegistrationBackendService>();
             Await(() => registration.Register(new UnregisteredUserAccount { Email = email, Password = password, FirstName = "Anna", LastName = "Muster", DateOfBirth = DateTime.Today.AddYears(-30), TermsOfUseAccepted = true }));
             Await(() => registration.ConfirmEmailAddress(MailLink(email).Split('/').Last(), "app-1"));
-            Type("set Email " + email);
-            Type("set Password " + password);
-            Type("tap PerformLoginCommand");
+            Type("type EditText_Email " + email);
+            Type("type EditText_Password " + password);
+            Type("tap Button_Login");
             // home with its three tabs in place, as the user sees it
-            WaitUntil(() => Top is HomeRootViewModel && ((Screen)Host.Top).Pages.Count >= 3, "home with its tabs");
+            WaitUntil(() => Top is HomeRootViewModel && Host.Top.FindViewById<Android.Support.V4.View.ViewPager>(ObriVex.UI.Droid.Resource.Id.ViewPager).Adapter?.Count >= 3, "home with its tabs");
             return email;
         }
 

@@ -42,7 +42,7 @@ namespace Android.App
 
         public bool IsDestroyed => _state < 0;
 
-        public virtual Window Window => _window ??= new Window();
+        public virtual Window Window => _window ??= new Window(() => ContentView);
 
         public virtual FragmentManager FragmentManager => _fragmentManager ??= new FragmentManager(this);
 

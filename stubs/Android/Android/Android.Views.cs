@@ -44,6 +44,16 @@ namespace Android.Views
 
     public class Window : Java.Lang.Object
     {
+        readonly Func<View> _content;
+
+        internal Window(Func<View> content = null)
+        {
+            _content = content;
+        }
+
+        // The activity's content view
+        public View DecorView => _content?.Invoke();
+
         public virtual WindowManagerLayoutParams Attributes { get; set; } = new WindowManagerLayoutParams();
 
         public Color StatusBarColor { get; private set; }
@@ -57,6 +67,9 @@ namespace Android.Views
 
     public class LayoutInflater : Java.Lang.Object
     {
+        const string AndroidNamespace = "http://schemas.android.com/apk/res/android";
+        static readonly string[] WidgetNamespaces = { "Android.Widget.", "Android.Views.", "Android.Webkit." };
+        static Dictionary<string, Type> _viewTypes;
         readonly Context _context;
 
         internal LayoutInflater(Context context)
@@ -64,20 +77,103 @@ namespace Android.Views
             _context = context;
         }
 
+        public static LayoutInflater From(Context context) => new LayoutInflater(context);
+
         public Context Context => _context;
+
+        // Told of each view made from a layout element with the element's attributes (the binding inflater of MvvmCross binds here).
+        public Action<View, Util.IAttributeSet> ViewCreated { get; set; }
 
         public virtual View Inflate(int resource, ViewGroup root) => Inflate(resource, root, root != null);
 
-        // A layout becomes a plain frame whose views are made as the code looks them up.
+        // Builds the view tree of Resources/layout/<name>.xml: an element becomes its view class, <include> the included layout,
+        // <merge> puts its children into the root.
         public virtual View Inflate(int resource, ViewGroup root, bool attachToRoot)
         {
-            var view = new Widget.FrameLayout(_context) { LayoutResource = resource };
+            var element = XDocument.Load(_context.Resources.FileOf(resource)).Root;
+            if (element.Name.LocalName == "merge")
+            {
+                AddChildren(root, element);
+                return root;
+            }
+            var view = Create(element);
             if (root != null && attachToRoot)
             {
                 root.AddView(view);
                 return root;
             }
             return view;
+        }
+
+        View Create(XElement element)
+        {
+            var attrs = new XmlAttributeSet(element);
+            var view = View.Create(ViewType(element.Name.LocalName), _context, attrs);
+            var resources = _context.Resources;
+            string Read(string name) => attrs.GetAttributeValue(AndroidNamespace, name);
+            string Text(string value) => value != null && value.StartsWith("@string/") ? resources.GetString(resources.IdOfReference(value)) : value;
+            if (Read("id") is string id) view.Id = resources.IdOfReference(id);
+            if (Read("visibility") is string visibility) view.Visibility = visibility == "gone" ? ViewStates.Gone : visibility == "invisible" ? ViewStates.Invisible : ViewStates.Visible;
+            if (Read("enabled") == "false") view.Enabled = false;
+            if (view is Widget.TextView textView)
+            {
+                if (Read("text") is string text) textView.Text = Text(text);
+                if (Read("hint") is string hint) textView.Hint = Text(hint);
+            }
+            if (view is Widget.CompoundButton button && Read("checked") == "true") button.Checked = true;
+            ViewCreated?.Invoke(view, attrs);
+            if (view is ViewGroup group) AddChildren(group, element);
+            return view;
+        }
+
+        void AddChildren(ViewGroup parent, XElement element)
+        {
+            foreach (var child in element.Elements())
+            {
+                if (child.Name.LocalName != "include")
+                {
+                    parent.AddView(Create(child));
+                    continue;
+                }
+                var included = Inflate(_context.Resources.IdOfReference((string)child.Attribute("layout")), parent, false);
+                if (included == parent) continue;
+                if ((string)child.Attribute(XName.Get("id", AndroidNamespace)) is string id) included.Id = _context.Resources.IdOfReference(id);
+                parent.AddView(included);
+            }
+        }
+
+        // Short names are Android's widgets; full names match a view class without case (obrivex.ui.droid.X is ObriVex.UI.Droid.X).
+        static Type ViewType(string name)
+        {
+            lock (WidgetNamespaces)
+            {
+                _viewTypes ??= AndroidDevice.AppTypes(typeof(View)).GroupBy(t => t.FullName, StringComparer.OrdinalIgnoreCase)
+                    .ToDictionary(g => g.Key, g => g.First(), StringComparer.OrdinalIgnoreCase);
+            }
+            foreach (var fullName in name.Contains('.') ? new[] { name } : WidgetNamespaces.Select(n => n + name))
+            {
+                if (_viewTypes.TryGetValue(fullName, out var type)) return type;
+            }
+            throw new InflateException("Binary XML file: Error inflating class " + name);
+        }
+
+        sealed class XmlAttributeSet : Java.Lang.Object, Util.IAttributeSet
+        {
+            readonly XElement _element;
+
+            public XmlAttributeSet(XElement element)
+            {
+                _element = element;
+            }
+
+            public string GetAttributeValue(string namespaceValue, string name) => (string)_element.Attribute(XName.Get(name, namespaceValue ?? ""));
+        }
+    }
+
+    public class InflateException : Java.Lang.Exception
+    {
+        public InflateException(string message) : base(message)
+        {
         }
     }
 

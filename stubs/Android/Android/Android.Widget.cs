@@ -26,9 +26,24 @@ namespace Android.Widget
         {
         }
 
-        public string Text { get; set; }
+        string _text;
+
+        // A new text raises AfterTextChanged, as on the device.
+        public string Text
+        {
+            get => _text;
+            set
+            {
+                if (_text == value) return;
+                _text = value;
+                AfterTextChanged?.Invoke(this, new AfterTextChangedEventArgs());
+            }
+        }
 
         public string Hint { get; set; }
+
+        // The keyboard's action key (e.g. Done) on this view
+        public void OnEditorAction(ImeAction actionCode) => EditorAction?.Invoke(this, new EditorActionEventArgs(actionCode));
 
         public Typeface Typeface { get; private set; }
 
@@ -93,9 +108,28 @@ namespace Android.Widget
         {
         }
 
-        public bool Checked { get; set; }
+        bool _checked;
+
+        // A change raises CheckedChange, as on the device.
+        public bool Checked
+        {
+            get => _checked;
+            set
+            {
+                if (_checked == value) return;
+                _checked = value;
+                CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value));
+            }
+        }
 
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
+
+        // A tap toggles the button.
+        public override bool PerformClick()
+        {
+            Checked = !Checked;
+            return base.PerformClick();
+        }
 
         public class CheckedChangeEventArgs : EventArgs
         {
@@ -212,9 +246,6 @@ namespace Android.Widget
         public FrameLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
-
-        // The layout resource this frame was inflated from, if any
-        public int LayoutResource { get; internal set; }
     }
 
     public class LinearLayout : ViewGroup

@@ -115,13 +115,26 @@ namespace Android.Content.Res
                 if (_ids.TryGetValue(key, out var id)) return id;
                 Scan();
                 if (_ids.TryGetValue(key, out id)) return id;
-                if (!Values.ContainsKey(key) && !ResourceFileExists(defType, name)) return 0;
+                // An id a layout declares (@+id/Name) needs no other file.
+                if (defType != "id" && !Values.ContainsKey(key) && !ResourceFileExists(defType, name)) return 0;
                 // A resource the Resource classes do not name still gets an id, as on the device.
                 id = _nextId++;
                 _names[id] = (defType, name);
                 _ids[key] = id;
                 return id;
             }
+        }
+
+        public string GetResourceEntryName(int resid) => NameOf(resid).Name;
+
+        // The file of a file-based resource (e.g. Resources/layout/Name.xml)
+        internal string FileOf(int id)
+        {
+            var name = NameOf(id);
+            var folder = System.IO.Path.Combine(AndroidDevice.AppDirectory, "Resources", name.Type);
+            return (Directory.Exists(folder) ? Directory.GetFiles(folder) : new string[0])
+                .FirstOrDefault(f => string.Equals(System.IO.Path.GetFileNameWithoutExtension(f), name.Name, StringComparison.OrdinalIgnoreCase))
+                ?? throw new NotFoundException($"{name.Type} resource {name.Name}: no file");
         }
 
         static bool ResourceFileExists(string type, string name)

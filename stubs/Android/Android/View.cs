@@ -1,4 +1,4 @@
-// Stand-in for Android.Views.View and ViewGroup of Mono.Android: plain objects; FindViewById creates and keeps a view of the asked type per id.
+// Stand-in for Android.Views.View and ViewGroup of Mono.Android: plain objects in the tree a layout inflates; FindViewById searches it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -98,30 +98,24 @@ namespace Android.Views
 
         public event EventHandler Click;
 
+        public bool HasOnClickListeners => Click != null || _onClickListener != null;
+
         public virtual void SetOnClickListener(IOnClickListener l) => _onClickListener = l;
 
         // A tap on the view
-        public bool PerformClick()
+        public virtual bool PerformClick()
         {
             Click?.Invoke(this, EventArgs.Empty);
             _onClickListener?.OnClick(this);
             return Click != null || _onClickListener != null;
         }
 
+        // The view of the id in this view's tree, or null where the tree has none; a view of another class fails as the cast does.
         public T FindViewById<T>(int id) where T : View
         {
             var found = FindViewTraversal(id);
-            if (found is T view) return view;
-            var type = typeof(T).IsAbstract ? typeof(Widget.FrameLayout) : typeof(T);
-            view = (T)Create(type, Context);
-            view.Id = id;
-            var parent = found?.Parent ?? this as ViewGroup ?? Parent;
-            if (found != null) parent.RemoveView(found);
-            if (parent != null)
-            {
-                parent.AddView(view);
-            }
-            return view;
+            if (found == null || found is T) return (T)found;
+            throw new InvalidCastException($"{found.GetType().FullName} cannot be cast to {typeof(T).FullName}");
         }
 
         public View FindViewById(int id) => FindViewById<View>(id);
@@ -129,10 +123,10 @@ namespace Android.Views
         protected internal virtual View FindViewTraversal(int id) => Id == id ? this : null;
 
         // Builds a view as layout inflation does: (Context, IAttributeSet), else (Context), else ().
-        internal static View Create(Type type, Context context)
+        internal static View Create(Type type, Context context, IAttributeSet attrs = null)
         {
             var withAttrs = type.GetConstructor(new[] { typeof(Context), typeof(IAttributeSet) });
-            if (withAttrs != null) return (View)withAttrs.Invoke(new object[] { context, null });
+            if (withAttrs != null) return (View)withAttrs.Invoke(new object[] { context, attrs });
             var withContext = type.GetConstructor(new[] { typeof(Context) });
             return (View)(withContext != null ? withContext.Invoke(new object[] { context }) : Activator.CreateInstance(type));
         }

@@ -243,6 +243,7 @@ namespace Android.Support.V4.View
                 var position = Math.Max(0, Math.Min(value, (_adapter?.Count ?? 1) - 1));
                 if (position == _currentItem) return;
                 _currentItem = position;
+                TransformPages();
                 PageSelected?.Invoke(this, new PageSelectedEventArgs(position));
                 foreach (var listener in _listeners.ToList()) listener.OnPageSelected(position);
             }
@@ -252,6 +253,30 @@ namespace Android.Support.V4.View
 
         public void SetPageTransformer(bool reverseDrawingOrder, IPageTransformer transformer)
         {
+            _transformer = transformer;
+            TransformPages();
+        }
+
+        IPageTransformer _transformer;
+
+        // The position of a page view relative to the shown page (0 shown), or null for a view that is no page
+        public float? PagePosition(Android.Views.View view)
+        {
+            foreach (var item in _items)
+            {
+                if (_adapter != null && _adapter.IsViewFromObject(view, item.Item)) return item.Position - _currentItem;
+            }
+            return null;
+        }
+
+        // The pages are laid out again: the transformer is told each page's position.
+        void TransformPages()
+        {
+            if (_transformer == null) return;
+            for (var i = 0; i < ChildCount; i++)
+            {
+                if (PagePosition(GetChildAt(i)) is float position) _transformer.TransformPage(GetChildAt(i), position);
+            }
         }
 
         internal void DataSetChanged()
@@ -284,6 +309,7 @@ namespace Android.Support.V4.View
                     if (_items.All(i => i.Position != position)) _items.Add((position, _adapter.InstantiateItem(this, position)));
                 }
                 _adapter.FinishUpdate(this);
+                TransformPages();
             }
         }
 

@@ -236,6 +236,8 @@ namespace Android.Support.Design.Widget
             return _tabs[index];
         }
 
+        public int SelectedTabPosition => _viewPager?.CurrentItem ?? 0;
+
         public void SetupWithViewPager(ViewPager viewPager) => _viewPager = viewPager;
 
         public class Tab : Java.Lang.Object

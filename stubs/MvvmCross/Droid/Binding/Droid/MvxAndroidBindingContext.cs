@@ -1,8 +1,10 @@
 // Stand-in for MvvmCross.Binding.Droid.BindingContext.IMvxAndroidBindingContext / MvxAndroidBindingContext: a binding context
-// that also inflates layouts with its context's inflater
+// that inflates layouts and binds each element's MvxBind against its data context
 using Android.Content;
 using Android.Views;
 using MvvmCross.Binding.BindingContext;
+using MvvmCross.Binding.Bindings;
+using MvvmCross.Binding.Droid.ResourceHelpers;
 
 namespace MvvmCross.Binding.Droid.BindingContext
 {
@@ -22,7 +24,12 @@ namespace MvvmCross.Binding.Droid.BindingContext
 
         public virtual View BindingInflate(int resourceId, ViewGroup viewGroup, bool attachToRoot)
         {
-            var inflater = (LayoutInflater)_context.GetSystemService(Context.LayoutInflaterService);
+            var inflater = LayoutInflater.From(_context);
+            inflater.ViewCreated = (view, attrs) =>
+            {
+                if (MvxAttributeHelpers.ReadBindingText(attrs) is string text)
+                    MvxFullBinding.Bind(this, view, text);
+            };
             return inflater.Inflate(resourceId, viewGroup, attachToRoot);
         }
     }

@@ -41,6 +41,10 @@ namespace MvvmCross.Droid.Support.V7.AppCompat
                 ViewModel = Mvx.Resolve<IMvxAndroidViewModelLoader>().Load(Intent, GetType().FindAssociatedViewModelType());
         }
 
+        // The layout is inflated with the bindings of its elements.
+        public override void SetContentView(int layoutResID)
+            => SetContentView(((IMvxAndroidBindingContext)BindingContext).BindingInflate(layoutResID, null, false));
+
         protected override void OnStart()
         {
             base.OnStart();

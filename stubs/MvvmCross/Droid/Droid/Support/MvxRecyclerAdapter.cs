@@ -1,13 +1,16 @@
 // Stand-in for MvvmCross.Droid.Support.V7.RecyclerView (MvxRecyclerView, MvxRecyclerAdapter, IMvxRecyclerViewHolder) and its
-// .ItemTemplates: an adapter over ItemsSource whose view holders take each item as their data context
+// .ItemTemplates: an adapter over ItemsSource whose view holders take each item as their data context; a tap on a row runs
+// ItemClick with the row's item
 using System;
 using System.Collections;
 using System.Collections.Specialized;
+using System.Windows.Input;
 using Android.Content;
 using Android.Util;
 using Android.Views;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Binding.Droid.BindingContext;
+using MvvmCross.Binding.Droid.ResourceHelpers;
 using MvvmCross.Binding.ExtensionMethods;
 using MvvmCross.Droid.Support.V7.RecyclerView.ItemTemplates;
 using MvvmCross.Platform.WeakSubscription;
@@ -32,6 +35,14 @@ namespace MvvmCross.Droid.Support.V7.RecyclerView
         {
             get => BindingContext.DataContext;
             set => BindingContext.DataContext = value;
+        }
+
+        public ICommand Click { get; set; }
+
+        internal void OnItemViewClick()
+        {
+            if (Click != null && Click.CanExecute(DataContext))
+                Click.Execute(DataContext);
         }
     }
 
@@ -64,6 +75,8 @@ namespace MvvmCross.Droid.Support.V7.RecyclerView
             }
         }
 
+        public ICommand ItemClick { get; set; }
+
         public virtual IMvxTemplateSelector ItemTemplateSelector
         {
             get => _itemTemplateSelector ??= new MvxDefaultTemplateSelector();
@@ -85,7 +98,9 @@ namespace MvvmCross.Droid.Support.V7.RecyclerView
         public override Android.Support.V7.Widget.RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
             var itemBindingContext = new MvxAndroidBindingContext(parent.Context);
-            return new MvxRecyclerViewHolder(InflateViewForHolder(parent, viewType, itemBindingContext), itemBindingContext);
+            var holder = new MvxRecyclerViewHolder(InflateViewForHolder(parent, viewType, itemBindingContext), itemBindingContext) { Click = ItemClick };
+            holder.ItemView.Click += (s, e) => holder.OnItemViewClick();
+            return holder;
         }
 
         protected virtual View InflateViewForHolder(ViewGroup parent, int viewType, IMvxAndroidBindingContext bindingContext)
@@ -122,10 +137,28 @@ namespace MvvmCross.Droid.Support.V7.RecyclerView
     {
         public MvxRecyclerView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
-            SetAdapter(new MvxRecyclerAdapter());
+            SetAdapter(new MvxRecyclerAdapter { ItemTemplateId = MvxAttributeHelpers.ReadListItemTemplateId(context, attrs) });
         }
 
-        // A new adapter takes over the items of the one it replaces.
+        public IEnumerable ItemsSource
+        {
+            get => Adapter?.ItemsSource;
+            set => Adapter.ItemsSource = value;
+        }
+
+        public ICommand ItemClick
+        {
+            get => Adapter?.ItemClick;
+            set => Adapter.ItemClick = value;
+        }
+
+        public int ItemTemplateId
+        {
+            get => Adapter?.ItemTemplateId ?? 0;
+            set => Adapter.ItemTemplateId = value;
+        }
+
+        // A new adapter takes over the items and the item click of the one it replaces.
         public new MvxRecyclerAdapter Adapter
         {
             get => GetAdapter() as MvxRecyclerAdapter;
@@ -135,7 +168,10 @@ namespace MvvmCross.Droid.Support.V7.RecyclerView
                 if (existing == value)
                     return;
                 if (existing != null && value != null)
+                {
+                    value.ItemClick = existing.ItemClick;
                     value.ItemsSource = existing.ItemsSource;
+                }
                 SetAdapter(value);
             }
         }
