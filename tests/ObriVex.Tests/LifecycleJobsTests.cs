@@ -49,7 +49,7 @@ namespace ObriVex.Tests
             app.Type("net off");
             app.Type("fg");
             app.WaitFor<OfflineViewModel>();
-            Assert.Contains(AndroidDevice.Activities, a => (a as Screen)?.ViewModel is HomeRootViewModel);
+            Assert.Contains(AndroidDevice.Activities, a => (a as MvvmCross.Core.Views.IMvxView)?.ViewModel is HomeRootViewModel);
         }
 
         [Fact]

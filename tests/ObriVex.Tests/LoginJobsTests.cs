@@ -237,7 +237,7 @@ namespace ObriVex.Tests
             app.WaitFor<SuccessViewModel>();
             Assert.Equal("NewSecret1", Me(app, email).Password);
             Assert.True(Mvx.Resolve<ISessionProcessService>().IsLoggedIn());
-            Assert.Contains(AndroidDevice.Activities, a => (a as AndroidHost.Screen)?.ViewModel is HomeRootViewModel);
+            Assert.Contains(AndroidDevice.Activities, a => (a as MvvmCross.Core.Views.IMvxView)?.ViewModel is HomeRootViewModel);
         }
     }
 }
