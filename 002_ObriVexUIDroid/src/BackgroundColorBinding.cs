@@ -6,7 +6,7 @@ using Android.Graphics;
 namespace ObriVex.UI.Droid
 {
     /// <summary>
-    /// Sets a view's background colour from a bound Color.
+    /// Sets a view's background colour from a bound ARGB int.
     /// </summary>
     public class BackgroundColorBinding : MvxAndroidTargetBinding
     {
@@ -22,8 +22,8 @@ namespace ObriVex.UI.Droid
             {
                 return;
             }
-            // A value that is not a Color, or null, throws at this cast.
-            view.SetBackgroundColor((Color)value);
+            // A value that is not an int, or null, throws at this unbox.
+            view.SetBackgroundColor(new Color((int)value));
         }
 
         public override Type TargetType

@@ -71,6 +71,7 @@ namespace ObriVex.UI.Droid
         {
             base.FillTargetFactories(registry);
             registry.RegisterCustomBindingFactory<Action<object>>("Object", action => new ActionBinding(action));
+            registry.RegisterCustomBindingFactory<Android.Views.View>("BackgroundColor", view => new BackgroundColorBinding(view));
         }
     }
 }
