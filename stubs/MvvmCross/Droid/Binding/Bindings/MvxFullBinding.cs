@@ -131,7 +131,15 @@ namespace MvvmCross.Binding.Bindings
                     notifying.PropertyChanged += OnSourcePropertyChanged;
                     _sources.Add(notifying);
                 }
-                value = value.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance)?.GetValue(value);
+                try
+                {
+                    value = value.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance)?.GetValue(value);
+                }
+                catch (TargetInvocationException)
+                {
+                    // A getter that throws gives no value yet.
+                    value = null;
+                }
             }
             if (_dataContext == null)
                 return;
