@@ -1,5 +1,6 @@
 namespace ObriVex.Core
 {
+    using System.Threading;
     using System.Threading.Tasks;
     using Newtonsoft.Json;
     using System.Linq;
@@ -8,13 +9,14 @@ namespace ObriVex.Core
 
     /// <summary>
     /// Keeps the cards in an in-memory set. The set is loaded lazily from secure storage under Key,
-    /// and every change is written back as JSON.
+    /// and every change is written back as JSON. It takes one caller at a time.
     /// </summary>
     public class LoyalityCardDataService : ILoyalityCardDataService
     {
         private const string Key = "Loyality.Cards";
         private readonly INMSecureUserPreferencesService _secureUserPreferencesService;
         private readonly IExceptionReportingService _exceptionReportingService;
+        private readonly SemaphoreSlim _lock = new SemaphoreSlim(1, 1);
         private ISet<LoyalityCard> _loyalityCards;
 
         public LoyalityCardDataService(INMSecureUserPreferencesService secureUserPreferencesService,
@@ -26,56 +28,100 @@ namespace ObriVex.Core
 
         public async Task Add(LoyalityCard item)
         {
-            // The first call of any public method loads the set from storage.
-            await LazyInitializeLoyaltyCards();
+            await _lock.WaitAsync().ConfigureAwait(false);
+            try
+            {
+                // The first call of any public method loads the set from storage.
+                await LazyInitializeLoyaltyCards().ConfigureAwait(false);
 
-            _loyalityCards.Add(item);
+                _loyalityCards.Add(item);
 
-            await Persist();
+                await Persist().ConfigureAwait(false);
+            }
+            finally
+            {
+                _lock.Release();
+            }
         }
 
         public async Task AddAll(IEnumerable<LoyalityCard> item)
         {
-            await LazyInitializeLoyaltyCards();
+            await _lock.WaitAsync().ConfigureAwait(false);
+            try
+            {
+                await LazyInitializeLoyaltyCards().ConfigureAwait(false);
 
-            // UnionWith adds only items the set does not already contain by its equality.
-            _loyalityCards.UnionWith(item);
+                // Each card is written over the stored ones of the same Id.
+                foreach (var card in item)
+                {
+                    _loyalityCards.ExceptWith(_loyalityCards.Where(c => c.Id == card.Id).ToList());
+                    _loyalityCards.Add(card);
+                }
 
-            await Persist();
+                await Persist().ConfigureAwait(false);
+            }
+            finally
+            {
+                _lock.Release();
+            }
         }
 
         public async Task Update(LoyalityCard item)
         {
-            await LazyInitializeLoyaltyCards();
-
-            // Changes only cards whose Id already exists. If the set holds an equal item,
-            // HashSet.Add keeps the existing one.
-            if (Exists(item))
+            await _lock.WaitAsync().ConfigureAwait(false);
+            try
             {
-                _loyalityCards.Add(item);
+                await LazyInitializeLoyaltyCards().ConfigureAwait(false);
 
-                await Persist();
+                // Changes only cards whose Id already exists. If the set holds an equal item,
+                // HashSet.Add keeps the existing one.
+                if (Exists(item))
+                {
+                    _loyalityCards.Add(item);
+
+                    await Persist().ConfigureAwait(false);
+                }
+            }
+            finally
+            {
+                _lock.Release();
             }
         }
 
         public async Task Delete(LoyalityCard item)
         {
-            await LazyInitializeLoyaltyCards();
-
-            // Exists matches by Id, but Remove uses set equality.
-            if (Exists(item))
+            await _lock.WaitAsync().ConfigureAwait(false);
+            try
             {
-                _loyalityCards.Remove(item);
+                await LazyInitializeLoyaltyCards().ConfigureAwait(false);
 
-                await Persist();
+                // Exists matches by Id, but Remove uses set equality.
+                if (Exists(item))
+                {
+                    _loyalityCards.Remove(item);
+
+                    await Persist().ConfigureAwait(false);
+                }
+            }
+            finally
+            {
+                _lock.Release();
             }
         }
 
         public async Task<IEnumerable<LoyalityCard>> All()
         {
-            await LazyInitializeLoyaltyCards();
-            // Returns a copy, so callers cannot change the internal set.
-            return new List<LoyalityCard>(_loyalityCards);
+            await _lock.WaitAsync().ConfigureAwait(false);
+            try
+            {
+                await LazyInitializeLoyaltyCards().ConfigureAwait(false);
+                // Returns a copy, so callers cannot change the internal set.
+                return new List<LoyalityCard>(_loyalityCards);
+            }
+            finally
+            {
+                _lock.Release();
+            }
         }
 
         /// <summary>
@@ -84,16 +130,25 @@ namespace ObriVex.Core
         /// </summary>
         public void DeleteAll()
         {
-            _secureUserPreferencesService.Remove(Key);
+            // Waits on the calling thread: the callers inside continue off it (ConfigureAwait(false)).
+            _lock.Wait();
+            try
+            {
+                _secureUserPreferencesService.Remove(Key);
 
-            _loyalityCards?.Clear();
+                _loyalityCards?.Clear();
+            }
+            finally
+            {
+                _lock.Release();
+            }
         }
 
         private async Task LazyInitializeLoyaltyCards()
         {
             if (_loyalityCards == null)
             {
-                await Load();
+                await Load().ConfigureAwait(false);
             }
         }
 
@@ -131,7 +186,7 @@ namespace ObriVex.Core
                         _exceptionReportingService.ReportException(e);
                         return null;
                     }
-                });
+                }).ConfigureAwait(false);
             }
 
             // Also covers stored JSON "null", which deserializes to null.

@@ -284,8 +284,11 @@ namespace ObriVex.Tests
             await using var app = await AppSession.StartAsync();
             var email = app.SignIn();
             lock (app.Store) app.Store.Cards.Add(new Backend.Card { Id = 900, CustomerId = Me(app, email).Id, Number = Plastic, Active = true });
+            // The app stores the plastic card at the synchronization on return.
+            Type(app, "bg", "fg");
+            app.WaitUntil(() => Mvx.Resolve<ICustomerDataService>().Customer.PlasticCard != null, "the synchronization");
             Open(app, 1);
-            app.WaitFor<CardManagementViewModel>();
+            app.WaitUntil(() => (app.Top as CardManagementViewModel)?.PlasticCardNumber == Plastic, "the plastic card");
             foreach (var number in new[] { "5901234123457", "3012345678902" })
             {
                 Go<ReplaceCardConfirmationViewModel>(app, "tap ReplaceCardCommand");
@@ -294,7 +297,8 @@ namespace ObriVex.Tests
                 if (number == "5901234123457")
                 {
                     Assert.Equal(NMResources.GetString("SuccessViewModelTitleReplacePlasticCard"), app.WaitFor<SuccessViewModelAndroid>().Title);
-                    Go<CardManagementViewModel>(app, "tap CloseCommand");
+                    var cards = Go<CardManagementViewModel>(app, "tap CloseCommand");
+                    app.WaitUntil(() => cards.PlasticCardNumber == number, "the new plastic card");
                 }
             }
             app.WaitFor<CardReplacementNotAllowedViewModel>();
