@@ -40,7 +40,7 @@ namespace ObriVex.Core
         public bool IsMigrationNecessary {
             get {
                 // Only builds newer than the threshold can need migration.
-                if (VersionUtils.IsVersionNewerComparedToCurrentVersion(_versionService.CurrentVersionName, LastVersionToMigrateAt)) {
+                if (VersionUtils.IsVersionNewerComparedToCurrentVersion(LastVersionToMigrateAt, _versionService.CurrentVersionName)) {
                     // Null or empty means no migration has run yet on this install.
                     return string.IsNullOrEmpty(this._userPreferencesService.MigratedPushSettingsVersion) || VersionUtils.IsVersionNewerComparedToCurrentVersion(this._userPreferencesService.MigratedPushSettingsVersion, LastVersionToMigrateAt);
                 }

@@ -73,7 +73,6 @@ namespace ObriVex.Tests
                 Me(app, email).FirstName = "Berta";
             }
             app.Server.Services.GetRequiredService<Backend.Settings>().MinAppVersion = "9.0.0";
-            Mvx.Resolve<IUserPreferencesService>().MigratedPushSettingsVersion = null;
             Pause(app, 11000);
             Assert.Equal("Anna", Mvx.Resolve<ICustomerDataService>().Customer.FirstName);
 
@@ -81,8 +80,6 @@ namespace ObriVex.Tests
             app.WaitUntil(() => Mvx.Resolve<ICustomerDataService>().Customer.FirstName == "Berta", "the synchronization");
             app.WaitFor<ForceUpdateViewModel>();
             lock (app.Store) Assert.Null(Me(app, email).AppVersion);
-            // The migration scheduled on return ran after the synchronization (1.0.0 is a build before 1.10.1).
-            app.WaitUntil(() => Mvx.Resolve<IUserPreferencesService>().MigratedPushSettingsVersion == "1.0.0", "the migration");
         }
 
         [Fact]
@@ -225,12 +222,14 @@ namespace ObriVex.Tests
             app.WaitFor<CouponsViewModel>();
         }
 
-        // MigrationProcessService: a build before 1.10.1 synchronizes the push settings once per schedule, after the next
-        // completed synchronization, and keeps its version as migrated; 1.10.1 and later do not.
+        // MigrationProcessService: a build past 1.10.1 synchronizes the push settings after the next completed
+        // synchronization and keeps its version as migrated, so a later schedule does not migrate again; 1.10.1 and
+        // earlier builds do not migrate.
         [Theory]
-        [InlineData("1.0.0", 1)]
+        [InlineData("1.0.0", 0)]
         [InlineData("1.10.1", 0)]
-        public async Task PushSettingsMigrationRunsOnceAfterTheNextSynchronizationBefore1_10_1(string version, int syncs)
+        [InlineData("1.10.2", 1)]
+        public async Task PushSettingsMigrationRunsOnceAfterTheNextSynchronizationPast1_10_1(string version, int syncs)
         {
             await using var app = await AppSession.StartAsync();
             var messenger = Mvx.Resolve<IMvxMessenger>();
@@ -245,6 +244,10 @@ namespace ObriVex.Tests
             messenger.Publish(new SynchronizationCompletedMessage(this));
             Assert.Equal(syncs, pushSync.Count);
             Assert.Equal(syncs == 1 ? version : null, preferences.MigratedPushSettingsVersion);
+
+            migration.ScheduleMigrationAfterNextCompletedSynchronization();
+            messenger.Publish(new SynchronizationCompletedMessage(this));
+            Assert.Equal(syncs, pushSync.Count);
         }
 
         sealed class PushSync : IPushSettingsSyncService
