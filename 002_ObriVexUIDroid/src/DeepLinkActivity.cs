@@ -30,12 +30,15 @@ namespace ObriVex.UI.Droid
             base.OnCreate(savedInstanceState);
 
             // The resolver subscribes to the message when it is first resolved.
-            Mvx.Resolve<INMDeepLinkResolverService>();
+            var deepLinkResolver = Mvx.Resolve<INMDeepLinkResolverService>();
+            // Without a screen of the app the link starts the app: as on a first start it waits for
+            // the splash screen, which leaves the navigation to the pending link.
+            var startsApp = Mvx.Resolve<IMvxAndroidCurrentTopActivity>().Activity == null;
+            if (startsApp)
+                deepLinkResolver.UIState = UIState.NotReady;
             Mvx.Resolve<IMvxMessenger>().Publish(new DeepLinkOpenedMessage(this, new NMDeepLink { Uri = new Uri(Intent.Data.ToString()) }));
 
-            // Without a screen of the app the link started the process: the splash screen starts
-            // the app and leaves the navigation to the pending link.
-            if (Mvx.Resolve<IMvxAndroidCurrentTopActivity>().Activity == null)
+            if (startsApp)
                 Mvx.Resolve<INMAppLaunchService>().LaunchApp();
 
             Finish();

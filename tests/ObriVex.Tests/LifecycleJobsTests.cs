@@ -155,6 +155,21 @@ namespace ObriVex.Tests
         }
 
         [Fact]
+        public async Task LinkOpenedAfterTheLastScreenClosedWaitsForTheSplashAsOnAFirstStart()
+        {
+            await using var app = await AppSession.StartAsync();
+            app.SignIn();
+            app.Type("back");
+            app.WaitUntil(() => Host.Top == null, "the app to leave the screen");
+
+            app.Type("open https://stage.loyalty.example/rewards");
+            app.WaitFor<RewardsViewModel>();
+            // The splash's three seconds are over and home is not put on top.
+            Pause(app, 3500);
+            Assert.IsType<RewardsViewModel>(app.Top);
+        }
+
+        [Fact]
         public async Task PushMessagesShowInTheTrayInTheBackgroundAndAreConfirmedWhenTappedOrReceivedInTheForeground()
         {
             await using var app = await AppSession.StartAsync();
