@@ -34,6 +34,7 @@ namespace ObriVex.Core
 			{
 				_customer = value;
 				RaisePropertyChanged(() => Customer);
+				RaisePropertyChanged(() => DigitalCardNumber);
 			}
 		}
 
@@ -58,9 +59,10 @@ namespace ObriVex.Core
 			get { return false; }
 		}
 
+		// The customer's active digital card
 		public virtual string DigitalCardNumber
 		{
-			get { return null; }
+			get { return Customer?.DigitalCard?.UniqueName; }
 		}
 
 		#endregion

@@ -121,11 +121,15 @@ namespace ObriVex.Tests
         public async Task BackendUnavailableShowsWhenTheSyncGetsAServerError(int status)
         {
             await using var app = await AppSession.StartAsync();
-            app.SignIn();
+            var email = app.SignIn();
             lock (app.Store) app.Store.Outage = status;
             app.Type("bg");
             app.Type("fg");
-            app.WaitFor<BackendUnavailableViewModel>();
+            var screen = app.WaitFor<BackendUnavailableViewModel>();
+            // The screen carries the customer's digital card.
+            string number;
+            lock (app.Store) number = app.Store.Cards.Single(k => k.CustomerId == Me(app, email).Id && k.Virtual).Number;
+            app.WaitUntil(() => screen.DigitalCardNumber == number, "the card number");
         }
 
         [Fact]
