@@ -139,7 +139,7 @@ namespace ObriVex.Core
 					}
 					else
 						ShowViewModel<RegisterStep5DetailViewModel>(new
-							{ url = _backendUrlService.PrivacyPolicyUrl, title = NMResources.GetString("TermsOfAgreementViewTitleLabelText") });
+							{ url = _backendUrlService.PrivacyPolicyUrl, title = NMResources.GetString("PrivacyViewTitleLabelText") });
 				});
 			}
 		}

@@ -152,11 +152,11 @@ namespace ObriVex.Tests
             foreach (var line in new[] { "set Password Secret123", "set PasswordRepeat Secret123", "tap ProceedCommand" }) app.Type(line);
             app.WaitFor<RegisterStep5ViewModel>();
 
-            foreach (var (command, url) in new[] { ("TermsOfAgreementDetailCommand", Urls.TermsOfUseUrl), ("PrivacyPolicyDetailCommand", Urls.PrivacyPolicyUrl) })
+            foreach (var (command, url, title) in new[] { ("TermsOfAgreementDetailCommand", Urls.TermsOfUseUrl, "TermsOfAgreementViewTitleLabelText"), ("PrivacyPolicyDetailCommand", Urls.PrivacyPolicyUrl, "PrivacyViewTitleLabelText") })
             {
                 app.Type("tap " + command);
                 var page = app.WaitFor<RegisterStep5DetailViewModel>();
-                Assert.Equal((url, NMResources.GetString("TermsOfAgreementViewTitleLabelText")), (page.Url, page.Title));
+                Assert.Equal((url, NMResources.GetString(title)), (page.Url, page.Title));
                 app.Type("back");
                 app.WaitFor<RegisterStep5ViewModel>();
             }
