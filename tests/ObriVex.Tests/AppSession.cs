@@ -112,6 +112,8 @@ namespace ObriVex.Tests
 
         public async ValueTask DisposeAsync()
         {
+            // The device's network is on again for what runs next.
+            AndroidDevice.IsConnected = true;
             // A customer fetch still in flight schedules the synchronization again when it ends: let it end, then stop it.
             StopSynchronization();
             Run(() => false, TimeSpan.FromMilliseconds(500));

@@ -111,6 +111,8 @@ namespace ObriVex.Tests
             app.SignIn();
             app.Type("net off");
             app.WaitFor<OfflineViewModel>();
+            // Without the network a backend call fails as it does on the device.
+            Assert.Throws<InvalidOperationException>(() => app.Await(() => Mvx.Resolve<ICustomerProcessService>().FetchCustomerData(true)));
             app.Type("net on");
             app.WaitUntil(() => app.Top is HomeRootViewModel, "home");
         }
