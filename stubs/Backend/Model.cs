@@ -74,6 +74,8 @@ namespace Backend
 	public class Notification
 	{
 		public string Aid, Hash, CustomerId;
+		// The push message sent: its data as JSON
+		public string Message;
 		public DateTime? ConfirmedAt;
 	}
 

@@ -74,6 +74,15 @@ namespace Backend
 				lock (s) s.Outage = status;
 				return Results.NoContent();
 			});
+			// The operator's push to a customer: answers the message sent (also in the log).
+			app.MapPost("push/{email}", (string email, string title, string deeplink) =>
+			{
+				lock (s)
+				{
+					var c = s.Find(email);
+					return c == null ? Results.NotFound() : Results.Text(s.SendNotification(c.Id, title, deeplink).Message, "application/json");
+				}
+			});
 			M("POST", "oauth/token", false, s.Token);
 			M("POST", "customers/me/logins/{applicationId}", true, s.NotifyLogin);
 			M("POST", "customers", false, s.Register);

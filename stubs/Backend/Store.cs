@@ -28,13 +28,14 @@ namespace Backend
 		readonly Dictionary<string, Grant> _access = new Dictionary<string, Grant>(), _refresh = new Dictionary<string, Grant>();
 		readonly Dictionary<string, Pending> _confirmations = new Dictionary<string, Pending>(), _resets = new Dictionary<string, Pending>();
 		readonly Dictionary<string, Transaction> _transactions = new Dictionary<string, Transaction>();
-		readonly Dictionary<string, Notification> _notifications = new Dictionary<string, Notification>();
 		int _customerSeq = 1000, _cardSeq;
 
 		public readonly List<Customer> Customers = new List<Customer>();
 		public readonly List<Card> Cards = new List<Card>();
 		public readonly List<Prize> Prizes;
 		public readonly List<Mail> Outbox = new List<Mail>();
+		// The pushes sent, by aid
+		public readonly Dictionary<string, Notification> Notifications = new Dictionary<string, Notification>();
 		public string PromotionImage = Seed.PromotionImage;
 		// While above 0, the status every call answers (a server outage).
 		public int Outage;
@@ -60,7 +61,7 @@ namespace Backend
 
 		static string NewToken() => Convert.ToHexString(RandomNumberGenerator.GetBytes(16)).ToLowerInvariant();
 
-		Customer Find(string email) => email == null ? null : Customers.FirstOrDefault(c => string.Equals(c.Email, email.Trim(), StringComparison.OrdinalIgnoreCase));
+		public Customer Find(string email) => email == null ? null : Customers.FirstOrDefault(c => string.Equals(c.Email, email.Trim(), StringComparison.OrdinalIgnoreCase));
 
 		Customer ById(string id) => Customers.FirstOrDefault(c => c.Id == id);
 
@@ -524,18 +525,20 @@ namespace Backend
 			return Results.NoContent();
 		}
 
-		// What the server's push sender would do: records a notification to confirm and logs its payload.
-		public Notification SendNotification(string customerId)
+		// What the server's push sender would do: records a notification to confirm and logs the message it sends, the data
+		// a device receives.
+		public Notification SendNotification(string customerId, string title = null, string deepLink = null)
 		{
 			var n = new Notification { Aid = NewToken(), Hash = NewToken(), CustomerId = customerId };
-			_notifications[n.Aid] = n;
-			_log.LogInformation("Push to {Token}: aid={Aid} hash={Hash}", ById(customerId)?.PushToken, n.Aid, n.Hash);
+			n.Message = JsonSerializer.Serialize(new { title, deeplink = deepLink, aid = n.Aid, hash = n.Hash }, Web);
+			Notifications[n.Aid] = n;
+			_log.LogInformation("Push to {Token}: {Message}", ById(customerId)?.PushToken, n.Message);
 			return n;
 		}
 
 		public IResult ConfirmNotification(Req r)
 		{
-			if (!_notifications.TryGetValue(r.Route("aid"), out var n) || n.Hash != r.Param("hash"))
+			if (!Notifications.TryGetValue(r.Route("aid"), out var n) || n.Hash != r.Param("hash"))
 			{
 				return Err(400, "InvalidRequest", "Unknown notification");
 			}

@@ -27,6 +27,15 @@ namespace ObriVex.Tests
 
         static void Pause(AppSession app, int ms) => app.Await(async () => { await Task.Delay(ms); return 0; });
 
+        // The operator's push to the customer: the backend answers with the message the device receives.
+        static string Push(AppSession app, string email, string title)
+            => app.Await(async () => await (await new System.Net.Http.HttpClient().PostAsync(Backend.BackendServer.BaseUrl(app.Server) + "push/" + email + "?title=" + Uri.EscapeDataString(title), null)).Content.ReadAsStringAsync());
+
+        static bool Confirmed(AppSession app, string message)
+        {
+            lock (app.Store) return app.Store.Notifications.Values.Single(n => n.Message == message).ConfirmedAt != null;
+        }
+
         // Back on home leaves the app (home is the task's root); fg then taps its icon again.
         static void Relaunch(AppSession app)
         {
@@ -180,23 +189,19 @@ namespace ObriVex.Tests
         {
             await using var app = await AppSession.StartAsync();
             var email = app.SignIn();
-            Backend.Notification first, second;
-            lock (app.Store)
-            {
-                first = app.Store.SendNotification(Me(app, email).Id);
-                second = app.Store.SendNotification(Me(app, email).Id);
-            }
+            var first = Push(app, email, "Double points");
+            var second = Push(app, email, "News");
 
             app.Type("bg");
-            app.Type($"push {{\"title\":\"Double points\",\"aid\":\"{first.Aid}\",\"hash\":\"{first.Hash}\"}}");
+            app.Type("push " + first);
             Assert.Equal("Double points", AndroidDevice.Notifications.Values.Single().ContentText);
             app.Type("notification 1");
-            app.WaitUntil(() => { lock (app.Store) return first.ConfirmedAt != null; }, "the receipt");
+            app.WaitUntil(() => Confirmed(app, first), "the receipt");
             Assert.Empty(AndroidDevice.Notifications);
 
             app.Type("fg");
-            app.Type($"push {{\"title\":\"News\",\"aid\":\"{second.Aid}\",\"hash\":\"{second.Hash}\"}}");
-            app.WaitUntil(() => { lock (app.Store) return second.ConfirmedAt != null; }, "the receipt");
+            app.Type("push " + second);
+            app.WaitUntil(() => Confirmed(app, second), "the receipt");
             Assert.Empty(AndroidDevice.Notifications);
         }
 
