@@ -122,8 +122,7 @@ namespace ObriVex.Core
 				if (!string.IsNullOrEmpty(FirstName) && !string.IsNullOrEmpty(LastName))
 				{
 					IsLoading = true;
-                    // A failed update is reported here and swallowed, so the success screen below
-                    // is still shown after a failure.
+                    // A failed update is reported here and the screen stays.
                     try
                     {
                         await _customerProcessService.UpdateCustomerName(FirstName, LastName);
@@ -131,6 +130,7 @@ namespace ObriVex.Core
                     catch (Exception ex)
                     {
                         _exceptionReportingService.ReportException(ex, true, "OnSaveCommandClicked", "/Users/builduser/JenkinsWorkspace/workspace/ObriVexXamarin/ObriVex.Core/Classes/ViewModels/Home/Account/Profile/EditAccount/EditAccountNameViewModel.cs", 118);
+                        return;
                     }
                     // On phone this screen closes after pushing the success screen; elsewhere it
                     // stays and the success screen returns to the profile.

@@ -123,6 +123,11 @@ namespace ObriVex.Tests
             Type(app, "set LastName", "tap SaveCommand");
             Assert.Equal(NMResources.GetString("EditAccountNameViewAlertMessage"), Alert(app));
             Assert.Equal("Muster", Me(app, email).LastName);
+            // A name the backend refuses: the alert, and the screen stays.
+            Type(app, "set LastName Schm1dt", "tap SaveCommand");
+            Alert(app);
+            Assert.IsType<EditAccountNameViewModel>(app.Top);
+            Assert.Equal("Muster", Me(app, email).LastName);
 
             Type(app, "set LastName Schmidt", "tap SaveCommand");
             Assert.Equal(LUMSuccessType.NameEdit, app.WaitFor<SuccessViewModel>().SuccessType);
