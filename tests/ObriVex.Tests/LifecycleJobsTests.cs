@@ -27,6 +27,15 @@ namespace ObriVex.Tests
 
         static void Pause(AppSession app, int ms) => app.Await(async () => { await Task.Delay(ms); return 0; });
 
+        // The operator's push to the customer: the backend answers with the message the device receives.
+        static string Push(AppSession app, string email, string title)
+            => app.Await(async () => await (await new System.Net.Http.HttpClient().PostAsync(Backend.BackendServer.BaseUrl(app.Server) + "push/" + email + "?title=" + Uri.EscapeDataString(title), null)).Content.ReadAsStringAsync());
+
+        static bool Confirmed(AppSession app, string message)
+        {
+            lock (app.Store) return app.Store.Notifications.Values.Single(n => n.Message == message).ConfirmedAt != null;
+        }
+
         // Back on home leaves the app (home is the task's root); fg then taps its icon again.
         static void Relaunch(AppSession app)
         {
@@ -73,7 +82,6 @@ namespace ObriVex.Tests
                 Me(app, email).FirstName = "Berta";
             }
             app.Server.Services.GetRequiredService<Backend.Settings>().MinAppVersion = "9.0.0";
-            Mvx.Resolve<IUserPreferencesService>().MigratedPushSettingsVersion = null;
             Pause(app, 11000);
             Assert.Equal("Anna", Mvx.Resolve<ICustomerDataService>().Customer.FirstName);
 
@@ -81,8 +89,6 @@ namespace ObriVex.Tests
             app.WaitUntil(() => Mvx.Resolve<ICustomerDataService>().Customer.FirstName == "Berta", "the synchronization");
             app.WaitFor<ForceUpdateViewModel>();
             lock (app.Store) Assert.Null(Me(app, email).AppVersion);
-            // The migration scheduled on return ran after the synchronization (1.0.0 is a build before 1.10.1).
-            app.WaitUntil(() => Mvx.Resolve<IUserPreferencesService>().MigratedPushSettingsVersion == "1.0.0", "the migration");
         }
 
         [Fact]
@@ -114,6 +120,8 @@ namespace ObriVex.Tests
             app.SignIn();
             app.Type("net off");
             app.WaitFor<OfflineViewModel>();
+            // Without the network a backend call fails as it does on the device.
+            Assert.Throws<InvalidOperationException>(() => app.Await(() => Mvx.Resolve<ICustomerProcessService>().FetchCustomerData(true)));
             app.Type("net on");
             app.WaitUntil(() => app.Top is HomeRootViewModel, "home");
         }
@@ -124,11 +132,15 @@ namespace ObriVex.Tests
         public async Task BackendUnavailableShowsWhenTheSyncGetsAServerError(int status)
         {
             await using var app = await AppSession.StartAsync();
-            app.SignIn();
+            var email = app.SignIn();
             lock (app.Store) app.Store.Outage = status;
             app.Type("bg");
             app.Type("fg");
-            app.WaitFor<BackendUnavailableViewModel>();
+            var screen = app.WaitFor<BackendUnavailableViewModel>();
+            // The screen carries the customer's digital card.
+            string number;
+            lock (app.Store) number = app.Store.Cards.Single(k => k.CustomerId == Me(app, email).Id && k.Virtual).Number;
+            app.WaitUntil(() => screen.DigitalCardNumber == number, "the card number");
         }
 
         [Fact]
@@ -158,27 +170,38 @@ namespace ObriVex.Tests
         }
 
         [Fact]
+        public async Task LinkOpenedAfterTheLastScreenClosedWaitsForTheSplashAsOnAFirstStart()
+        {
+            await using var app = await AppSession.StartAsync();
+            app.SignIn();
+            app.Type("back");
+            app.WaitUntil(() => Host.Top == null, "the app to leave the screen");
+
+            app.Type("open https://stage.loyalty.example/rewards");
+            app.WaitFor<RewardsViewModel>();
+            // The splash's three seconds are over and home is not put on top.
+            Pause(app, 3500);
+            Assert.IsType<RewardsViewModel>(app.Top);
+        }
+
+        [Fact]
         public async Task PushMessagesShowInTheTrayInTheBackgroundAndAreConfirmedWhenTappedOrReceivedInTheForeground()
         {
             await using var app = await AppSession.StartAsync();
             var email = app.SignIn();
-            Backend.Notification first, second;
-            lock (app.Store)
-            {
-                first = app.Store.SendNotification(Me(app, email).Id);
-                second = app.Store.SendNotification(Me(app, email).Id);
-            }
+            var first = Push(app, email, "Double points");
+            var second = Push(app, email, "News");
 
             app.Type("bg");
-            app.Type($"push {{\"title\":\"Double points\",\"aid\":\"{first.Aid}\",\"hash\":\"{first.Hash}\"}}");
+            app.Type("push " + first);
             Assert.Equal("Double points", AndroidDevice.Notifications.Values.Single().ContentText);
             app.Type("notification 1");
-            app.WaitUntil(() => { lock (app.Store) return first.ConfirmedAt != null; }, "the receipt");
+            app.WaitUntil(() => Confirmed(app, first), "the receipt");
             Assert.Empty(AndroidDevice.Notifications);
 
             app.Type("fg");
-            app.Type($"push {{\"title\":\"News\",\"aid\":\"{second.Aid}\",\"hash\":\"{second.Hash}\"}}");
-            app.WaitUntil(() => { lock (app.Store) return second.ConfirmedAt != null; }, "the receipt");
+            app.Type("push " + second);
+            app.WaitUntil(() => Confirmed(app, second), "the receipt");
             Assert.Empty(AndroidDevice.Notifications);
         }
 
@@ -225,12 +248,14 @@ namespace ObriVex.Tests
             app.WaitFor<CouponsViewModel>();
         }
 
-        // MigrationProcessService: a build before 1.10.1 synchronizes the push settings once per schedule, after the next
-        // completed synchronization, and keeps its version as migrated; 1.10.1 and later do not.
+        // MigrationProcessService: a build past 1.10.1 synchronizes the push settings after the next completed
+        // synchronization and keeps its version as migrated, so a later schedule does not migrate again; 1.10.1 and
+        // earlier builds do not migrate.
         [Theory]
-        [InlineData("1.0.0", 1)]
+        [InlineData("1.0.0", 0)]
         [InlineData("1.10.1", 0)]
-        public async Task PushSettingsMigrationRunsOnceAfterTheNextSynchronizationBefore1_10_1(string version, int syncs)
+        [InlineData("1.10.2", 1)]
+        public async Task PushSettingsMigrationRunsOnceAfterTheNextSynchronizationPast1_10_1(string version, int syncs)
         {
             await using var app = await AppSession.StartAsync();
             var messenger = Mvx.Resolve<IMvxMessenger>();
@@ -245,6 +270,10 @@ namespace ObriVex.Tests
             messenger.Publish(new SynchronizationCompletedMessage(this));
             Assert.Equal(syncs, pushSync.Count);
             Assert.Equal(syncs == 1 ? version : null, preferences.MigratedPushSettingsVersion);
+
+            migration.ScheduleMigrationAfterNextCompletedSynchronization();
+            messenger.Publish(new SynchronizationCompletedMessage(this));
+            Assert.Equal(syncs, pushSync.Count);
         }
 
         sealed class PushSync : IPushSettingsSyncService
