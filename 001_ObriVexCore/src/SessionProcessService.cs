@@ -140,10 +140,9 @@ namespace ObriVex.Core
             }
             catch (CustomerNotFoundException e)
             {
-                // CustomerNotFoundException signs the user out but publishes no LogoutMessage,
-                // unlike the session case.
                 _exceptionReportingService.ReportException(e);
 				Logout();
+                _messenger.Publish(new LogoutMessage(this));
                 // "throw e" resets the stack trace to this line.
                 throw e;
             }

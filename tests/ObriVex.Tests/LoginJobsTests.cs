@@ -129,6 +129,18 @@ namespace ObriVex.Tests
         }
 
         [Fact]
+        public async Task CustomerTheBackendNoLongerKnowsIsLoggedOutToTheIntroScreen()
+        {
+            await using var app = await AppSession.StartAsync();
+            var email = app.SignIn();
+            // The account was deleted elsewhere: the next synchronization finds no customer.
+            lock (app.Store) app.Store.Customers.Remove(Me(app, email));
+
+            app.WaitFor<IntroViewModel>();
+            Assert.False(Mvx.Resolve<ISessionProcessService>().IsLoggedIn());
+        }
+
+        [Fact]
         public async Task RegistrationStepsEndOnTheConfirmationScreen_ItsLinkLogsIn_AReusedLinkShowsExpired()
         {
             await using var app = await AppSession.StartAsync();
