@@ -185,10 +185,6 @@ namespace ObriVex.Core
             }
         }
 
-        /// <summary>
-        /// Here AccessDenied maps to CustomerNotFoundException carrying customer.Email, not to a
-        /// session expiry as in the sibling updates.
-        /// </summary>
         public async Task UpdateCustomerName(OAuthToken token, Customer customer)
         {
             var objectAsString = await customer.ToJson().ConfigureAwait(false);
@@ -210,7 +206,7 @@ namespace ObriVex.Core
                             case ErrorCode.InvalidDate:
                                 throw new InvalidAgeException();
                             case ErrorCode.AccessDenied:
-                                throw new CustomerNotFoundException(customer.Email);
+                                throw new SessionExpiredException(token);
                             default:
                                 throw new UnexpectedBackendException();
                         }

@@ -124,6 +124,8 @@ namespace ObriVex.Tests
             Assert.Equal(NMResources.GetString("EditAccountNameViewAlertMessage"), Alert(app));
             Assert.Equal("Muster", Me(app, email).LastName);
 
+            // The backend rejects the session's token: the change is sent again after a refresh.
+            Mvx.Resolve<ISessionDataService>().GetCredentials().AccessToken = "rejected";
             Type(app, "set LastName Schmidt", "tap SaveCommand");
             Assert.Equal(LUMSuccessType.NameEdit, app.WaitFor<SuccessViewModel>().SuccessType);
             Assert.Equal("Schmidt", Me(app, email).LastName);

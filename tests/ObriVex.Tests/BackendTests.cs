@@ -275,7 +275,7 @@ namespace ObriVex.Tests
             await Assert.ThrowsAsync<SessionExpiredException>(() => Customers.SendCurrentAppVersion(Bogus, "2.1.0"));
             await Assert.ThrowsAsync<SessionExpiredException>(() => Customers.UpdateCustomerAddress(Bogus, me));
             await Assert.ThrowsAsync<SessionExpiredException>(() => Customers.UpdateOptIns(Bogus, true, true, true));
-            await Assert.ThrowsAsync<CustomerNotFoundException>(() => Customers.UpdateCustomerName(Bogus, me));
+            await Assert.ThrowsAsync<SessionExpiredException>(() => Customers.UpdateCustomerName(Bogus, me));
             await Assert.ThrowsAsync<UnexpectedBackendException>(() => Customers.UpdatePushIdentifier(Bogus, "push-1"));
             me.Id = "unknown";
             await Assert.ThrowsAsync<SessionExpiredException>(() => Customers.UpdateBasicCostumerInfo(Bogus, me));
