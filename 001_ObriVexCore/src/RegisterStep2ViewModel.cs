@@ -97,9 +97,9 @@ namespace ObriVex.Core
                 string tempFirstName = FirstName ?? "";
                 string tempLastName = LastName ?? "";
 
-                // Each name must be at least 4 characters after trimming, so "Anna" enables the
-                // button but "Ann" does not.
-                return tempFirstName.Trim().Length > 3 && tempLastName.Trim().Length > 3;
+                // Each name must be at least 2 characters after trimming, so "Li" enables the
+                // button but "L" does not.
+                return tempFirstName.Trim().Length > 1 && tempLastName.Trim().Length > 1;
             }
         }
         #endregion

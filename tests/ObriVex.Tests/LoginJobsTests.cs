@@ -193,14 +193,16 @@ namespace ObriVex.Tests
             app.WaitFor<RegisterStep1ViewModel>();
             Type(app, "set Email " + email, "set ConfirmEmail " + email, "tap SetEmailCommand");
 
-            app.WaitFor<RegisterStep2ViewModel>();
+            var step2 = app.WaitFor<RegisterStep2ViewModel>();
             Type(app, "set FirstName", "set LastName Muster", "tap ProceedCommand");
             Assert.Equal(NMResources.GetString("RegisterStep2ViewModelFirstOrLastNameMissingError"), Alert(app));
             Type(app, "set FirstName Ann4", "tap ProceedCommand");
             Assert.Equal(NMResources.GetString("NameInvalidCharacterMessage"), Alert(app));
             Type(app, "set FirstName A", "tap ProceedCommand");
             Assert.Equal(NMResources.GetString("NameInvalidLengthInputMessage"), Alert(app));
-            Type(app, "set FirstName Anna", "tap ProceedCommand");
+            app.Type("set FirstName Tom");
+            Assert.True(step2.ProceedButtonEnabled);
+            app.Type("tap ProceedCommand");
 
             app.WaitFor<RegisterStep3ViewModel>();
             Type(app, "tap ChangeDateCommand " + DateTime.Today.AddYears(-16).AddDays(1).ToString("yyyy-MM-dd"), "tap ProceedCommand");
