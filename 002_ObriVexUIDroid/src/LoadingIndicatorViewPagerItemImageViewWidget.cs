@@ -106,11 +106,10 @@ namespace ObriVex.UI.Droid
 			{
 				IsImageDownloading = false;
 			};
-			// On failure the indicator is left as it is, since IsImageDownloading is not cleared
-			// here.
 			_imageView.ImageLoadingFailed += (sender, e) =>
 			{
 				_imageView.SetImageResource(Resource.Drawable.icon_broken_image);
+				IsImageDownloading = false;
 			};
 		}
 

@@ -5,7 +5,10 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
 using Android.App;
+using Android.Views;
+using Android.Widget;
 using ObriVex.Core;
+using ObriVex.UI.Droid;
 using QuasaDex.Resources.Core;
 using Xunit;
 
@@ -99,6 +102,18 @@ namespace ObriVex.Tests
             app.Type("tap CancelCommand");
             var coupons = app.WaitFor<CouponsViewModel>();
             app.WaitUntil(() => coupons.Pages.Count == 3, "the coupons");
+        }
+
+        [Fact]
+        public async Task DealPageImageThatFailsShowsNoLoadingIndicator()
+        {
+            await using var app = await AppSession.StartAsync();
+            app.WaitFor<IntroViewModel>();
+            // The app's image widget of a coupon or reward page, given an image the backend does not have
+            var image = new LoadingIndicatorViewPagerItemImageViewWidget(Application.Context) { ImageUrl = Backend.BackendServer.BaseUrl(app.Server) + "images/missing.png" };
+            var indicator = image.FindViewById<ProgressBar>(Resource.Id.LoadingIndicatorViewPagerItemImageViewWidget_LoadingIndicator);
+            app.WaitUntil(() => indicator.Visibility == ViewStates.Gone, "the indicator cleared");
+            Assert.Equal(ViewStates.Gone, image.FindViewById<TextView>(Resource.Id.LoadingIndicatorViewPagerItemImageViewWidget_Text).Visibility);
         }
 
         [Fact]
