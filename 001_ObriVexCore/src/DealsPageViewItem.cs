@@ -96,24 +96,25 @@ namespace ObriVex.Core {
         }
 
         /// <summary>
-        /// For a top reward with no stock the passed value is discarded and a sold-out image is
-        /// stored instead, chosen by build environment. IsPlaystationReward and
-        /// TopRewardsProductCount must be set before this, because the choice is made once, at
-        /// assignment time.
+        /// For a top reward with no stock a sold-out image is read in place of the stored one,
+        /// chosen by build environment. The choice is made on each read, so it follows
+        /// IsPlaystationReward and TopRewardsProductCount whenever they are set.
         /// </summary>
         public Uri ImageUrl {
-            get { return _imageUrl; }
-            set {
+            get {
                 if (!IsPlaystationReward || AreTopRewardsProductsAvailable) {
-                    _imageUrl = value;
+                    return _imageUrl;
                 } else {
                     var configurationService = MvvmCross.Platform.Mvx.Resolve<IConfigurationService> ();
                     if (configurationService.BuildEnvironment == AppBuildEnvironment.Test || configurationService.BuildEnvironment == AppBuildEnvironment.Staging) {
-                        _imageUrl = new Uri (NMResources.GetString ("DealsViewItemTopRewardSoldOutDevelopImageUrl"));
+                        return new Uri (NMResources.GetString ("DealsViewItemTopRewardSoldOutDevelopImageUrl"));
                     } else {
-                        _imageUrl = new Uri (NMResources.GetString ("DealsViewItemTopRewardSoldOutReleaseImageUrl"));
+                        return new Uri (NMResources.GetString ("DealsViewItemTopRewardSoldOutReleaseImageUrl"));
                     }
                 }
+            }
+            set {
+                _imageUrl = value;
                 RaisePropertyChanged (() => ImageUrl);
             }
         }
@@ -153,8 +154,8 @@ namespace ObriVex.Core {
         }
 
         /// <summary>
-        /// Setting the count re-raises every property that depends on stock. Re-raising ImageUrl
-        /// does not re-run the sold-out choice; it only refreshes what is already stored.
+        /// Setting the count re-raises every property that depends on stock, ImageUrl with its
+        /// sold-out choice included.
         /// </summary>
         public int TopRewardsProductCount {
             get { return _topRewardsProductCount; }

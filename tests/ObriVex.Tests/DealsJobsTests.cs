@@ -151,6 +151,8 @@ namespace ObriVex.Tests
             app.WaitUntil(() => customers.Customer?.CustomerStatus.LoyaltyPoints == balance, "the points synchronized");
             var top = Open<RewardsViewModel>(app, "RewardsCommand").Pages.Single(p => p.IsPlaystationReward);
             Assert.True(top.HasEnoughMSForPlayStationReward);
+            // Sold out: the page shows the sold-out image in place of the reward's.
+            if (backend == "stock") Assert.Equal(NMResources.GetString("DealsViewItemTopRewardSoldOutDevelopImageUrl"), top.ImageUrl.ToString());
             var screen = new StringWriter();
             var device = AndroidDevice.Out;
             AndroidDevice.Out = TextWriter.Synchronized(screen);
