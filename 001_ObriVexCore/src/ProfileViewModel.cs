@@ -326,8 +326,8 @@ namespace ObriVex.Core
             
         /// <summary>
         /// Edit mode is turned off before the request, so the list rebuilds as read-only while
-        /// saving. If the update fails, the exception is only reported: the edited values stay in
-        /// Address and the old snapshot is not restored.
+        /// saving. If the update fails, the exception is reported and the old snapshot is
+        /// restored, as Cancel does.
         /// </summary>
         public IMvxCommand SaveCommand
         {
@@ -344,6 +344,8 @@ namespace ObriVex.Core
                     }
                     catch (Exception ex)
                     {
+                        RevertAddress();
+                        IsEditMode = false;
                         ex.ReportException ();
                     }
                     finally

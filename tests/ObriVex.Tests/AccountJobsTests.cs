@@ -96,7 +96,7 @@ namespace ObriVex.Tests
         }
 
         [Fact]
-        public async Task ProfileSavesTheAddressToTheBackendAndCancelBringsBackTheOldOne()
+        public async Task ProfileSavesTheAddressToTheBackendAndCancelOrAFailedSaveBringsBackTheOldOne()
         {
             await using var app = await AppSession.StartAsync();
             var email = app.SignIn();
@@ -111,6 +111,12 @@ namespace ObriVex.Tests
             Type(app, "tap EditModeCommand", "set AndroidItems.1.Items.4.Value Hamburg", "tap CancelCommand");
             Assert.Equal(("Berlin", false), (profile.Address.City, profile.IsEditMode));
             Assert.Equal("Berlin", Me(app, email).Address.City);
+
+            // A save the backend fails brings back the old address too.
+            lock (app.Store) app.Store.Outage = 500;
+            Type(app, "tap EditModeCommand", "set AndroidItems.1.Items.4.Value Hamburg", "tap SaveCommand");
+            app.WaitUntil(() => profile.Address.City == "Berlin", "the old address back");
+            Assert.False(profile.IsEditMode);
         }
 
         [Fact]
