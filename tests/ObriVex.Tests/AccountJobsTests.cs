@@ -96,7 +96,7 @@ namespace ObriVex.Tests
         }
 
         [Fact]
-        public async Task ProfileSavesTheAddressToTheBackendAndCancelBringsBackTheOldOne()
+        public async Task ProfileSavesTheAddressToTheBackendAndCancelOrAFailedSaveBringsBackTheOldOne()
         {
             await using var app = await AppSession.StartAsync();
             var email = app.SignIn();
@@ -111,6 +111,12 @@ namespace ObriVex.Tests
             Type(app, "tap EditModeCommand", "set AndroidItems.1.Items.4.Value Hamburg", "tap CancelCommand");
             Assert.Equal(("Berlin", false), (profile.Address.City, profile.IsEditMode));
             Assert.Equal("Berlin", Me(app, email).Address.City);
+
+            // A save the backend fails brings back the old address too.
+            lock (app.Store) app.Store.Outage = 500;
+            Type(app, "tap EditModeCommand", "set AndroidItems.1.Items.4.Value Hamburg", "tap SaveCommand");
+            app.WaitUntil(() => profile.Address.City == "Berlin", "the old address back");
+            Assert.False(profile.IsEditMode);
         }
 
         [Fact]
@@ -123,7 +129,14 @@ namespace ObriVex.Tests
             Type(app, "set LastName", "tap SaveCommand");
             Assert.Equal(NMResources.GetString("EditAccountNameViewAlertMessage"), Alert(app));
             Assert.Equal("Muster", Me(app, email).LastName);
+            // A name the backend refuses: the alert, and the screen stays.
+            Type(app, "set LastName Schm1dt", "tap SaveCommand");
+            Alert(app);
+            Assert.IsType<EditAccountNameViewModel>(app.Top);
+            Assert.Equal("Muster", Me(app, email).LastName);
 
+            // The backend rejects the session's token: the change is sent again after a refresh.
+            Mvx.Resolve<ISessionDataService>().GetCredentials().AccessToken = "rejected";
             Type(app, "set LastName Schmidt", "tap SaveCommand");
             Assert.Equal(LUMSuccessType.NameEdit, app.WaitFor<SuccessViewModel>().SuccessType);
             Assert.Equal("Schmidt", Me(app, email).LastName);
@@ -284,8 +297,11 @@ namespace ObriVex.Tests
             await using var app = await AppSession.StartAsync();
             var email = app.SignIn();
             lock (app.Store) app.Store.Cards.Add(new Backend.Card { Id = 900, CustomerId = Me(app, email).Id, Number = Plastic, Active = true });
+            // The app stores the plastic card at the synchronization on return.
+            Type(app, "bg", "fg");
+            app.WaitUntil(() => Mvx.Resolve<ICustomerDataService>().Customer.PlasticCard != null, "the synchronization");
             Open(app, 1);
-            app.WaitFor<CardManagementViewModel>();
+            app.WaitUntil(() => (app.Top as CardManagementViewModel)?.PlasticCardNumber == Plastic, "the plastic card");
             foreach (var number in new[] { "5901234123457", "3012345678902" })
             {
                 Go<ReplaceCardConfirmationViewModel>(app, "tap ReplaceCardCommand");
@@ -294,7 +310,8 @@ namespace ObriVex.Tests
                 if (number == "5901234123457")
                 {
                     Assert.Equal(NMResources.GetString("SuccessViewModelTitleReplacePlasticCard"), app.WaitFor<SuccessViewModelAndroid>().Title);
-                    Go<CardManagementViewModel>(app, "tap CloseCommand");
+                    var cards = Go<CardManagementViewModel>(app, "tap CloseCommand");
+                    app.WaitUntil(() => cards.PlasticCardNumber == number, "the new plastic card");
                 }
             }
             app.WaitFor<CardReplacementNotAllowedViewModel>();

@@ -5,7 +5,10 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
 using Android.App;
+using Android.Views;
+using Android.Widget;
 using ObriVex.Core;
+using ObriVex.UI.Droid;
 using QuasaDex.Resources.Core;
 using Xunit;
 
@@ -102,6 +105,18 @@ namespace ObriVex.Tests
         }
 
         [Fact]
+        public async Task DealPageImageThatFailsShowsNoLoadingIndicator()
+        {
+            await using var app = await AppSession.StartAsync();
+            app.WaitFor<IntroViewModel>();
+            // The app's image widget of a coupon or reward page, given an image the backend does not have
+            var image = new LoadingIndicatorViewPagerItemImageViewWidget(Application.Context) { ImageUrl = Backend.BackendServer.BaseUrl(app.Server) + "images/missing.png" };
+            var indicator = image.FindViewById<ProgressBar>(Resource.Id.LoadingIndicatorViewPagerItemImageViewWidget_LoadingIndicator);
+            app.WaitUntil(() => indicator.Visibility == ViewStates.Gone, "the indicator cleared");
+            Assert.Equal(ViewStates.Gone, image.FindViewById<TextView>(Resource.Id.LoadingIndicatorViewPagerItemImageViewWidget_Text).Visibility);
+        }
+
+        [Fact]
         public async Task RewardsShowThePointsStillMissingForEach()
         {
             await using var app = await AppSession.StartAsync();
@@ -136,6 +151,8 @@ namespace ObriVex.Tests
             app.WaitUntil(() => customers.Customer?.CustomerStatus.LoyaltyPoints == balance, "the points synchronized");
             var top = Open<RewardsViewModel>(app, "RewardsCommand").Pages.Single(p => p.IsPlaystationReward);
             Assert.True(top.HasEnoughMSForPlayStationReward);
+            // Sold out: the page shows the sold-out image in place of the reward's.
+            if (backend == "stock") Assert.Equal(NMResources.GetString("DealsViewItemTopRewardSoldOutDevelopImageUrl"), top.ImageUrl.ToString());
             var screen = new StringWriter();
             var device = AndroidDevice.Out;
             AndroidDevice.Out = TextWriter.Synchronized(screen);
