@@ -72,6 +72,7 @@ namespace AndroidHost
                 switch (parts[0])
                 {
                     case "show": PrintTop(); break;
+                    case "tap" when MenuItems().Any(i => Name(i) == arg): Top.PerformOptionsItemSelected(MenuItems().First(i => Name(i) == arg).ItemId); break;
                     case "tap": Tap(Find(arg)); break;
                     case "type": Find<TextView>(words[0]).Text = words.Length > 1 ? words[1] : ""; break;
                     case "enter": Find<TextView>(arg).OnEditorAction(ImeAction.Done); break;
@@ -105,6 +106,12 @@ namespace AndroidHost
         static AlertDialog Alert => AndroidDevice.Dialogs.LastOrDefault(d => d.IsShowing) as AlertDialog;
 
         static string Name(View view) => view.Id > 0 ? view.Resources.GetResourceEntryName(view.Id) : null;
+
+        static string Name(IMenuItem item) => Top.Resources.GetResourceEntryName(item.ItemId);
+
+        // The toolbar's menu items shown
+        static IEnumerable<IMenuItem> MenuItems()
+            => Top == null ? new IMenuItem[0] : Enumerable.Range(0, Top.OptionsMenu.Size()).Select(Top.OptionsMenu.GetItem).Where(i => i.IsVisible && i.ItemId > 0);
 
         // The content of the top activity as its views show it: no gone views, no hidden fragments, only the shown page of a pager.
         static View Content(Activity activity) => activity?.Window.DecorView;
@@ -165,6 +172,7 @@ namespace AndroidHost
                 }
             }
             Describe(Content(Top), "  ");
+            if (MenuItems().Any()) text.Append("\n  menu: " + string.Join("  ", MenuItems().Select(i => Name(i) + " [tap]")));
             if (Alert != null)
                 text.Append($"\n  alert: {Alert.Title}: {Alert.Message}  " + string.Join("  ", Choices(Alert).Select((c, i) => i + 1 + " " + c.Text)));
             Print(text.ToString());

@@ -51,11 +51,11 @@ namespace ObriVex.Tests
             return app.WaitFor<T>();
         }
 
-        // Account tab, then the menu row
+        // Account tab, then the menu row of item N (the list's row 0 is its header)
         static void Open(AppSession app, int row)
         {
             Go<AccountViewModel>(app, "tab 2");
-            app.Type("tap AccountSettingsCommand Items." + row);
+            app.Type("tap account__content_container." + (row + 1));
         }
 
         static ProfileViewModel EditProfile(AppSession app)
@@ -63,7 +63,7 @@ namespace ObriVex.Tests
             Open(app, 0);
             var profile = app.WaitFor<ProfileViewModel>();
             app.WaitUntil(() => profile.AndroidItems != null, "the profile rows");
-            app.Type("tap EditModeCommand");
+            app.Type("tap profile_edit_button");
             return profile;
         }
 
@@ -101,14 +101,14 @@ namespace ObriVex.Tests
             await using var app = await AppSession.StartAsync();
             var email = app.SignIn();
             var profile = EditProfile(app);
-            Type(app, "set AndroidItems.1.Items.1.Value Hauptstrasse", "set AndroidItems.1.Items.2.Value 12", "set AndroidItems.1.Items.3.Value 10115",
-                "set AndroidItems.1.Items.4.Value Berlin", "tap SaveCommand");
+            Type(app, "type recylerView.10.EditText_ProfileAddressValue Hauptstrasse", "type recylerView.11.EditText_ProfileAddressValue 12",
+                "type recylerView.12.EditText_ProfileAddressValue 10115", "type recylerView.13.EditText_ProfileAddressValue Berlin", "tap profile_save_button");
             app.WaitUntil(() => Me(app, email).Address.City == "Berlin", "the saved address");
             var saved = Me(app, email).Address;
             Assert.Equal(("Hauptstrasse", "12", "10115"), (saved.Street, saved.StreetNumber, saved.Zip));
             Assert.Equal(("Berlin", false), (profile.Address.City, profile.IsEditMode));
 
-            Type(app, "tap EditModeCommand", "set AndroidItems.1.Items.4.Value Hamburg", "tap CancelCommand");
+            Type(app, "tap profile_edit_button", "type recylerView.13.EditText_ProfileAddressValue Hamburg", "tap Button_Cancel");
             Assert.Equal(("Berlin", false), (profile.Address.City, profile.IsEditMode));
             Assert.Equal("Berlin", Me(app, email).Address.City);
         }
@@ -119,15 +119,15 @@ namespace ObriVex.Tests
             await using var app = await AppSession.StartAsync();
             var email = app.SignIn();
             var profile = EditProfile(app);
-            Assert.True(Go<EditAccountNameViewModel>(app, "tap AndroidItems.0.Items.1.Command").EditSurname);
-            Type(app, "set LastName", "tap SaveCommand");
+            Assert.True(Go<EditAccountNameViewModel>(app, "tap recylerView.2").EditSurname);
+            Type(app, "type EditText_LastName", "tap Button_Save");
             Assert.Equal(NMResources.GetString("EditAccountNameViewAlertMessage"), Alert(app));
             Assert.Equal("Muster", Me(app, email).LastName);
 
-            Type(app, "set LastName Schmidt", "tap SaveCommand");
+            Type(app, "type EditText_LastName Schmidt", "tap Button_Save");
             Assert.Equal(LUMSuccessType.NameEdit, app.WaitFor<SuccessViewModel>().SuccessType);
             Assert.Equal("Schmidt", Me(app, email).LastName);
-            app.Type("tap CloseCommand");
+            app.Type("tap Button_Close");
             app.WaitUntil(() => app.Top == profile && profile.LastName == "Schmidt", "the new name on the profile");
         }
 
@@ -139,7 +139,7 @@ namespace ObriVex.Tests
             var taken = "taken" + email;
             app.Await(() => Mvx.Resolve<IRegistrationBackendService>().Register(new UnregisteredUserAccount { Email = taken, Password = "Secret123", FirstName = "Tom", LastName = "Tak", DateOfBirth = new DateTime(1990, 1, 1) }));
             EditProfile(app);
-            app.Type("tap AndroidItems.0.Items.4.Command");
+            app.Type("tap recylerView.5");
             Assert.Equal(email, app.WaitFor<EditAccountEmailViewModel>().Email);
             var token = Token;
             var changed = "new" + email;
@@ -151,12 +151,12 @@ namespace ObriVex.Tests
                 (taken, taken, "Secret123", Shown(new EmailInUseException(taken)))
             })
             {
-                Type(app, "set Email " + address, "set RetypeEmail " + retype, "set Password " + password, "tap SaveCommand");
+                Type(app, "type EditText_Email " + address, "type EditText_RetypeEmail " + retype, "type EditText_Password " + password, "tap Button_Save");
                 Assert.Equal(shown, Alert(app));
             }
             Assert.NotNull(Me(app, email));
 
-            Type(app, "set Email " + changed, "set RetypeEmail " + changed, "set Password Secret123", "tap SaveCommand");
+            Type(app, "type EditText_Email " + changed, "type EditText_RetypeEmail " + changed, "type EditText_Password Secret123", "tap Button_Save");
             Assert.Equal(LUMSuccessType.EmailEdit, app.WaitFor<SuccessViewModel>().SuccessType);
             Assert.NotNull(Me(app, changed));
             Assert.NotEqual(token, Token);
@@ -168,7 +168,7 @@ namespace ObriVex.Tests
             await using var app = await AppSession.StartAsync();
             var email = app.SignIn();
             EditProfile(app);
-            Go<EditAccountPasswordViewModel>(app, "tap AndroidItems.0.Items.5.Command");
+            Go<EditAccountPasswordViewModel>(app, "tap recylerView.6");
             var token = Token;
             foreach (var (old, password, retype, shown) in new[]
             {
@@ -177,12 +177,12 @@ namespace ObriVex.Tests
                 ("Secret123", "Better456", "Better457", Shown(new PasswordsDoesNotMatchException("Better456", "Better457")))
             })
             {
-                Type(app, "set OldPassword " + old, "set NewPassword " + password, "set RetypeNewPassword " + retype, "tap SaveCommand");
+                Type(app, "type EditText_OldPassword " + old, "type EditText_NewPassword " + password, "type EditText_RetypeNewPassword " + retype, "tap Button_Save");
                 Assert.Equal(shown, Alert(app));
             }
             Assert.Equal("Secret123", Me(app, email).Password);
 
-            Type(app, "set RetypeNewPassword Better456", "tap SaveCommand");
+            Type(app, "type EditText_RetypeNewPassword Better456", "tap Button_Save");
             Assert.Equal(LUMSuccessType.PasswordEdit, app.WaitFor<SuccessViewModel>().SuccessType);
             Assert.Equal("Better456", Me(app, email).Password);
             Assert.NotEqual(token, Token);
@@ -195,19 +195,19 @@ namespace ObriVex.Tests
             var email = app.SignIn();
             Open(app, 0);
             app.WaitFor<ProfileViewModel>();
-            Go<DeleteAccountConfirmationViewModel>(app, "tap DeleteAccountCommand");
-            Go<DeleteAccountVerificationViewModel>(app, "tap ConfirmCommand");
-            app.Type("tap ConfirmCommand");
+            Go<DeleteAccountConfirmationViewModel>(app, "tap recylerView.14");
+            Go<DeleteAccountVerificationViewModel>(app, "tap Button_Confirm");
+            app.Type("tap Button_Confirm");
             Assert.Equal(Shown(new PasswordEmptyException()), Alert(app));
-            Type(app, "set Password Wrong1234", "tap ConfirmCommand");
+            Type(app, "type EditText_Password Wrong1234", "tap Button_Confirm");
             Assert.Equal(Shown(new WrongPasswordException()), Alert(app));
             Assert.NotNull(Me(app, email));
 
-            Type(app, "set Password Secret123", "tap ConfirmCommand");
+            Type(app, "type EditText_Password Secret123", "tap Button_Confirm");
             app.WaitFor<DeleteAccountSuccessViewModel>();
             Assert.Null(Me(app, email));
             Assert.False(Mvx.Resolve<ISessionProcessService>().IsLoggedIn());
-            Go<IntroViewModel>(app, "tap CloseCommand");
+            Go<IntroViewModel>(app, "back");
         }
 
         [Fact]
@@ -234,12 +234,10 @@ namespace ObriVex.Tests
             var email = app.SignIn();
             string number;
             lock (app.Store) number = app.Store.Cards.Single(k => k.CustomerId == Me(app, email).Id && k.Virtual).Number;
-            var card = Go<CardViewModel>(app, "tap CardCommand");
+            var card = Go<CardViewModel>(app, "tap Button_Card");
             app.WaitUntil(() => card.DigitalCardNumber == number, "the card number");
-            // The app's CardView draws the number as a QR code.
-            var view = new CardView { ViewModel = card };
-            view.PerformCreate(null);
-            var image = (BitmapDrawable)view.FindViewById<ImageView>(Resource.Id.QRCodeView_ImageView).Drawable;
+            // The app's CardView on screen draws the number as a QR code.
+            var image = (BitmapDrawable)AndroidHost.Host.Top.FindViewById<ImageView>(Resource.Id.QRCodeView_ImageView).Drawable;
             Assert.Equal(number, Decode(image.Bitmap));
 
             app.Type("back");
@@ -257,23 +255,24 @@ namespace ObriVex.Tests
             lock (app.Store) app.Store.Cards.Add(new Backend.Card { Id = 900, CustomerId = "other", Number = "5901234123457", Active = true });
             Open(app, 1);
             app.WaitFor<CardManagementViewModel>();
-            var add = Go<NewCardViewModel>(app, "tap AddOrReplaceCardCommand");
-            Type(app, "set CardNumber 1234", "tap SubmitCardNumberCommand");
+            var add = Go<NewCardViewModel>(app, "tap Button_AddOrReplaceCard");
+            Type(app, "type card_number 1234", "enter card_number");
             Assert.Equal(NMResources.GetString("NewCardViewErrorMessage"), Alert(app));
             // The form is locked for 4 s after an invalid number.
             app.WaitUntil(() => add.SubmitCardNumberCommand.CanExecute(null), "the lock's end");
-            Type(app, "set CardNumber 5901234123457", "tap SubmitCardNumberCommand");
+            Type(app, "type card_number 5901234123457", "enter card_number");
             app.WaitFor<CardAlreadyInUseViewModel>();
-            Go<NewCardViewModel>(app, "tap CloseCommand");
-            Type(app, "set CardNumber 4006381333931", "tap SubmitCardNumberCommand");
+            Go<NewCardViewModel>(app, "back");
+            Type(app, "type card_number 4006381333931", "enter card_number");
             Assert.Equal(NMResources.GetString("SuccessViewModelTitleAddPlasticCard"), app.WaitFor<SuccessViewModelAndroid>().Title);
             lock (app.Store) Assert.Contains(app.Store.Cards, k => k.CustomerId == Me(app, email).Id && k.Number == Plastic && k.Active && !k.Virtual);
-            var cards = Go<CardManagementViewModel>(app, "tap CloseCommand");
+            var cards = Go<CardManagementViewModel>(app, "tap Button_Close");
             app.WaitUntil(() => cards.HasPlasticCard && cards.PlasticCardNumber == Plastic, "the plastic card");
 
-            // With two cards the limit set is reached.
-            Go<NewCardViewModel>(app, "tap AddCardCommand");
-            Type(app, "set CardNumber 3012345678902", "tap SubmitCardNumberCommand");
+            // With two cards the limit set is reached (the screen offers only the replacement then: the add command is run).
+            cards.AddCardCommand.Execute(null);
+            app.WaitFor<NewCardViewModel>();
+            Type(app, "type card_number 3012345678902", "enter card_number");
             Assert.Equal(Shown(new CardsLimitReachedException()), Alert(app));
             lock (app.Store) Assert.Equal(2, app.Store.Cards.Count(k => k.CustomerId == Me(app, email).Id));
         }
@@ -284,17 +283,22 @@ namespace ObriVex.Tests
             await using var app = await AppSession.StartAsync();
             var email = app.SignIn();
             lock (app.Store) app.Store.Cards.Add(new Backend.Card { Id = 900, CustomerId = Me(app, email).Id, Number = Plastic, Active = true });
+            // The app picks the card up when it comes back to the foreground.
+            Type(app, "bg", "fg");
+            var stored = Mvx.Resolve<ILoyalityCardDataService>();
+            app.WaitUntil(() => LoyalityCardsExtensionMethods.GetActiveCard(app.Await(stored.All), false) != null, "the card synchronized");
             Open(app, 1);
-            app.WaitFor<CardManagementViewModel>();
+            var cards = app.WaitFor<CardManagementViewModel>();
             foreach (var number in new[] { "5901234123457", "3012345678902" })
             {
-                Go<ReplaceCardConfirmationViewModel>(app, "tap ReplaceCardCommand");
-                Assert.True(Go<NewCardViewModel>(app, "tap ConfirmCommand").HasPlasticCard);
-                Type(app, "set CardNumber " + number, "tap SubmitCommand");
+                app.WaitUntil(() => cards.HasPlasticCard, "the plastic card");
+                Go<ReplaceCardConfirmationViewModel>(app, "tap Button_AddOrReplaceCard");
+                Assert.True(Go<NewCardViewModel>(app, "tap Button_Confirm").HasPlasticCard);
+                Type(app, "type card_number " + number, "tap Button_NewCard");
                 if (number == "5901234123457")
                 {
                     Assert.Equal(NMResources.GetString("SuccessViewModelTitleReplacePlasticCard"), app.WaitFor<SuccessViewModelAndroid>().Title);
-                    Go<CardManagementViewModel>(app, "tap CloseCommand");
+                    Go<CardManagementViewModel>(app, "tap Button_Close");
                 }
             }
             app.WaitFor<CardReplacementNotAllowedViewModel>();
@@ -309,8 +313,8 @@ namespace ObriVex.Tests
             var email = app.SignIn();
             Open(app, 1);
             app.WaitFor<CardManagementViewModel>();
-            Go<NewCardViewModel>(app, "tap AddCardCommand");
-            var scan = Go<ScanCardViewModel>(app, "tap ScanCardNumberCommand");
+            Go<NewCardViewModel>(app, "tap Button_AddOrReplaceCard");
+            var scan = Go<ScanCardViewModel>(app, "tap Button_ScanCard");
             // The app's ScanCardView on screen; the camera sees the card's code.
             var view = new ScanCardView { ViewModel = scan };
             view.PerformCreate(null);

@@ -132,7 +132,12 @@ namespace Android.Views
             {
                 if (child.Name.LocalName != "include")
                 {
-                    parent.AddView(Create(child));
+                    var view = Create(child);
+                    // A coordinator's child carries its layout_behavior in its layout params.
+                    if (parent is Support.Design.Widget.CoordinatorLayout && (string)child.Attribute(XName.Get("layout_behavior", "http://schemas.android.com/apk/res-auto")) is string behavior)
+                        view.LayoutParameters = new Support.Design.Widget.CoordinatorLayout.LayoutParams(-2, -2) { Behavior = (Support.Design.Widget.CoordinatorLayout.Behavior)Activator.CreateInstance(
+                            AndroidDevice.AppTypes(typeof(Support.Design.Widget.CoordinatorLayout.Behavior)).First(t => string.Equals(t.FullName, behavior, StringComparison.OrdinalIgnoreCase)), _context, new XmlAttributeSet(child)) };
+                    parent.AddView(view);
                     continue;
                 }
                 var included = Inflate(_context.Resources.IdOfReference((string)child.Attribute("layout")), parent, false);
@@ -189,6 +194,10 @@ namespace Android.Views
     public interface IMenu : IJavaObject
     {
         IMenuItem FindItem(int id);
+
+        int Size();
+
+        IMenuItem GetItem(int index);
     }
 
     sealed class OptionsMenuItem : Java.Lang.Object, IMenuItem
@@ -220,6 +229,10 @@ namespace Android.Views
             if (item == null) _items.Add(item = new OptionsMenuItem(id));
             return item;
         }
+
+        public int Size() => _items.Count;
+
+        public IMenuItem GetItem(int index) => _items[index];
     }
 
     public class MenuInflater : Java.Lang.Object

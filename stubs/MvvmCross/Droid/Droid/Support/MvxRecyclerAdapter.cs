@@ -89,7 +89,8 @@ namespace MvvmCross.Droid.Support.V7.RecyclerView
             set => ItemTemplateSelector = new MvxDefaultTemplateSelector { ItemTemplateId = value };
         }
 
-        public override int ItemCount => _itemsSource.Count();
+        // No template yet (the view sets its own adapter after inflating): the device lays out no rows until then.
+        public override int ItemCount => ItemTemplateSelector is MvxDefaultTemplateSelector { ItemTemplateId: 0 } ? 0 : _itemsSource.Count();
 
         public virtual object GetItem(int position) => _itemsSource.ElementAt(position);
 

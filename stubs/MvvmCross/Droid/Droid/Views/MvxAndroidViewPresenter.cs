@@ -25,13 +25,15 @@ namespace MvvmCross.Droid.Views
             Show(intent);
         }
 
-        // Without an activity on top the application context starts it.
+        // Without an activity on top the application context starts it. As on a device the activity starts after the main
+        // thread's current work: until then the one on top stays the top one (a view model shown then closed closes its own).
         protected virtual void Show(Intent intent)
         {
             var activity = Activity;
             if (activity != null)
             {
-                activity.StartActivity(intent);
+                if (System.Threading.SynchronizationContext.Current is System.Threading.SynchronizationContext main) main.Post(_ => activity.StartActivity(intent), null);
+                else activity.StartActivity(intent);
                 return;
             }
             intent.AddFlags(ActivityFlags.NewTask);
