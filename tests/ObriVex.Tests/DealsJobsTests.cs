@@ -27,9 +27,9 @@ namespace ObriVex.Tests
             }
         }
 
-        static T Open<T>(AppSession app, string command) where T : AbstractDealsViewModel
+        static T Open<T>(AppSession app, string button) where T : AbstractDealsViewModel
         {
-            app.Type("tap " + command);
+            app.Type("tap " + button);
             var deals = app.WaitFor<T>();
             app.WaitUntil(() => deals.Pages.All(p => p.Title != null) && deals.Pages.Count > 1, typeof(T).Name + " pages");
             return deals;
@@ -49,11 +49,13 @@ namespace ObriVex.Tests
                 Assert.Equal(app.Store.Prizes.Count(p => !p.Coupon), dashboard.RewardsCount);
             }
             Assert.False(dashboard.ShowFallBackImage);
-            foreach (var (command, screen) in new[] { ("CardOrRewardsCommand", typeof(CardViewModel)), ("HelpCommand", typeof(HelpViewModel)),
-                ("HelpOrAdventCalendarCommand", typeof(HelpViewModel)), ("RewardsCommand", typeof(RewardsViewModel)), ("CouponsCommand", typeof(PushNotificationMotivationViewModel)) })
+            // The help command has no view on Android's dashboard: it is run.
+            foreach (var (button, screen) in new[] { ("Button_Card", typeof(CardViewModel)), (null, typeof(HelpViewModel)),
+                ("Button_HelpOrCampaign", typeof(HelpViewModel)), ("Button_Rewards", typeof(RewardsViewModel)), ("Button_Coupons", typeof(PushNotificationMotivationViewModel)) })
             {
-                app.Type("tap " + command);
-                app.WaitUntil(() => app.Top?.GetType() == screen, screen.Name + " from " + command);
+                if (button == null) dashboard.HelpCommand.Execute(null);
+                else app.Type("tap " + button);
+                app.WaitUntil(() => app.Top?.GetType() == screen, screen.Name + " from " + button);
                 app.Type("back");
                 app.WaitFor<HomeRootViewModel>();
             }
@@ -64,29 +66,30 @@ namespace ObriVex.Tests
         {
             await using var app = await AppSession.StartAsync();
             app.SignIn();
-            app.Type("tap CouponsCommand");
+            app.Type("tap Button_Coupons");
             app.WaitFor<PushNotificationMotivationViewModel>();
-            app.Type("tap ActivateCommand");
+            app.Type("tap Button_Activate");
             var coupons = app.WaitFor<CouponsViewModel>();
             app.WaitUntil(() => coupons.Pages.Count == 3 && coupons.PushNotificationEnabled, "the coupons");
             lock (app.Store) Assert.Equal(app.Store.Prizes.Where(p => p.Coupon).Select(p => p.Name), coupons.Pages.Select(p => p.Title));
             Assert.Equal(NMResources.GetString("DealsViewNoDealsAlertLabelText"), coupons.Alert);
-            app.Type("tap NextPageCommand");
-            app.Type("tap NextPageCommand");
+            // Paging, info and settings (shown without coupons only) have no view on Android's coupons screen: they are run.
+            coupons.NextPageCommand.Execute(null);
+            coupons.NextPageCommand.Execute(null);
             Assert.Equal((2, false), (coupons.SelectedPageIndex, coupons.HasNextPage));
-            app.Type("tap PreviousPageCommand");
+            coupons.PreviousPageCommand.Execute(null);
             Assert.Equal((1, true), (coupons.SelectedPageIndex, coupons.HasPreviousPage));
-            app.Type("tap InfoCommand");
+            coupons.InfoCommand.Execute(null);
             app.WaitFor<HelpViewModel>();
             app.Type("back");
-            app.Type("tap SettingsCommand");
+            coupons.SettingsCommand.Execute(null);
             app.WaitFor<SettingsViewModel>();
             app.Type("back");
             app.WaitFor<CouponsViewModel>();
             // Back leaves the coupons for the dashboard; the popup is not shown a second time.
             app.Type("back");
             app.WaitFor<HomeRootViewModel>();
-            Open<CouponsViewModel>(app, "CouponsCommand");
+            Open<CouponsViewModel>(app, "Button_Coupons");
         }
 
         [Fact]
@@ -94,9 +97,9 @@ namespace ObriVex.Tests
         {
             await using var app = await AppSession.StartAsync();
             app.SignIn();
-            app.Type("tap CouponsCommand");
+            app.Type("tap Button_Coupons");
             app.WaitFor<PushNotificationMotivationViewModel>();
-            app.Type("tap CancelCommand");
+            app.Type("tap Button_Cancel");
             var coupons = app.WaitFor<CouponsViewModel>();
             app.WaitUntil(() => coupons.Pages.Count == 3, "the coupons");
         }
@@ -106,7 +109,7 @@ namespace ObriVex.Tests
         {
             await using var app = await AppSession.StartAsync();
             var email = app.SignIn();
-            var rewards = Open<RewardsViewModel>(app, "RewardsCommand");
+            var rewards = Open<RewardsViewModel>(app, "Button_Rewards");
             var balance = Points(app, email);
             Backend.Prize[] prizes;
             lock (app.Store) prizes = app.Store.Prizes.Where(p => !p.Coupon).ToArray();
@@ -134,14 +137,16 @@ namespace ObriVex.Tests
             app.Type("fg");
             var customers = MvvmCross.Platform.Mvx.Resolve<ICustomerDataService>();
             app.WaitUntil(() => customers.Customer?.CustomerStatus.LoyaltyPoints == balance, "the points synchronized");
-            var top = Open<RewardsViewModel>(app, "RewardsCommand").Pages.Single(p => p.IsPlaystationReward);
+            var rewards = Open<RewardsViewModel>(app, "Button_Rewards");
+            var top = rewards.Pages.Single(p => p.IsPlaystationReward);
             Assert.True(top.HasEnoughMSForPlayStationReward);
             var screen = new StringWriter();
             var device = AndroidDevice.Out;
             AndroidDevice.Out = TextWriter.Synchronized(screen);
             try
             {
-                top.Command.Execute(null);
+                app.Type("page " + rewards.Pages.IndexOf(top));
+                app.Type("tap Button_Deal");
                 if (refusal == null)
                 {
                     app.WaitUntil(() => screen.ToString().Contains("[browser] " + Backend.BackendServer.BaseUrl(app.Server) + "top-rewards/checkout/"), "the checkout page");
@@ -193,8 +198,9 @@ namespace ObriVex.Tests
             var home = (HomeRootViewModel)app.Top;
             Assert.Equal((false, false, false, false, ""), (dashboard.IsCampainTime, dashboard.IsContestTime, dashboard.IsSchirmespannenTime, dashboard.ShouldShowHelpItem, dashboard.CampainTitle));
             Assert.Equal((false, false), (home.IsCampainTime, home.ShouldShowHelpItem));
+            // The campaign command has no view on Android's dashboard: it is run.
             dashboard.CampainCommand.Execute(null);
-            dashboard.ContestCommand.Execute(null);
+            app.Type("tap Button_Contest");
             app.Type("show");
             Assert.Same(home, app.Top);
             Assert.Empty(AndroidDevice.Dialogs);
