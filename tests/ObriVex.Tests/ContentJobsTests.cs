@@ -75,7 +75,7 @@ namespace ObriVex.Tests
 
             // Today the dated campaign entries are closed; the McFirst entry (open since 2018) and the points entry show.
             Assert.Equal(new[] { NMResources.GetString("NewsMcFirstTitle"), NMResources.GetString("News1Title") }, news.Items.Select(i => i.Title));
-            app.Type("tap Items.1.NewsDetailsCommand");
+            app.Type("tap RecyclerView_News.1.Button_NewsDetails");
             Assert.Equal(Urls.PointsOverviewUrl, app.WaitFor<NewsDetailsViewModel>().Url);
         }
 
@@ -84,23 +84,24 @@ namespace ObriVex.Tests
         {
             await using var app = await AppSession.StartAsync();
             app.SignIn();
-            app.Type("tap HelpCommand");
+            app.Type("tap Button_HelpOrCampaign");
             var help = app.WaitFor<HelpViewModel>();
             Assert.Equal(new[] { 1, 2, 3, 4 }.Select(n => NMResources.GetString($"HelpViewList2HeaderLine{n}Title")), help.Items.OfType<AndroidHelpViewItem>().Select(i => i.Title));
             Assert.Equal(NMResources.GetString("HelpViewList2HeaderLine5Legal"), help.Items.OfType<AndroidHelpViewLegalItem>().Single().Details);
-            app.Type("tap CardCommand");
+            // The card command has no view on Android's help screen: it is run.
+            help.CardCommand.Execute(null);
             app.WaitFor<CardViewModel>();
             app.Type("back");
             app.WaitFor<HelpViewModel>();
-            app.Type("tap CloseCommand");
+            app.Type("up");
             app.WaitFor<HomeRootViewModel>();
 
-            // The coupons' info: the help rows, with the top reward row
-            app.Type("tap CouponsCommand");
+            // The coupons' info (no view on Android's coupons screen: it is run): the help rows, with the top reward row
+            app.Type("tap Button_Coupons");
             app.WaitUntil(() => app.Top is AbstractDealsViewModel || app.Top is PushNotificationMotivationViewModel, "the coupons");
-            if (app.Top is PushNotificationMotivationViewModel) app.Type("tap CancelCommand");
+            if (app.Top is PushNotificationMotivationViewModel) app.Type("tap Button_Cancel");
             app.WaitUntil(() => app.Top is AbstractDealsViewModel, "the coupons");
-            app.Type("tap InfoCommand");
+            ((AbstractDealsViewModel)app.Top).InfoCommand.Execute(null);
             help = app.WaitFor<HelpViewModel>();
             Assert.Equal(new[] { 1, 2, 3, 4, 6 }.Select(n => NMResources.GetString($"HelpViewList1HeaderLine{n}Title")), help.Items.OfType<AndroidHelpViewItem>().Select(i => i.Title));
         }
@@ -119,18 +120,18 @@ namespace ObriVex.Tests
             };
             foreach (var (row, type, url) in pages)
             {
-                app.Type("tap AccountSettingsCommand Items." + row);
+                app.Type("tap account__content_container." + (row + 1));
                 app.WaitUntil(() => type.IsInstanceOfType(app.Top), type.Name);
                 Assert.Equal(url, ((AbstractWebViewModel)app.Top).Url);
                 // A link of the page loads; the bridge's close request is taken by the bridge, which these pages leave alone.
                 Assert.Contains("[web] " + url + "/more", Printed(app, "load " + url + "/more"));
                 Assert.DoesNotContain("[web]", Printed(app, "load x-myburgerapp://close"));
                 Assert.IsType(type, app.Top);
-                app.Type("tap CloseCommand");
+                app.Type("up");
                 app.WaitFor<AccountViewModel>();
             }
 
-            AssertMail(Started(app, "tap AccountSettingsCommand Items.4").Single(), "service@example.com", "Contact");
+            AssertMail(Started(app, "tap account__content_container.5").Single(), "service@example.com", "Contact");
             // The device leaves the mail app (it would stay on top for the next test).
             app.Type("back");
         }
@@ -141,20 +142,23 @@ namespace ObriVex.Tests
             await using var app = await AppSession.StartAsync();
             app.WaitFor<IntroViewModel>();
             var email = "anna" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@shop.example";
-            app.Type("tap RegisterCommand");
+            app.Type("tap Button_Register");
             app.WaitFor<RegisterStep1ViewModel>();
-            foreach (var line in new[] { "set Email " + email, "set ConfirmEmail " + email, "tap SetEmailCommand" }) app.Type(line);
+            foreach (var line in new[] { "type RegisterStep1View_EmailField " + email, "type EditText_ConfirmEmail " + email, "enter RegisterStep1View_EmailField" }) app.Type(line);
             app.WaitFor<RegisterStep2ViewModel>();
-            foreach (var line in new[] { "set FirstName Anna", "set LastName Muster", "tap ProceedCommand" }) app.Type(line);
-            app.WaitFor<RegisterStep3ViewModel>();
-            foreach (var line in new[] { "set DateOfBirth 1990-05-01", "tap ConfirmDateOfBirthCheckboxCommand", "tap ProceedCommand" }) app.Type(line);
+            foreach (var line in new[] { "type EditText_FirstName Anna", "type EditText_LastName Muster", "tap Button_Proceed" }) app.Type(line);
+            var step3 = app.WaitFor<RegisterStep3ViewModel>();
+            foreach (var line in new[] { "tap EditText_Birthday", "date 1990-05-01", "alert 1" }) app.Type(line);
+            // The date of birth box has no view on Android's step 3: its command is run.
+            step3.ConfirmDateOfBirthCheckboxCommand.Execute(null);
+            app.Type("tap Button_Proceed");
             app.WaitFor<RegisterStep4ViewModel>();
-            foreach (var line in new[] { "set Password Secret123", "set PasswordRepeat Secret123", "tap ProceedCommand" }) app.Type(line);
+            foreach (var line in new[] { "type EditText_Password Secret123", "type EditText_EmployeeId Secret123", "enter EditText_EmployeeId" }) app.Type(line);
             app.WaitFor<RegisterStep5ViewModel>();
 
-            foreach (var (command, url) in new[] { ("TermsOfAgreementDetailCommand", Urls.TermsOfUseUrl), ("PrivacyPolicyDetailCommand", Urls.PrivacyPolicyUrl) })
+            foreach (var (button, url) in new[] { ("Button_TermsOfUse", Urls.TermsOfUseUrl), ("Button_PrivacyPolicy", Urls.PrivacyPolicyUrl) })
             {
-                app.Type("tap " + command);
+                app.Type("tap " + button);
                 var page = app.WaitFor<RegisterStep5DetailViewModel>();
                 Assert.Equal((url, NMResources.GetString("TermsOfAgreementViewTitleLabelText")), (page.Url, page.Title));
                 app.Type("back");
@@ -162,21 +166,21 @@ namespace ObriVex.Tests
             }
 
             // The privacy mail; leaving the mail app answers through the activity result, so the next mail opens again.
-            AssertMail(Started(app, "tap DataProtectionPolictyDetailCommand").Single(), "datenschutz@privacy.example", "");
+            AssertMail(Started(app, "tap Button_DataProtectionPolicyContact").Single(), "datenschutz@privacy.example", "");
             app.Type("back");
-            AssertMail(Started(app, "tap SecondDataProtectionPolictyDetailCommand").Single(), "datenschutz@privacy.example", "");
+            AssertMail(Started(app, "tap Button_SecondDataProtectionPolicyContact").Single(), "datenschutz@privacy.example", "");
             app.Type("back");
 
             app.Type("net off");
-            Assert.Empty(Started(app, "tap DataProtectionPolictyDetailCommand", () => AndroidDevice.Dialogs.Count > 0));
+            Assert.Empty(Started(app, "tap Button_DataProtectionPolicyContact", () => AndroidDevice.Dialogs.Count > 0));
             Assert.Equal(NMResources.GetString("RegisterStepNoInternetConnectionAvailableTitle"), ((AlertDialog)AndroidDevice.Dialogs.Last()).Title);
             app.Type("alert 1");
             app.Type("net on");
 
-            app.Type("set AcceptedTermsOfUse true");
-            app.Type("tap CompleteRegistrationCommand");
+            app.Type("tap CheckBox_TermsOfUse");
+            app.Type("tap Button_CompleteRegistration");
             app.WaitFor<RegisterConfirmationViewModel>();
-            var mailApp = Started(app, "tap ShowMailBoxCommand").Single();
+            var mailApp = Started(app, "tap Button_ShowMailBox").Single();
             Assert.Contains(Intent.CategoryAppEmail, mailApp.Selector.Categories);
             Assert.True(mailApp.Flags.HasFlag(ActivityFlags.NewTask));
         }
