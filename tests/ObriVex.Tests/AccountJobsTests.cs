@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Graphics;
@@ -314,14 +313,9 @@ namespace ObriVex.Tests
             Open(app, 1);
             app.WaitFor<CardManagementViewModel>();
             Go<NewCardViewModel>(app, "tap Button_AddOrReplaceCard");
-            var scan = Go<ScanCardViewModel>(app, "tap Button_ScanCard");
+            Go<ScanCardViewModel>(app, "tap Button_ScanCard");
             // The app's ScanCardView on screen; the camera sees the card's code.
-            var view = new ScanCardView { ViewModel = scan };
-            view.PerformCreate(null);
-            view.PerformStart();
-            view.PerformResume();
-            var camera = (ZXingScannerFragment)typeof(ScanCardView).GetField("_scannerFragment", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
-            Assert.True(camera.ScanFrame(new QRCodeGenerator().EncodeAsBitmap(Plastic, 200)));
+            app.Type("camera " + Plastic);
 
             Assert.Equal(NMResources.GetString("SuccessViewModelTitleAddPlasticCard"), app.WaitFor<SuccessViewModelAndroid>().Title);
             lock (app.Store) Assert.Contains(app.Store.Cards, k => k.CustomerId == Me(app, email).Id && k.Number == Plastic && k.Active);
