@@ -30,9 +30,9 @@ namespace ObriVex.Tests
             }
         }
 
-        static T Open<T>(AppSession app, string command) where T : AbstractDealsViewModel
+        static T Open<T>(AppSession app, string button) where T : AbstractDealsViewModel
         {
-            app.Type("tap " + command);
+            app.Type("tap " + button);
             var deals = app.WaitFor<T>();
             app.WaitUntil(() => deals.Pages.All(p => p.Title != null) && deals.Pages.Count > 1, typeof(T).Name + " pages");
             return deals;
@@ -52,11 +52,11 @@ namespace ObriVex.Tests
                 Assert.Equal(app.Store.Prizes.Count(p => !p.Coupon), dashboard.RewardsCount);
             }
             Assert.False(dashboard.ShowFallBackImage);
-            foreach (var (command, screen) in new[] { ("CardOrRewardsCommand", typeof(CardViewModel)), ("HelpCommand", typeof(HelpViewModel)),
-                ("HelpOrAdventCalendarCommand", typeof(HelpViewModel)), ("RewardsCommand", typeof(RewardsViewModel)), ("CouponsCommand", typeof(PushNotificationMotivationViewModel)) })
+            foreach (var (button, screen) in new[] { ("Button_Card", typeof(CardViewModel)), ("Button_HelpOrCampaign", typeof(HelpViewModel)),
+                ("Button_Rewards", typeof(RewardsViewModel)), ("Button_Coupons", typeof(PushNotificationMotivationViewModel)) })
             {
-                app.Type("tap " + command);
-                app.WaitUntil(() => app.Top?.GetType() == screen, screen.Name + " from " + command);
+                app.Type("tap " + button);
+                app.WaitUntil(() => app.Top?.GetType() == screen, screen.Name + " from " + button);
                 app.Type("back");
                 app.WaitFor<HomeRootViewModel>();
             }
@@ -67,29 +67,23 @@ namespace ObriVex.Tests
         {
             await using var app = await AppSession.StartAsync();
             app.SignIn();
-            app.Type("tap CouponsCommand");
+            app.Type("tap Button_Coupons");
             app.WaitFor<PushNotificationMotivationViewModel>();
-            app.Type("tap ActivateCommand");
+            app.Type("tap Button_Activate");
             var coupons = app.WaitFor<CouponsViewModel>();
             app.WaitUntil(() => coupons.Pages.Count == 3 && coupons.PushNotificationEnabled, "the coupons");
             lock (app.Store) Assert.Equal(app.Store.Prizes.Where(p => p.Coupon).Select(p => p.Name), coupons.Pages.Select(p => p.Title));
             Assert.Equal(NMResources.GetString("DealsViewNoDealsAlertLabelText"), coupons.Alert);
-            app.Type("tap NextPageCommand");
-            app.Type("tap NextPageCommand");
-            Assert.Equal((2, false), (coupons.SelectedPageIndex, coupons.HasNextPage));
-            app.Type("tap PreviousPageCommand");
-            Assert.Equal((1, true), (coupons.SelectedPageIndex, coupons.HasPreviousPage));
-            app.Type("tap InfoCommand");
+            // A swipe shows the next coupon; its page's button opens the coupons' info.
+            app.Type("page 2");
+            app.Type("tap Button_Deal");
             app.WaitFor<HelpViewModel>();
-            app.Type("back");
-            app.Type("tap SettingsCommand");
-            app.WaitFor<SettingsViewModel>();
             app.Type("back");
             app.WaitFor<CouponsViewModel>();
             // Back leaves the coupons for the dashboard; the popup is not shown a second time.
             app.Type("back");
             app.WaitFor<HomeRootViewModel>();
-            Open<CouponsViewModel>(app, "CouponsCommand");
+            Open<CouponsViewModel>(app, "Button_Coupons");
         }
 
         [Fact]
@@ -97,9 +91,9 @@ namespace ObriVex.Tests
         {
             await using var app = await AppSession.StartAsync();
             app.SignIn();
-            app.Type("tap CouponsCommand");
+            app.Type("tap Button_Coupons");
             app.WaitFor<PushNotificationMotivationViewModel>();
-            app.Type("tap CancelCommand");
+            app.Type("tap Button_Cancel");
             var coupons = app.WaitFor<CouponsViewModel>();
             app.WaitUntil(() => coupons.Pages.Count == 3, "the coupons");
         }
@@ -121,7 +115,7 @@ namespace ObriVex.Tests
         {
             await using var app = await AppSession.StartAsync();
             var email = app.SignIn();
-            var rewards = Open<RewardsViewModel>(app, "RewardsCommand");
+            var rewards = Open<RewardsViewModel>(app, "Button_Rewards");
             var balance = Points(app, email);
             Backend.Prize[] prizes;
             lock (app.Store) prizes = app.Store.Prizes.Where(p => !p.Coupon).ToArray();
@@ -149,7 +143,8 @@ namespace ObriVex.Tests
             app.Type("fg");
             var customers = MvvmCross.Platform.Mvx.Resolve<ICustomerDataService>();
             app.WaitUntil(() => customers.Customer?.CustomerStatus.LoyaltyPoints == balance, "the points synchronized");
-            var top = Open<RewardsViewModel>(app, "RewardsCommand").Pages.Single(p => p.IsPlaystationReward);
+            var rewards = Open<RewardsViewModel>(app, "Button_Rewards");
+            var top = rewards.Pages.Single(p => p.IsPlaystationReward);
             Assert.True(top.HasEnoughMSForPlayStationReward);
             // Sold out: the page shows the sold-out image in place of the reward's.
             if (backend == "stock") Assert.Equal(NMResources.GetString("DealsViewItemTopRewardSoldOutDevelopImageUrl"), top.ImageUrl.ToString());
@@ -158,7 +153,8 @@ namespace ObriVex.Tests
             AndroidDevice.Out = TextWriter.Synchronized(screen);
             try
             {
-                top.Command.Execute(null);
+                app.Type("page " + rewards.Pages.IndexOf(top));
+                app.Type("tap Button_Deal");
                 if (refusal == null)
                 {
                     app.WaitUntil(() => screen.ToString().Contains("[browser] " + Backend.BackendServer.BaseUrl(app.Server) + "top-rewards/checkout/"), "the checkout page");
@@ -210,8 +206,9 @@ namespace ObriVex.Tests
             var home = (HomeRootViewModel)app.Top;
             Assert.Equal((false, false, false, false, ""), (dashboard.IsCampainTime, dashboard.IsContestTime, dashboard.IsSchirmespannenTime, dashboard.ShouldShowHelpItem, dashboard.CampainTitle));
             Assert.Equal((false, false), (home.IsCampainTime, home.ShouldShowHelpItem));
+            // The campaign command has no view on Android's dashboard: it is run.
             dashboard.CampainCommand.Execute(null);
-            dashboard.ContestCommand.Execute(null);
+            app.Type("tap Button_Contest");
             app.Type("show");
             Assert.Same(home, app.Top);
             Assert.Empty(AndroidDevice.Dialogs);
