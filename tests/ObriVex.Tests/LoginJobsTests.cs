@@ -49,17 +49,17 @@ namespace ObriVex.Tests
         static void RegisterSteps(AppSession app, string email)
         {
             app.WaitFor<IntroViewModel>();
-            app.Type("tap RegisterCommand");
+            app.Type("tap Button_Register");
             app.WaitFor<RegisterStep1ViewModel>();
-            Type(app, "set Email " + email, "set ConfirmEmail " + email, "tap SetEmailCommand");
+            Type(app, "type RegisterStep1View_EmailField " + email, "type EditText_ConfirmEmail " + email, "enter RegisterStep1View_EmailField");
             app.WaitFor<RegisterStep2ViewModel>();
-            Type(app, "set FirstName Anna", "set LastName Muster", "tap SetGenderToFemaleCommand", "tap ProceedCommand");
+            Type(app, "type EditText_FirstName Anna", "type EditText_LastName Muster", "tap Button_Female", "tap Button_Proceed");
             app.WaitFor<RegisterStep3ViewModel>();
-            Type(app, "tap ChangeDateCommand 1990-05-01", "tap ProceedCommand");
+            Type(app, "tap EditText_Birthday", "date 1990-05-01", "alert 1", "tap Button_Proceed");
             app.WaitFor<RegisterStep4ViewModel>();
-            Type(app, "set Password Secret123", "set PasswordRepeat Secret123", "tap ProceedCommand");
+            Type(app, "type EditText_Password Secret123", "type EditText_EmployeeId Secret123", "enter EditText_EmployeeId");
             app.WaitFor<RegisterStep5ViewModel>();
-            Type(app, "set AcceptedTermsOfUse true", "tap CompleteRegistrationCommand");
+            Type(app, "tap CheckBox_TermsOfUse", "tap Button_CompleteRegistration");
             app.WaitFor<RegisterConfirmationViewModel>();
         }
 
@@ -82,14 +82,14 @@ namespace ObriVex.Tests
             var intro = app.WaitFor<IntroViewModel>();
             var email = NewCustomer(app);
 
-            Type(app, "set Email " + email, "tap PerformLoginCommand");
+            Type(app, "type EditText_Email " + email, "tap Button_Login");
             app.WaitUntil(() => intro.HasError, "the empty-field message");
             Assert.Equal(NMResources.GetString("LoginViewModelLoginEmptyErrorIOS"), intro.ErrorMessage);
 
-            Type(app, "set Password Wrong1234", "tap PerformLoginCommand");
+            Type(app, "type EditText_Password Wrong1234", "tap Button_Login");
             app.WaitUntil(() => intro.ErrorMessage == NMResources.GetString("LoginViewModelInvalidUsernameOrPassword"), "the wrong-credentials message");
 
-            Type(app, "net off", "set Password Secret123", "tap PerformLoginCommand");
+            Type(app, "net off", "type EditText_Password Secret123", "tap Button_Login");
             Assert.Equal(NMResources.GetString("MissingInternetConnectionException"), Alert(app));
             Assert.IsType<IntroViewModel>(app.Top);
             Assert.False(Mvx.Resolve<ISessionProcessService>().IsLoggedIn());

@@ -96,7 +96,29 @@ namespace Android.Support.V7.Widget
             Rebind();
         }
 
+        bool _layoutPending;
+
+        // Android lays the items out on its next pass on the main thread, after the code that changed them ran (such as
+        // a view that swaps in its own adapter after the layout's bindings set the items).
         internal void Rebind()
+        {
+            var main = System.Threading.SynchronizationContext.Current;
+            if (main == null)
+            {
+                Layout();
+            }
+            else if (!_layoutPending)
+            {
+                _layoutPending = true;
+                main.Post(_ =>
+                {
+                    _layoutPending = false;
+                    Layout();
+                }, null);
+            }
+        }
+
+        void Layout()
         {
             RemoveAllViews();
             if (_adapter == null) return;
