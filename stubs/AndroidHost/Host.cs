@@ -207,7 +207,8 @@ namespace AndroidHost
 
         #region User
 
-        // A view on screen by its id name; "list.2" is row 2 of a list, "list.2.id" a view in that row.
+        // A view on screen by its id name; "list.2" is row 2 of a list, "list.2.id" a view in that row. Of views with one
+        // id the one drawn last is on top (as a page in a fragment container over its activity's form).
         static View Find(string path)
         {
             var names = path.Split('.');
@@ -215,7 +216,7 @@ namespace AndroidHost
             View found = null;
             for (var i = 0; i < names.Length; i++)
             {
-                found = int.TryParse(names[i], out var row) ? (found as ViewGroup)?.GetChildAt(row) : scope.FirstOrDefault(v => Name(v) == names[i]);
+                found = int.TryParse(names[i], out var row) ? (found as ViewGroup)?.GetChildAt(row) : scope.LastOrDefault(v => Name(v) == names[i]);
                 if (found == null) throw new ArgumentException("no view " + string.Join(".", names.Take(i + 1)) + " on screen");
                 scope = Shown(found, new HashSet<View>()).Skip(1);
             }

@@ -168,44 +168,44 @@ namespace ObriVex.Tests
             app.WaitFor<IntroViewModel>();
             var taken = NewCustomer(app);
             var email = NewEmail();
-            app.Type("tap RegisterCommand");
+            app.Type("tap Button_Register");
             app.WaitFor<RegisterStep1ViewModel>();
 
-            Type(app, "set Email anna@shop", "set ConfirmEmail anna@shop", "tap SetEmailCommand");
+            Type(app, "type RegisterStep1View_EmailField anna@shop", "type EditText_ConfirmEmail anna@shop", "enter RegisterStep1View_EmailField");
             Assert.Equal(NMResources.GetString("InvalidEmailExceptionMessage"), Alert(app));
-            Type(app, "set Email " + email, "set ConfirmEmail other" + email, "tap SetEmailCommand");
+            Type(app, "type RegisterStep1View_EmailField " + email, "type EditText_ConfirmEmail other" + email, "enter RegisterStep1View_EmailField");
             Assert.Equal(NMResources.GetString("RegisterStep1ViewModelEmailVerficationAlertMessage"), Alert(app));
-            Type(app, "set Email " + taken, "set ConfirmEmail " + taken, "tap SetEmailCommand");
+            Type(app, "type RegisterStep1View_EmailField " + taken, "type EditText_ConfirmEmail " + taken, "enter RegisterStep1View_EmailField");
             app.WaitFor<RegisterEmailAlreadyExistViewModel>();
             app.Type("back");
             app.WaitFor<RegisterStep1ViewModel>();
-            Type(app, "set Email " + email, "set ConfirmEmail " + email, "tap SetEmailCommand");
+            Type(app, "type RegisterStep1View_EmailField " + email, "type EditText_ConfirmEmail " + email, "enter RegisterStep1View_EmailField");
 
             app.WaitFor<RegisterStep2ViewModel>();
-            Type(app, "set FirstName", "set LastName Muster", "tap ProceedCommand");
+            Type(app, "type EditText_FirstName", "type EditText_LastName Muster", "tap Button_Proceed");
             Assert.Equal(NMResources.GetString("RegisterStep2ViewModelFirstOrLastNameMissingError"), Alert(app));
-            Type(app, "set FirstName Ann4", "tap ProceedCommand");
+            Type(app, "type EditText_FirstName Ann4", "tap Button_Proceed");
             Assert.Equal(NMResources.GetString("NameInvalidCharacterMessage"), Alert(app));
-            Type(app, "set FirstName A", "tap ProceedCommand");
+            Type(app, "type EditText_FirstName A", "tap Button_Proceed");
             Assert.Equal(NMResources.GetString("NameInvalidLengthInputMessage"), Alert(app));
-            Type(app, "set FirstName Anna", "tap ProceedCommand");
+            Type(app, "type EditText_FirstName Anna", "tap Button_Proceed");
 
             app.WaitFor<RegisterStep3ViewModel>();
-            Type(app, "tap ChangeDateCommand " + DateTime.Today.AddYears(-16).AddDays(1).ToString("yyyy-MM-dd"), "tap ProceedCommand");
+            Type(app, "tap EditText_Birthday", "date " + DateTime.Today.AddYears(-16).AddDays(1).ToString("yyyy-MM-dd"), "alert 1", "tap Button_Proceed");
             app.WaitFor<RegisterInvalidAgeViewModel>();
             app.Type("back");
             app.WaitFor<RegisterStep3ViewModel>();
-            Type(app, "tap ChangeDateCommand 1990-05-01", "tap ProceedCommand");
+            Type(app, "tap EditText_Birthday", "date 1990-05-01", "alert 1", "tap Button_Proceed");
 
             app.WaitFor<RegisterStep4ViewModel>();
-            Type(app, "set Password secret", "set PasswordRepeat secret", "tap ProceedCommand");
+            Type(app, "type EditText_Password secret", "type EditText_EmployeeId secret", "enter EditText_EmployeeId");
             Assert.Equal(NMResources.GetString("RegisterStep4ViewModelPasswordNotificationMessage"), Alert(app));
-            Type(app, "set Password Secret123", "set PasswordRepeat Secret124", "tap ProceedCommand");
+            Type(app, "type EditText_Password Secret123", "type EditText_EmployeeId Secret124", "enter EditText_EmployeeId");
             Assert.Equal(NMResources.GetString("RegisterStep4ViewModelPasswordsNotMatch"), Alert(app));
-            Type(app, "set PasswordRepeat Secret123", "tap ProceedCommand");
+            Type(app, "type EditText_EmployeeId Secret123", "enter EditText_EmployeeId");
 
             app.WaitFor<RegisterStep5ViewModel>();
-            app.Type("tap CompleteRegistrationCommand");
+            app.Type("tap Button_CompleteRegistration");
             Assert.Equal(NMResources.GetString("RegisterStep5ViewModelToSNotAcceptedMessageDialogBody"), Alert(app));
             Assert.IsType<RegisterStep5ViewModel>(app.Page);
             Assert.Null(Me(app, email));
@@ -218,22 +218,22 @@ namespace ObriVex.Tests
             app.WaitFor<IntroViewModel>();
             var email = NewCustomer(app);
 
-            Type(app, "set Email anna@shop", "tap ForgotPasswordCommand");
+            Type(app, "type EditText_Email anna@shop", "tap Button_ForgotPassword");
             app.WaitFor<PasswordResetEmailViewModel>();
-            app.Type("tap SendEmailCommand");
+            app.Type("tap Button_SendEmail");
             Assert.Equal(NMResources.GetString("InvalidEmailExceptionMessage"), Alert(app));
-            Type(app, "set Email " + email, "tap SendEmailCommand");
+            Type(app, "type EditText_Email " + email, "tap Button_SendEmail");
             app.WaitFor<PasswordResetConfirmationViewModel>();
 
             app.Type("open " + app.MailLink(email));
             app.WaitFor<PasswordResetViewModel>();
-            Type(app, "set Password secret12", "set PasswordRepeat secret12", "tap SavePasswordCommand");
+            Type(app, "type EditText_Password secret12", "type EditText_PasswordRepeat secret12", "tap Button_SavePassword");
             Assert.Equal(NMResources.GetString("RegisterStep4ViewModelPasswordNotificationMessage"), Alert(app));
-            Type(app, "set Password NewSecret1", "set PasswordRepeat NewSecret2", "tap SavePasswordCommand");
+            Type(app, "type EditText_Password NewSecret1", "type EditText_PasswordRepeat NewSecret2", "tap Button_SavePassword");
             Assert.Equal(NMResources.GetString("RegisterStep4ViewModelPasswordsNotMatch"), Alert(app));
             Assert.Equal("Secret123", Me(app, email).Password);
 
-            Type(app, "set PasswordRepeat NewSecret1", "tap SavePasswordCommand");
+            Type(app, "type EditText_PasswordRepeat NewSecret1", "tap Button_SavePassword");
             app.WaitFor<SuccessViewModel>();
             Assert.Equal("NewSecret1", Me(app, email).Password);
             Assert.True(Mvx.Resolve<ISessionProcessService>().IsLoggedIn());
