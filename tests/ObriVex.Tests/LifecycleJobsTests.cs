@@ -98,7 +98,7 @@ namespace ObriVex.Tests
             AndroidDevice.Out = screen;
             try
             {
-                app.Type("tap UpdateAppCommand");
+                app.Type("tap Button_UpdateApp");
             }
             finally
             {
@@ -142,7 +142,7 @@ namespace ObriVex.Tests
             app.SignIn();
             app.Type("open https://prod.loyalty.example/coupons");
             app.WaitFor<PushNotificationMotivationViewModel>();
-            app.Type("tap CloseCommand");
+            app.Type("back");
             app.WaitFor<CouponsViewModel>();
             app.Type("open https://test.loyalty.example/rewards");
             app.WaitFor<RewardsViewModel>();
@@ -189,6 +189,8 @@ namespace ObriVex.Tests
             app.SignIn();
             var messenger = Mvx.Resolve<IMvxMessenger>();
             messenger.Publish(new QuickActionMessage(this, QuickActionType.Coupons));
+            app.WaitFor<PushNotificationMotivationViewModel>();
+            app.Type("back");
             app.WaitFor<CouponsViewModel>();
             messenger.Publish(new QuickActionMessage(this, QuickActionType.Rewards));
             app.WaitFor<RewardsViewModel>();
@@ -201,16 +203,16 @@ namespace ObriVex.Tests
         {
             await using var app = await AppSession.StartAsync();
             var email = app.SignIn();
-            app.Type("open https://stage.loyalty.example/coupons");
-            app.WaitFor<PushNotificationMotivationViewModel>();
-            app.Type("tap CloseCommand");
-            app.Type("tap SettingsCommand");
+            // Account tab, notifications row
+            app.Type("tab 2");
+            app.Type("tap account__content_container.3");
             app.WaitFor<SettingsViewModel>();
             app.WaitUntil(() => ((SettingsViewModel)app.Top).HasBeenOrCanBeGrantedPlatformPermission, "the customer");
 
-            app.Type("tap ToggleIsPromotionOptinEnabledCommand true");
-            app.Type("tap ToggleIsGeneralOptinEnabledCommand true");
-            app.Type("tap ApplyUpdatedSettingsCommand");
+            // The settings apply as the screen is left.
+            app.Type("tap Switch_PromotionOptin");
+            app.Type("tap Switch_GeneralOptin");
+            app.Type("back");
             app.WaitUntil(() => { lock (app.Store) return Me(app, email).PushOptin; }, "the opt-ins");
             lock (app.Store)
             {
@@ -218,11 +220,15 @@ namespace ObriVex.Tests
                 Assert.NotNull(Me(app, email).PushToken);
             }
 
-            app.Type("tap ToggleIsPushNotificationOptinEnabledCommand false");
-            app.Type("tap CloseCommand");
+            app.WaitFor<HomeRootViewModel>();
+            app.Type("tap account__content_container.3");
+            app.WaitFor<SettingsViewModel>();
+            app.WaitUntil(() => ((SettingsViewModel)app.Top).IsPushNotificationOptinEnabled, "push on");
+            app.Type("tap Switch_PushNotifications");
+            app.Type("back");
             app.WaitUntil(() => { lock (app.Store) return !Me(app, email).PushOptin; }, "the push opt-out");
             lock (app.Store) Assert.Null(Me(app, email).PushToken);
-            app.WaitFor<CouponsViewModel>();
+            app.WaitFor<HomeRootViewModel>();
         }
 
         // MigrationProcessService: a build before 1.10.1 synchronizes the push settings once per schedule, after the next
