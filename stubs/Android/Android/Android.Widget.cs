@@ -128,7 +128,8 @@ namespace Android.Widget
         public override bool PerformClick()
         {
             Checked = !Checked;
-            return base.PerformClick();
+            base.PerformClick();
+            return true;
         }
 
         public class CheckedChangeEventArgs : EventArgs
