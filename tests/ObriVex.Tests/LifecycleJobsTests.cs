@@ -120,6 +120,13 @@ namespace ObriVex.Tests
             app.SignIn();
             app.Type("net off");
             app.WaitFor<OfflineViewModel>();
+            // Back leaves the app for the device's home screen; the offline screen is there on return.
+            var backgrounds = 0;
+            var token = Mvx.Resolve<IMvxMessenger>().Subscribe<NMAppDidEnterBackgroundMessage>(_ => Interlocked.Increment(ref backgrounds));
+            app.Type("back");
+            app.Type("fg");
+            Assert.Equal(1, backgrounds);
+            Assert.IsType<OfflineViewModel>(app.Top);
             // Without the network a backend call fails as it does on the device.
             Assert.Throws<InvalidOperationException>(() => app.Await(() => Mvx.Resolve<ICustomerProcessService>().FetchCustomerData(true)));
             app.Type("net on");
