@@ -238,6 +238,9 @@ namespace ObriVex.Tests
             Assert.Equal(NMResources.GetString("InvalidEmailExceptionMessage"), Alert(app));
             Type(app, "type EditText_Email " + email, "tap Button_SendEmail");
             app.WaitFor<PasswordResetConfirmationViewModel>();
+            // Back leaves the confirmation for the intro, not for the e-mail form.
+            app.Type("back");
+            Assert.Equal(new[] { typeof(IntroViewModel) }, AndroidHost.Host.ShownViewModels().Select(v => v.GetType()));
 
             app.Type("open " + app.MailLink(email));
             app.WaitFor<PasswordResetViewModel>();
