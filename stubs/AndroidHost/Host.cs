@@ -113,24 +113,14 @@ namespace AndroidHost
         static IEnumerable<IMenuItem> MenuItems()
             => Top == null ? new IMenuItem[0] : Enumerable.Range(0, Top.OptionsMenu.Size()).Select(Top.OptionsMenu.GetItem).Where(i => i.IsVisible && i.ItemId > 0);
 
-        // The content of the top activity as its views show it: no gone views, no hidden fragments, only the shown page of a pager.
         static View Content(Activity activity) => activity?.Window.DecorView;
 
-        // The fragments of the top activity that are not shown (hidden, detached)
+        // The views of the top activity's fragments that are not shown (hidden, detached)
         static HashSet<View> HiddenViews()
-        {
-            var hidden = new HashSet<View>();
-            void Add(IEnumerable<Fragment> fragments)
-            {
-                foreach (var fragment in fragments)
-                {
-                    if (fragment.View != null && !fragment.IsVisible) hidden.Add(fragment.View);
-                }
-            }
-            if (Top is Android.Support.V4.App.FragmentActivity activity) Add(activity.SupportFragmentManager.Fragments);
-            return hidden;
-        }
+            => new HashSet<View>(((Top as Android.Support.V4.App.FragmentActivity)?.SupportFragmentManager.Fragments ?? new List<Fragment>())
+                .Where(f => f.View != null && !f.IsVisible).Select(f => f.View));
 
+        // The views on screen: no gone views, no hidden fragments, only the shown page of a pager
         static IEnumerable<View> Shown() => Shown(Content(Top), HiddenViews());
 
         static IEnumerable<View> Shown(View view, HashSet<View> hidden)

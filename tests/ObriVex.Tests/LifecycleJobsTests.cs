@@ -71,6 +71,7 @@ namespace ObriVex.Tests
             // Intro and home replace the task's screens: no trip to the background
             Assert.Equal(0, backgrounds);
             // Home's first fetches are done (one still under way when the app leaves would schedule the next sync again).
+            app.WaitUntil(() => Mvx.Resolve<ICustomerDataService>().Customer != null, "the customer");
             Pause(app, 2000);
 
             app.Type("bg");
@@ -140,6 +141,8 @@ namespace ObriVex.Tests
         {
             await using var app = await AppSession.StartAsync();
             var email = app.SignIn();
+            // Home's first fetch has stored the customer before the backend fails.
+            app.WaitUntil(() => Mvx.Resolve<ICustomerDataService>().Customer != null, "the customer");
             lock (app.Store) app.Store.Outage = status;
             app.Type("bg");
             app.Type("fg");
