@@ -57,8 +57,8 @@ namespace ObriVex.Tests
             app.WaitUntil(() => Host.Top == null, "the app to leave the screen");
             app.Type("net off");
             app.Type("fg");
-            app.WaitFor<OfflineViewModel>();
-            Assert.Contains(AndroidDevice.Activities, a => (a as MvvmCross.Core.Views.IMvxView)?.ViewModel is HomeRootViewModel);
+            // The splash puts home under the offline screen (the network monitor may show one before).
+            app.WaitUntil(() => app.Top is OfflineViewModel && AndroidDevice.Activities.Any(a => (a as MvvmCross.Core.Views.IMvxView)?.ViewModel is HomeRootViewModel), "offline over home");
         }
 
         [Fact]
