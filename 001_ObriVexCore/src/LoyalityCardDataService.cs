@@ -26,31 +26,20 @@ namespace ObriVex.Core
             _exceptionReportingService = exceptionReportingService;
         }
 
-        public async Task Add(LoyalityCard item)
+        public Task Add(LoyalityCard item)
         {
-            await _lock.WaitAsync().ConfigureAwait(false);
-            try
+            return Exclusively(() =>
             {
-                // The first call of any public method loads the set from storage.
-                await LazyInitializeLoyaltyCards().ConfigureAwait(false);
-
                 _loyalityCards.Add(item);
 
-                await Persist().ConfigureAwait(false);
-            }
-            finally
-            {
-                _lock.Release();
-            }
+                return Persist();
+            });
         }
 
-        public async Task AddAll(IEnumerable<LoyalityCard> item)
+        public Task AddAll(IEnumerable<LoyalityCard> item)
         {
-            await _lock.WaitAsync().ConfigureAwait(false);
-            try
+            return Exclusively(() =>
             {
-                await LazyInitializeLoyaltyCards().ConfigureAwait(false);
-
                 // Each card is written over the stored ones of the same Id.
                 foreach (var card in item)
                 {
@@ -58,21 +47,14 @@ namespace ObriVex.Core
                     _loyalityCards.Add(card);
                 }
 
-                await Persist().ConfigureAwait(false);
-            }
-            finally
-            {
-                _lock.Release();
-            }
+                return Persist();
+            });
         }
 
-        public async Task Update(LoyalityCard item)
+        public Task Update(LoyalityCard item)
         {
-            await _lock.WaitAsync().ConfigureAwait(false);
-            try
+            return Exclusively(async () =>
             {
-                await LazyInitializeLoyaltyCards().ConfigureAwait(false);
-
                 // Changes only cards whose Id already exists. If the set holds an equal item,
                 // HashSet.Add keeps the existing one.
                 if (Exists(item))
@@ -81,20 +63,13 @@ namespace ObriVex.Core
 
                     await Persist().ConfigureAwait(false);
                 }
-            }
-            finally
-            {
-                _lock.Release();
-            }
+            });
         }
 
-        public async Task Delete(LoyalityCard item)
+        public Task Delete(LoyalityCard item)
         {
-            await _lock.WaitAsync().ConfigureAwait(false);
-            try
+            return Exclusively(async () =>
             {
-                await LazyInitializeLoyaltyCards().ConfigureAwait(false);
-
                 // Exists matches by Id, but Remove uses set equality.
                 if (Exists(item))
                 {
@@ -102,21 +77,32 @@ namespace ObriVex.Core
 
                     await Persist().ConfigureAwait(false);
                 }
-            }
-            finally
-            {
-                _lock.Release();
-            }
+            });
         }
 
         public async Task<IEnumerable<LoyalityCard>> All()
+        {
+            IEnumerable<LoyalityCard> cards = null;
+            // Returns a copy, so callers cannot change the internal set.
+            await Exclusively(() =>
+            {
+                cards = new List<LoyalityCard>(_loyalityCards);
+                return Task.CompletedTask;
+            }).ConfigureAwait(false);
+            return cards;
+        }
+
+        /// <summary>
+        /// Runs one caller at a time, after the first call of any public method has loaded the set
+        /// from storage.
+        /// </summary>
+        private async Task Exclusively(System.Func<Task> action)
         {
             await _lock.WaitAsync().ConfigureAwait(false);
             try
             {
                 await LazyInitializeLoyaltyCards().ConfigureAwait(false);
-                // Returns a copy, so callers cannot change the internal set.
-                return new List<LoyalityCard>(_loyalityCards);
+                await action().ConfigureAwait(false);
             }
             finally
             {
