@@ -17,6 +17,7 @@ using MvvmCross.Binding.Bindings.Target.Construction;
 using MvvmCross.Platform;
 using MvvmCross.Platform.Converters;
 using MvvmCross.Platform.Core;
+using MvvmCross.Platform.IoC;
 using MvvmCross.Platform.Platform;
 
 namespace MvvmCross.Binding.Bindings
@@ -88,23 +89,11 @@ namespace MvvmCross.Binding.Bindings
             {
                 lock (Description)
                 {
-                    return _converters ??= AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(Types)
-                        .Where(t => typeof(IMvxValueConverter).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters && t.GetConstructor(Type.EmptyTypes) != null)
+                    return _converters ??= AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(a => a.CreatableTypes()).Inherits<IMvxValueConverter>()
+                        .Where(t => t.GetConstructor(Type.EmptyTypes) != null)
                         .GroupBy(t => Regex.Replace(t.Name, "(Value)?Converter$", ""))
                         .ToDictionary(g => g.Key, g => (IMvxValueConverter)Activator.CreateInstance(g.First()));
                 }
-            }
-        }
-
-        static IEnumerable<Type> Types(Assembly assembly)
-        {
-            try
-            {
-                return assembly.GetTypes();
-            }
-            catch (ReflectionTypeLoadException e)
-            {
-                return e.Types.Where(t => t != null);
             }
         }
 
