@@ -115,18 +115,20 @@ namespace AndroidHost
 
         static View Content(Activity activity) => activity?.Window.DecorView;
 
-        // The views of the top activity's fragments that are not shown (hidden, detached)
-        static HashSet<View> HiddenViews()
-            => new HashSet<View>(((Top as Android.Support.V4.App.FragmentActivity)?.SupportFragmentManager.Fragments ?? new List<Fragment>())
-                .Where(f => f.View != null && !f.IsVisible).Select(f => f.View));
+        static IList<Fragment> Fragments() => (Top as Android.Support.V4.App.FragmentActivity)?.SupportFragmentManager.Fragments ?? new List<Fragment>();
 
-        // The views on screen: no gone views, no hidden fragments, only the shown page of a pager
+        // The views of the top activity's fragments that are not shown (hidden, detached)
+        static HashSet<View> HiddenViews() => new HashSet<View>(Fragments().Where(f => f.View != null && !f.IsVisible).Select(f => f.View));
+
+        // A view on screen: not gone, of no hidden fragment, and in a pager only the shown page
+        static bool IsShown(View view, HashSet<View> hidden)
+            => view != null && view.Visibility == ViewStates.Visible && !hidden.Contains(view) && !(view.Parent is ViewPager pager && pager.PagePosition(view) != 0);
+
         static IEnumerable<View> Shown() => Shown(Content(Top), HiddenViews());
 
         static IEnumerable<View> Shown(View view, HashSet<View> hidden)
         {
-            if (view == null || view.Visibility != ViewStates.Visible || hidden.Contains(view)) yield break;
-            if (view.Parent is ViewPager pager && pager.PagePosition(view) != 0) yield break;
+            if (!IsShown(view, hidden)) yield break;
             yield return view;
             if (!(view is ViewGroup group)) yield break;
             for (var i = 0; i < group.ChildCount; i++)
@@ -139,8 +141,7 @@ namespace AndroidHost
         public static IEnumerable<IMvxViewModel> ShownViewModels()
         {
             var views = new HashSet<View>(Shown());
-            var fragments = (Top as Android.Support.V4.App.FragmentActivity)?.SupportFragmentManager.Fragments ?? new List<Fragment>();
-            return new[] { (Top as IMvxView)?.ViewModel }.Concat(fragments.Where(f => f.View != null && views.Contains(f.View)).Select(f => (f as IMvxView)?.ViewModel)).Where(vm => vm != null);
+            return new[] { (Top as IMvxView)?.ViewModel }.Concat(Fragments().Where(f => f.View != null && views.Contains(f.View)).Select(f => (f as IMvxView)?.ViewModel)).Where(vm => vm != null);
         }
 
         // The screen on top in one piece, so that the app's traces from other threads do not cut into it
@@ -150,7 +151,7 @@ namespace AndroidHost
             var hidden = HiddenViews();
             void Describe(View view, string indent)
             {
-                if (view == null || view.Visibility != ViewStates.Visible || hidden.Contains(view) || view.Parent is ViewPager p && p.PagePosition(view) != 0) return;
+                if (!IsShown(view, hidden)) return;
                 var line = Line(view);
                 if (line != null) text.Append('\n').Append(indent).Append(line);
                 if (!(view is ViewGroup group)) return;
