@@ -83,6 +83,15 @@ namespace Backend
 					return c == null ? Results.NotFound() : Results.Text(s.SendNotification(c.Id, title, deeplink).Message, "application/json");
 				}
 			});
+			// The till's booking of a purchase: books the points to the customer; answers the new balance.
+			app.MapPost("purchase/{email}", (string email, int points) =>
+			{
+				lock (s)
+				{
+					var c = s.Find(email);
+					return c == null ? Results.NotFound() : Results.Text(s.BookPurchase(c, points).ToString());
+				}
+			});
 			M("POST", "oauth/token", false, s.Token);
 			M("POST", "customers/me/logins/{applicationId}", true, s.NotifyLogin);
 			M("POST", "customers", false, s.Register);

@@ -1,4 +1,4 @@
-// Stand-in for the backend server's configuration and its seed data (prize catalogue, welcome points).
+// Stand-in for the backend server's configuration and its seed data (prize catalogue, welcome points, the till's store).
 using System;
 using System.Collections.Generic;
 
@@ -42,6 +42,9 @@ namespace Backend
 			new Prize { Name = "Cheeseburger", NameKey = "reward_cheeseburger", Description = "A cheeseburger for your points.", Points = 150, Colour = "#27251F", ValidTill = now.AddDays(365) },
 			new Prize { Name = "Playstation 5", NameKey = "reward_playstation", Description = "While stocks last.", Points = 1000, Colour = "#003791", ValidTill = now.AddDays(180), Stock = 3 },
 		};
+
+		// The store of the till that books purchases (POST /purchase).
+		public static Address Till => new Address { Street = "Friedrichstraße", StreetNumber = "100", Zip = "10117", City = "Berlin" };
 
 		// Given to an account when its e-mail address is confirmed.
 		public static Activity[] Welcome(DateTime now) => new[] { new Activity { At = now, Points = 200 } };

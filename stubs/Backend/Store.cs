@@ -536,6 +536,15 @@ namespace Backend
 			return n;
 		}
 
+		// The till's booking of a purchase: the points as an activity at the store; the new balance (also in the log).
+		public int BookPurchase(Customer c, int points)
+		{
+			c.Activities.Add(new Activity { At = Now, Points = points, Store = Seed.Till });
+			Touch(c);
+			_log.LogInformation("Purchase of {Email}: {Points} points, balance {Balance}", c.Email, points, Balance(c));
+			return Balance(c);
+		}
+
 		public IResult ConfirmNotification(Req r)
 		{
 			if (!Notifications.TryGetValue(r.Route("aid"), out var n) || n.Hash != r.Param("hash"))

@@ -20,14 +20,12 @@ namespace ObriVex.Tests
     {
         static Backend.Customer Customer(AppSession app, string email) => app.Store.Customers.Single(c => c.Email == email);
 
-        // The customer's balance at the backend, given points first when asked; the app picks them up when it comes back to the foreground.
+        // The customer's balance at the backend, after the till booked the points given, if any; the app picks them up when it comes back to the foreground.
         static int Points(AppSession app, string email, int given = 0)
         {
-            lock (app.Store)
-            {
-                if (given != 0) Customer(app, email).Activities.Add(new Backend.Activity { At = DateTime.UtcNow, Points = given });
-                return app.Store.Balance(Customer(app, email));
-            }
+            if (given != 0)
+                return int.Parse(app.Await(async () => await (await new HttpClient().PostAsync(Backend.BackendServer.BaseUrl(app.Server) + "purchase/" + email + "?points=" + given, null)).Content.ReadAsStringAsync()));
+            lock (app.Store) return app.Store.Balance(Customer(app, email));
         }
 
         static T Open<T>(AppSession app, string button) where T : AbstractDealsViewModel
@@ -194,6 +192,9 @@ namespace ObriVex.Tests
                 return (await http.SendAsync(request)).StatusCode;
             });
             Assert.Equal(System.Net.HttpStatusCode.OK, me);
+            // The page's bridge request closes it.
+            app.Type("load x-myburgerapp://close");
+            Assert.Same(home, app.WaitFor<HomeRootViewModel>());
         }
 
         // The campaign windows are dated 2017-2018: today the dashboard, home and news show none of them, and its campaign taps open nothing.
