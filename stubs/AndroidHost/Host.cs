@@ -103,7 +103,7 @@ namespace AndroidHost
 
         #region Screen
 
-        static AlertDialog Alert => AndroidDevice.Dialogs.LastOrDefault(d => d.IsShowing) as AlertDialog;
+        static AlertDialog Alert => AndroidDevice.ShownDialog as AlertDialog;
 
         static string Name(View view) => view.Id > 0 ? view.Resources.GetResourceEntryName(view.Id) : null;
 
@@ -124,7 +124,8 @@ namespace AndroidHost
         static bool IsShown(View view, HashSet<View> hidden)
             => view != null && view.Visibility == ViewStates.Visible && !hidden.Contains(view) && !(view.Parent is ViewPager pager && pager.PagePosition(view) != 0);
 
-        static IEnumerable<View> Shown() => Shown(Content(Top), HiddenViews());
+        // nothing of the app's while another app is on top
+        static IEnumerable<View> Shown() => AndroidDevice.ExternalApp != null ? new View[0] : Shown(Content(Top), HiddenViews());
 
         static IEnumerable<View> Shown(View view, HashSet<View> hidden)
         {
@@ -147,6 +148,11 @@ namespace AndroidHost
         // The screen on top in one piece, so that the app's traces from other threads do not cut into it
         public static void PrintTop()
         {
+            if (AndroidDevice.ExternalApp != null)
+            {
+                Print("== another app: " + AndroidDevice.ExternalApp + "  (back returns to the app)");
+                return;
+            }
             var text = new StringBuilder("== " + (Top == null ? "no screen" : Top.GetType().Name + ((Top as IMvxView)?.ViewModel is object viewModel ? " (" + viewModel.GetType().Name + ")" : "")));
             var hidden = HiddenViews();
             void Describe(View view, string indent)

@@ -39,11 +39,13 @@ namespace ObriVex.Tests
             foreach (var name in new[] { "QuasaDex.Data.UserPreferences", "QuasaDex.Security.SecureUserPreferences", Application.Context.PackageName + "_preferences" })
                 Application.Context.GetSharedPreferences(name, FileCreationMode.Private).Edit().Clear().Commit();
             AndroidDevice.IsConnected = true;
-            // A new process: the setup runs again (a new IoC container and App); the old one's dialogs and receivers are gone.
+            // A new process: the setup runs again (a new IoC container and App); the old one's dialogs, receivers and the
+            // other apps it opened are gone.
             StopSynchronization();
             typeof(MvvmCross.Droid.Platform.MvxAndroidSetupSingleton).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             AndroidDevice.Dialogs.Clear();
             ((IList)typeof(AndroidDevice).GetProperty("Receivers", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+            ((IList)typeof(AndroidDevice).GetField("_externalScreens", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
             SynchronizationContext.SetSynchronizationContext(session._looper);
             Host.Start();
             return session;

@@ -171,7 +171,8 @@ namespace Android.App
 
         public bool PerformOptionsItemSelected(int itemId)
         {
-            var item = OptionsMenu.FindItem(itemId);
+            // The up button (Home) is no item of the menu.
+            var item = OptionsMenu.FindItem(itemId) ?? new OptionsMenuItem(itemId);
             return OnOptionsItemSelected(item) || DispatchOptionsItemSelected(item);
         }
 

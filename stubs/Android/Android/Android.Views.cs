@@ -223,10 +223,12 @@ namespace Android.Views
     {
         readonly List<IMenuItem> _items = new List<IMenuItem>();
 
-        public IMenuItem FindItem(int id)
+        public IMenuItem FindItem(int id) => _items.FirstOrDefault(i => i.ItemId == id);
+
+        internal IMenuItem Add(int id)
         {
-            var item = _items.FirstOrDefault(i => i.ItemId == id);
-            if (item == null) _items.Add(item = new OptionsMenuItem(id));
+            var item = new OptionsMenuItem(id);
+            _items.Add(item);
             return item;
         }
 
@@ -254,7 +256,7 @@ namespace Android.Views
             foreach (var item in XDocument.Load(file).Descendants("item"))
             {
                 var id = (string)item.Attribute(ns + "id");
-                if (id != null) menu.FindItem(resources.IdOfReference(id)).SetVisible((string)item.Attribute(ns + "visible") != "false");
+                if (id != null) ((Menu)menu).Add(resources.IdOfReference(id)).SetVisible((string)item.Attribute(ns + "visible") != "false");
             }
         }
     }

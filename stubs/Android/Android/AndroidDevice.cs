@@ -13,7 +13,7 @@ namespace Android.App
     public static class AndroidDevice
     {
         static readonly List<Activity> _activities = new List<Activity>();
-        static readonly List<(Activity Caller, int RequestCode)> _externalScreens = new List<(Activity, int)>();
+        static readonly List<(Activity Caller, int RequestCode, string App)> _externalScreens = new List<(Activity, int, string)>();
         static bool _isConnected = true;
         static bool _clearing;
         static string _appDirectory;
@@ -28,7 +28,13 @@ namespace Android.App
 
         public static Activity TopActivity => _activities.LastOrDefault();
 
+        // The other app on top of the app's screens (as the device printed it when it opened), or null
+        public static string ExternalApp => _externalScreens.Count > 0 ? _externalScreens[^1].App : null;
+
         public static IList<Dialog> Dialogs { get; } = new List<Dialog>();
+
+        // A dialog is in the window of the activity it was made for: seen while that activity is on top.
+        public static Dialog ShownDialog => Dialogs.LastOrDefault(d => !(d.Context is Activity owner) || owner == TopActivity);
 
         public static IDictionary<int, Notification> Notifications { get; } = new Dictionary<int, Notification>();
 
@@ -80,11 +86,12 @@ namespace Android.App
             var type = intent.ComponentType ?? FindActivityFor(intent);
             if (type == null || !typeof(Activity).IsAssignableFrom(type))
             {
-                ShowExternal(intent);
-                if (requestCode >= 0 && caller != null)
+                var app = ShowExternal(intent);
+                if (app != null)
                 {
-                    // The external app stays on screen until Back() returns from it.
-                    _externalScreens.Add((caller, requestCode));
+                    // The other app is on top, and the app's screen beneath it stopped, until Back() returns from it.
+                    _externalScreens.Add((caller, requestCode, app));
+                    TopActivity?.PerformStop();
                 }
                 return;
             }
@@ -146,6 +153,8 @@ namespace Android.App
                 TopActivity.PerformResume();
             }
             activity.PerformDestroy();
+            // its window goes, and the dialogs in it
+            foreach (var dialog in Dialogs.Where(d => d.Context == activity).ToArray()) dialog.Close();
         }
 
         // The back key: leaves an external app, closes a dialog or goes back in the top activity.
@@ -155,10 +164,11 @@ namespace Android.App
             {
                 var screen = _externalScreens[^1];
                 _externalScreens.RemoveAt(_externalScreens.Count - 1);
-                screen.Caller.PostActivityResult(screen.RequestCode, Result.Canceled, null);
+                if (screen.Caller != null && screen.RequestCode >= 0) screen.Caller.PostActivityResult(screen.RequestCode, Result.Canceled, null);
+                if (_externalScreens.Count == 0) ReturnToApp();
                 return;
             }
-            var dialog = Dialogs.LastOrDefault();
+            var dialog = ShownDialog;
             if (dialog != null)
             {
                 if (dialog.Cancelable) dialog.Cancel();
@@ -235,35 +245,28 @@ namespace Android.App
             }
         }
 
-        static void ShowExternal(Intent intent)
+        // Shows the other app that takes the intent; what it printed, or null when the device's home screen took it
+        static string ShowExternal(Intent intent)
         {
             var extras = intent.Extras;
             if (intent.Action == Intent.ActionChooser)
             {
                 Show("chooser", extras.GetString(Intent.ExtraTitle));
-                ShowExternal((Intent)extras.GetParcelable(Intent.ExtraIntent));
+                return ShowExternal((Intent)extras.GetParcelable(Intent.ExtraIntent));
             }
-            else if (intent.Action == Intent.ActionSend || intent.Data?.Scheme == "mailto")
-            {
-                var to = intent.GetStringArrayExtra(Intent.ExtraEmail) is string[] list ? string.Join(", ", list) : intent.Data?.SchemeSpecificPart;
-                Show("mail", $"to: {to}; subject: {extras?.GetString(Intent.ExtraSubject)}; text: {extras?.GetString(Intent.ExtraText)}");
-            }
-            else if (intent.Categories.Contains(Intent.CategoryHome))
+            if (intent.Categories.Contains(Intent.CategoryHome))
             {
                 Home();
+                return null;
             }
-            else if (intent.Selector?.Categories.Contains(Intent.CategoryAppEmail) == true)
-            {
-                Show("mail", "mail app opened");
-            }
-            else if (intent.Action == Intent.ActionView && intent.Data != null)
-            {
-                Show("browser", intent.Data.ToString());
-            }
-            else
-            {
-                Show("intent", intent.ToString());
-            }
+            var to = intent.GetStringArrayExtra(Intent.ExtraEmail) is string[] list ? string.Join(", ", list) : intent.Data?.SchemeSpecificPart;
+            var (what, text) = intent.Action == Intent.ActionSend || intent.Data?.Scheme == "mailto"
+                ? ("mail", $"to: {to}; subject: {extras?.GetString(Intent.ExtraSubject)}; text: {extras?.GetString(Intent.ExtraText)}")
+                : intent.Selector?.Categories.Contains(Intent.CategoryAppEmail) == true ? ("mail", "mail app opened")
+                : intent.Action == Intent.ActionView && intent.Data != null ? ("browser", intent.Data.ToString())
+                : ("intent", intent.ToString());
+            Show(what, text);
+            return $"[{what}] {text}";
         }
     }
 }

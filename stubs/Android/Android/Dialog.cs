@@ -52,6 +52,13 @@ namespace Android.App
             DismissEvent?.Invoke(this, EventArgs.Empty);
         }
 
+        // Its window is removed without a dismiss.
+        internal void Close()
+        {
+            IsShowing = false;
+            AndroidDevice.Dialogs.Remove(this);
+        }
+
         public virtual void Cancel()
         {
             CancelEvent?.Invoke(this, EventArgs.Empty);

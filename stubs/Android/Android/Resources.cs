@@ -19,8 +19,7 @@ namespace Android.Content.Res
 
         // id -> (type, name) from the Resource classes; (type/name) -> id back
         readonly Dictionary<int, (string Type, string Name)> _names = new Dictionary<int, (string, string)>();
-        // Names match without case: file-based resources are lower-cased on the device.
-        readonly Dictionary<string, int> _ids = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+        readonly Dictionary<string, int> _ids = new Dictionary<string, int>();
         readonly HashSet<Assembly> _scanned = new HashSet<Assembly>();
         Dictionary<string, string> _values;
         int _nextId = 0x7f800000;
@@ -48,7 +47,7 @@ namespace Android.Content.Res
                 {
                     var id = (int)field.GetValue(null);
                     _names.TryAdd(id, (type, field.Name));
-                    _ids.TryAdd(type + "/" + field.Name, id);
+                    _ids.TryAdd(Key(type, field.Name), id);
                 }
             }
         }
@@ -75,11 +74,16 @@ namespace Android.Content.Res
             }
         }
 
+        // Names match exactly, as on the device, but those of file-based resources, whose files are lower-cased there.
+        static string Key(string type, string name) => type + "/" + (FileTypes.Contains(type) ? name.ToLowerInvariant() : name);
+
+        static readonly string[] FileTypes = { "layout", "drawable", "mipmap", "menu", "xml", "raw", "anim", "animator", "font" };
+
         Dictionary<string, string> Values => _values ??= LoadValues();
 
         static Dictionary<string, string> LoadValues()
         {
-            var values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            var values = new Dictionary<string, string>();
             var folder = System.IO.Path.Combine(AndroidDevice.AppDirectory, "Resources", "values");
             if (!Directory.Exists(folder)) return values;
             foreach (var file in Directory.GetFiles(folder, "*.xml").OrderBy(f => f))
@@ -109,7 +113,7 @@ namespace Android.Content.Res
 
         public int GetIdentifier(string name, string defType, string defPackage)
         {
-            var key = defType + "/" + name;
+            var key = Key(defType, name);
             lock (this)
             {
                 if (_ids.TryGetValue(key, out var id)) return id;

@@ -271,6 +271,13 @@ namespace Android.Support.V4.App
             fragment.Tag = tag ?? fragment.Tag ?? "android:fragment:" + _nextIndex++;
             _fragments.Add(fragment);
             fragment.MoveTo(TargetOf(fragment));
+            MenuChanged(fragment);
+        }
+
+        // A fragment with a menu that comes, goes, is shown or hidden rebuilds the activity's options menu.
+        void MenuChanged(Fragment fragment)
+        {
+            if (fragment.HasOptionsMenu) Host.InvalidateOptionsMenu();
         }
 
         internal void Remove(Fragment fragment)
@@ -278,6 +285,7 @@ namespace Android.Support.V4.App
             if (!_fragments.Remove(fragment)) return;
             fragment.MoveTo(0);
             fragment.FragmentManager = null;
+            MenuChanged(fragment);
         }
 
         internal void SetHidden(Fragment fragment, bool hidden)
@@ -285,6 +293,7 @@ namespace Android.Support.V4.App
             if (!_fragments.Contains(fragment) || fragment.IsHidden == hidden) return;
             fragment.IsHidden = hidden;
             fragment.OnHiddenChanged(hidden);
+            MenuChanged(fragment);
         }
 
         internal void SetDetached(Fragment fragment, bool detached)
@@ -292,6 +301,7 @@ namespace Android.Support.V4.App
             if (!_fragments.Contains(fragment)) return;
             fragment.IsDetached = detached;
             fragment.MoveTo(TargetOf(fragment));
+            MenuChanged(fragment);
         }
 
         internal void RemoveInContainer(int containerViewId)

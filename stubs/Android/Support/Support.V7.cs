@@ -13,7 +13,20 @@ namespace Android.Support.V7.App
 {
     public class ActionBar : Java.Lang.Object
     {
-        public virtual string Title { get; set; }
+        string _title;
+
+        // The toolbar this action bar is (SetSupportActionBar): its title is the toolbar's.
+        internal V7.Widget.Toolbar Toolbar;
+
+        public virtual string Title
+        {
+            get => Toolbar == null ? _title : Toolbar.Title;
+            set
+            {
+                if (Toolbar == null) _title = value;
+                else Toolbar.Title = value;
+            }
+        }
 
         public bool IsShowing { get; private set; } = true;
 
@@ -40,7 +53,7 @@ namespace Android.Support.V7.App
 
         public virtual ActionBar SupportActionBar => _supportActionBar ??= new ActionBar();
 
-        public virtual void SetSupportActionBar(V7.Widget.Toolbar toolbar) => _supportActionBar = new ActionBar { Title = toolbar?.Title };
+        public virtual void SetSupportActionBar(V7.Widget.Toolbar toolbar) => _supportActionBar = new ActionBar { Toolbar = toolbar };
     }
 }
 
