@@ -84,10 +84,12 @@ namespace ObriVex.Tests
         {
             await using var app = await AppSession.StartAsync();
             app.SignIn();
-            foreach (var (row, screen) in new[] { (0, typeof(ProfileViewModel)), (1, typeof(CardManagementViewModel)), (2, typeof(SettingsViewModel)) })
+            foreach (var (row, screen, title) in new[] { (0, typeof(ProfileViewModel), NMResources.GetString("ProfileViewTitleTextDroid")), (1, typeof(CardManagementViewModel), "Deine Aktivität"), (2, typeof(SettingsViewModel), null) })
             {
                 Open(app, row);
                 app.WaitUntil(() => screen.IsInstanceOfType(app.Top), screen.Name);
+                // the title the screen's toolbar shows
+                Assert.Equal(title, AndroidHost.Host.Top.FindViewById<Android.Support.V7.Widget.Toolbar>(Resource.Id.toolbar).Title);
                 app.Type("back");
             }
             var menu = app.WaitFor<AccountViewModel>();
