@@ -176,6 +176,9 @@ namespace ObriVex.Tests
             var mailApp = Started(app, "tap Button_ShowMailBox").Single();
             Assert.Contains(Intent.CategoryAppEmail, mailApp.Selector.Categories);
             Assert.True(mailApp.Flags.HasFlag(ActivityFlags.NewTask));
+            // Back leaves the mail app for the confirmation screen.
+            app.Type("back");
+            Assert.IsType<RegisterConfirmationViewModel>(app.Page);
         }
     }
 }
