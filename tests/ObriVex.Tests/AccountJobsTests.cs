@@ -217,6 +217,7 @@ namespace ObriVex.Tests
 
             Type(app, "type EditText_Password Secret123", "tap Button_Confirm");
             app.WaitFor<DeleteAccountSuccessViewModel>();
+            app.AssertShown("DeleteAccountSuccessViewHeaderTextDroid", "DeleteAccountSuccessViewText");
             Assert.Null(Me(app, email));
             Assert.False(Mvx.Resolve<ISessionProcessService>().IsLoggedIn());
             Go<IntroViewModel>(app, "back");
@@ -274,6 +275,7 @@ namespace ObriVex.Tests
             app.WaitUntil(() => add.SubmitCardNumberCommand.CanExecute(null), "the lock's end");
             Type(app, "type card_number 5901234123457", "enter card_number");
             app.WaitFor<CardAlreadyInUseViewModel>();
+            app.AssertShown("CardAlreadyInUseViewHeaderText", "CardAlreadyInUseViewInfoText");
             Go<NewCardViewModel>(app, "back");
             Type(app, "type card_number 4006381333931", "enter card_number");
             Assert.Equal(NMResources.GetString("SuccessViewModelTitleAddPlasticCard"), app.WaitFor<SuccessViewModelAndroid>().Title);
@@ -315,6 +317,7 @@ namespace ObriVex.Tests
                 }
             }
             app.WaitFor<CardReplacementNotAllowedViewModel>();
+            app.AssertShown("CardReplacementNotAllowedViewHeaderLabelText", "CardReplacementNotAllowedViewBodyLabelText");
             lock (app.Store)
                 Assert.Equal(new[] { "5901234123457" }, app.Store.Cards.Where(k => k.CustomerId == Me(app, email).Id && k.Active && !k.Virtual).Select(k => k.Number));
         }

@@ -11,6 +11,7 @@ using Microsoft.AspNetCore.Builder;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Core.Views;
 using ObriVex.Core;
+using QuasaDex.Resources.Core;
 using Xunit;
 
 namespace ObriVex.Tests
@@ -68,6 +69,30 @@ namespace ObriVex.Tests
         {
             _looper.Post(_ => Host.Run(line), null);
             Run(() => false, TimeSpan.FromMilliseconds(200));
+        }
+
+        // What the device shows while the line runs
+        public string Printed(string line)
+        {
+            var old = AndroidDevice.Out;
+            var text = new System.IO.StringWriter();
+            AndroidDevice.Out = text;
+            try
+            {
+                Type(line);
+            }
+            finally
+            {
+                AndroidDevice.Out = old;
+            }
+            return text.ToString();
+        }
+
+        // The screen on top shows the texts of these string keys.
+        public void AssertShown(params string[] keys)
+        {
+            var screen = Printed("show");
+            Assert.All(keys, key => Assert.Contains("\"" + NMResources.GetString(key) + "\"", screen));
         }
 
         // The test's thread is the main thread while the looper runs, so that awaits on it come back to the looper.

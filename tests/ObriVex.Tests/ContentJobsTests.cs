@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Android.App;
@@ -37,23 +36,6 @@ namespace ObriVex.Tests
                 AndroidDevice.StartActivityHandler = null;
             }
             return started;
-        }
-
-        // What the device shows while the line runs
-        static string Printed(AppSession app, string line)
-        {
-            var old = AndroidDevice.Out;
-            var text = new StringWriter();
-            AndroidDevice.Out = text;
-            try
-            {
-                app.Type(line);
-            }
-            finally
-            {
-                AndroidDevice.Out = old;
-            }
-            return text.ToString();
         }
 
         static void AssertMail(Intent chooser, string to, string subject)
@@ -119,8 +101,8 @@ namespace ObriVex.Tests
                 app.WaitUntil(() => type.IsInstanceOfType(app.Top), type.Name);
                 Assert.Equal(url, ((AbstractWebViewModel)app.Top).Url);
                 // A link of the page loads; the bridge's close request is taken by the bridge, which these pages leave alone.
-                Assert.Contains("[web] " + url + "/more", Printed(app, "load " + url + "/more"));
-                Assert.DoesNotContain("[web]", Printed(app, "load x-myburgerapp://close"));
+                Assert.Contains("[web] " + url + "/more", app.Printed("load " + url + "/more"));
+                Assert.DoesNotContain("[web]", app.Printed("load x-myburgerapp://close"));
                 Assert.IsType(type, app.Top);
                 app.Type("up");
                 app.WaitFor<AccountViewModel>();

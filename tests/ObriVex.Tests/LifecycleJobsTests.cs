@@ -147,6 +147,7 @@ namespace ObriVex.Tests
             app.Type("bg");
             app.Type("fg");
             var screen = app.WaitFor<BackendUnavailableViewModel>();
+            app.AssertShown("BackendUnavailableViewModelMessage");
             // The screen carries the customer's digital card.
             string number;
             lock (app.Store) number = app.Store.Cards.Single(k => k.CustomerId == Me(app, email).Id && k.Virtual).Number;

@@ -189,6 +189,7 @@ namespace ObriVex.Tests
             Assert.Equal(NMResources.GetString("RegisterStep1ViewModelEmailVerficationAlertMessage"), Alert(app));
             Type(app, "type RegisterStep1View_EmailField " + taken, "type EditText_ConfirmEmail " + taken, "enter RegisterStep1View_EmailField");
             app.WaitFor<RegisterEmailAlreadyExistViewModel>();
+            app.AssertShown("RegisterEmailAdressAlreadyInUseViewModelHeaderText", "RegisterEmailAddressAlreadyInUseViewmModelBody");
             app.Type("back");
             app.WaitFor<RegisterStep1ViewModel>();
             Type(app, "type RegisterStep1View_EmailField " + email, "type EditText_ConfirmEmail " + email, "enter RegisterStep1View_EmailField");
@@ -207,6 +208,7 @@ namespace ObriVex.Tests
             app.WaitFor<RegisterStep3ViewModel>();
             Type(app, "tap EditText_Birthday", "date " + DateTime.Today.AddYears(-16).AddDays(1).ToString("yyyy-MM-dd"), "alert 1", "tap Button_Proceed");
             app.WaitFor<RegisterInvalidAgeViewModel>();
+            app.AssertShown("ReigstrationInvalidAgeViewModelHeader", "RegisterInvalidAgeViewModelBody");
             app.Type("back");
             app.WaitFor<RegisterStep3ViewModel>();
             Type(app, "tap EditText_Birthday", "date 1990-05-01", "alert 1", "tap Button_Proceed");
