@@ -74,8 +74,9 @@ namespace ObriVex.Tests
             app.WaitUntil(() => coupons.Pages.Count == 3 && coupons.PushNotificationEnabled, "the coupons");
             lock (app.Store) Assert.Equal(app.Store.Prizes.Where(p => p.Coupon).Select(p => p.Name), coupons.Pages.Select(p => p.Title));
             Assert.Equal(NMResources.GetString("DealsViewNoDealsAlertLabelText"), coupons.Alert);
-            // A swipe shows the next coupon; its page's button opens the coupons' info.
+            // A swipe shows the next coupon; its page's button opens the coupons' info, and it offers no top-reward info.
             app.Type("page 2");
+            Assert.DoesNotContain("Button_TopRewardsInfo", app.Printed("show"));
             app.Type("tap Button_Deal");
             app.WaitFor<HelpViewModel>();
             app.Type("back");
@@ -126,9 +127,15 @@ namespace ObriVex.Tests
             Assert.Equal(string.Format(NMResources.GetString("DealsViewItemTopRewardPointsNeededText"), 1000 - balance), top.Details);
             Assert.Null(top.Command);
             Assert.Equal(NMResources.GetString("DealsViewItemEnoughPointsText"), rewards.Pages[0].Details);
+            // Only the top reward's page offers how top rewards work.
+            Assert.DoesNotContain("Button_TopRewardsInfo", app.Printed("show"));
+            app.Type("page " + rewards.Pages.IndexOf(top));
+            app.Type("tap Button_TopRewardsInfo");
+            app.WaitFor<TopRewardsInfoViewModel>();
         }
 
-        // The top reward with enough points: its checkout page opens with the transaction; or, when the backend refuses, its message.
+        // The top reward with enough points: its checkout page opens with the transaction; or, when the backend refuses, its message;
+        // sold out meanwhile, the page shows so once its count follows.
         [Theory]
         [InlineData("checkout", null)]
         [InlineData("limit", typeof(TopRewardLimitReachedException))]
@@ -137,7 +144,7 @@ namespace ObriVex.Tests
         {
             await using var app = await AppSession.StartAsync(backend == "limit" ? new[] { "--TopRewardLimit=0" } : new string[0]);
             var email = app.SignIn();
-            lock (app.Store) app.Store.Prizes.Single(p => p.Stock != null).Stock = backend == "stock" ? 0 : 3;
+            lock (app.Store) app.Store.Prizes.Single(p => p.Stock != null).Stock = 3;
             var balance = Points(app, email, 1000);
             app.Type("bg");
             app.Type("fg");
@@ -145,9 +152,9 @@ namespace ObriVex.Tests
             app.WaitUntil(() => customers.Customer?.CustomerStatus.LoyaltyPoints == balance, "the points synchronized");
             var rewards = Open<RewardsViewModel>(app, "Button_Rewards");
             var top = rewards.Pages.Single(p => p.IsPlaystationReward);
+            app.WaitUntil(() => top.TopRewardsProductCount == 3, "the product count");
             Assert.True(top.HasEnoughMSForPlayStationReward);
-            // Sold out: the page shows the sold-out image in place of the reward's.
-            if (backend == "stock") Assert.Equal(NMResources.GetString("DealsViewItemTopRewardSoldOutDevelopImageUrl"), top.ImageUrl.ToString());
+            if (backend == "stock") lock (app.Store) app.Store.Prizes.Single(p => p.Stock != null).Stock = 0;
             var screen = new StringWriter();
             var device = AndroidDevice.Out;
             AndroidDevice.Out = TextWriter.Synchronized(screen);
@@ -174,6 +181,19 @@ namespace ObriVex.Tests
             {
                 AndroidDevice.Out = device;
             }
+            if (backend != "stock") return;
+
+            // Sold out: after the synchronization on return the page shows the sold-out image in place of the reward's, and neither
+            // its points text nor More.
+            app.Type("alert 1");
+            app.Type("bg");
+            app.Type("fg");
+            app.WaitUntil(() => top.TopRewardsProductCount == 0, "the count sold out");
+            Assert.Equal(NMResources.GetString("DealsViewItemTopRewardSoldOutDevelopImageUrl"), top.ImageUrl.ToString());
+            app.Type("page " + rewards.Pages.IndexOf(top));
+            var page = app.Printed("show");
+            Assert.DoesNotContain("Button_Deal", page);
+            Assert.DoesNotContain(top.Details, page);
         }
 
         [Fact]
@@ -206,10 +226,9 @@ namespace ObriVex.Tests
             var home = (HomeRootViewModel)app.Top;
             Assert.Equal((false, false, false, false, ""), (dashboard.IsCampainTime, dashboard.IsContestTime, dashboard.IsSchirmespannenTime, dashboard.ShouldShowHelpItem, dashboard.CampainTitle));
             Assert.Equal((false, false), (home.IsCampainTime, home.ShouldShowHelpItem));
-            // The campaign command has no view on Android's dashboard: it is run.
+            // The campaign command has no view on Android's dashboard: it is run. The contest tile is not shown.
             dashboard.CampainCommand.Execute(null);
-            app.Type("tap Button_Contest");
-            app.Type("show");
+            Assert.DoesNotContain("Button_Contest", app.Printed("show"));
             Assert.Same(home, app.Top);
             Assert.Empty(AndroidDevice.Dialogs);
             app.Type("tab 1");
