@@ -24,10 +24,10 @@ namespace ObriVex.UI.Droid
 		{
 			var item = GetItemForSectionAndRow(section, row);
 
-		    if (item is AccountActivityViewItem)
-		        return Resource.Layout.RecyclerViewCell_AccountActivityRow;
-		    else if(item is ExpiringPointsAccountActivityViewItem)
+		    if (item is ExpiringPointsAccountActivityViewItem)
                 return Resource.Layout.RecyclerViewCell_AccountActivityExpiringPointsRow;
+		    else if(item is AccountActivityViewItem)
+		        return Resource.Layout.RecyclerViewCell_AccountActivityRow;
 		    else
                 return -23;
         }

@@ -236,6 +236,10 @@ namespace ObriVex.Tests
             // The oldest points expire first: the 35 collected in the shop, a year after.
             var expiring = Assert.IsType<ExpiringPointsAccountActivityViewItem>(history.Items[0]);
             Assert.Equal(string.Format(NMResources.GetString("ExpiringPointsAccountActivityViewItem"), 35, at.AddDays(365).ToDotNotation()), expiring.Details);
+            // Its row shows that text with the date, and none without it.
+            var screen = app.Printed("show");
+            Assert.Contains("\"" + expiring.Details + "\"", screen);
+            Assert.DoesNotContain("\"" + string.Format(NMResources.GetString("ExpiringPointsAccountActivityViewItem"), 35, "") + "\"", screen);
             Assert.Equal(new[] { 200, 35 }, history.Items.Skip(1).Select(i => i.Points));
             Assert.Equal((null, "Ring 1, 1010 Wien"), (history.Items[1].Details, history.Items[2].Details));
         }
