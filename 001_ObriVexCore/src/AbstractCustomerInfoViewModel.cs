@@ -74,7 +74,11 @@ namespace ObriVex.Core
 			if (ShouldFetchCustomerData)
 			{
 				// The token is kept in a field because the messenger holds subscriptions weakly.
-				_synchronizationCompletedToken = Mvx.Resolve<IMvxMessenger>().Subscribe<SynchronizationCompletedMessage>(_ => OnCustomerDataRefreshed());
+				_synchronizationCompletedToken = Mvx.Resolve<IMvxMessenger>().Subscribe<SynchronizationCompletedMessage>(_ =>
+				{
+					UpdateCustomerInfo();
+					OnCustomerDataRefreshed();
+				});
 				UpdateCustomerInfo();
 			}
 		}
@@ -97,10 +101,10 @@ namespace ObriVex.Core
 		{
 		}
 
-		// Called after each synchronization, which has already refreshed the cached customer.
+		// Called after each synchronization, which has already refreshed the cached customer; the
+		// screen's own customer is updated before it.
 		protected virtual void OnCustomerDataRefreshed()
 		{
-			UpdateCustomerInfo();
 		}
 
 		protected void ReportException(Exception exception, bool showAlert = true, [CallerMemberName] string memberName = "")

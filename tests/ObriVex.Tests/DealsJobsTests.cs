@@ -42,7 +42,7 @@ namespace ObriVex.Tests
         public async Task DashboardShowsPromotionImageAndCountsAndOpensEachCommandsScreen()
         {
             await using var app = await AppSession.StartAsync();
-            app.SignIn();
+            var email = app.SignIn();
             var dashboard = app.WaitFor<DealsDashboardViewModel>();
             app.WaitUntil(() => dashboard.RewardImage != null && dashboard.CouponsCount > 0, "promotion image and counts");
             lock (app.Store)
@@ -60,6 +60,20 @@ namespace ObriVex.Tests
                 app.Type("back");
                 app.WaitFor<HomeRootViewModel>();
             }
+
+            // The coupons' count follows the backend at the synchronization on return: a fourth coupon, then none.
+            lock (app.Store)
+            {
+                app.Store.Prizes.Add(new Backend.Prize { Coupon = true, Name = "Free ice cream", NameKey = "coupon_ice_cream", Description = "One ice cream.", Colour = "#FFFFFF", ValidTill = DateTime.UtcNow.AddDays(30) });
+                Customer(app, email).Coupons.Add("coupon_ice_cream");
+            }
+            app.Type("bg");
+            app.Type("fg");
+            app.WaitUntil(() => dashboard.CouponsCount == 4, "the fourth coupon");
+            lock (app.Store) Customer(app, email).Coupons.Clear();
+            app.Type("bg");
+            app.Type("fg");
+            app.WaitUntil(() => dashboard.CouponsCount == 0, "no coupons");
         }
 
         [Fact]
