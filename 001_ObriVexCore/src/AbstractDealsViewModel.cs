@@ -138,7 +138,7 @@ namespace ObriVex.Core {
         });
 
         public IMvxCommand InfoCommand => new MvxCommand(() => {
-           ShowViewModel<HelpViewModel>(new { isDealInfo = false });
+           ShowViewModel<HelpViewModel>(new { isDealInfo = true });
         });
 
         public IMvxCommand SettingsCommand => new MvxCommand(() => {

@@ -411,7 +411,7 @@ namespace ObriVex.Core
 				{
 					if (_isLoading) return;
 
-					ShowViewModel<HelpViewModel>(new { isDealInfo = true });
+					ShowViewModel<HelpViewModel>(new { isDealInfo = false });
 				});
 			}
 		}

@@ -256,7 +256,7 @@ namespace ObriVex.Core
             {
                 return new MvxCommand(() => 
                 {
-                    ShowViewModel<HelpViewModel>(new { isDealInfo = true });
+                    ShowViewModel<HelpViewModel>(new { isDealInfo = false });
                 });
             }
         }

@@ -67,20 +67,21 @@ namespace ObriVex.Tests
             await using var app = await AppSession.StartAsync();
             app.SignIn();
             app.Type("tap Button_HelpOrCampaign");
+            // The help rows, with the top reward row
             var help = app.WaitFor<HelpViewModel>();
-            Assert.Equal(new[] { 1, 2, 3, 4 }.Select(n => NMResources.GetString($"HelpViewList2HeaderLine{n}Title")), help.Items.OfType<AndroidHelpViewItem>().Select(i => i.Title));
-            Assert.Equal(NMResources.GetString("HelpViewList2HeaderLine5Legal"), help.Items.OfType<AndroidHelpViewLegalItem>().Single().Details);
+            Assert.Equal(new[] { 1, 2, 3, 4, 6 }.Select(n => NMResources.GetString($"HelpViewList1HeaderLine{n}Instruction")), help.Items.OfType<AndroidHelpViewItem>().Select(i => i.Details));
+            Assert.Equal(NMResources.GetString("HelpViewList1HeaderLine5Legal"), help.Items.OfType<AndroidHelpViewLegalItem>().Single().Details);
             app.Type("up");
             app.WaitFor<HomeRootViewModel>();
 
-            // The coupons' info from a coupon's page: the help rows, with the top reward row
+            // The coupons' info from a coupon's page: the deal-info rows
             app.Type("tap Button_Coupons");
             app.WaitUntil(() => app.Top is AbstractDealsViewModel || app.Top is PushNotificationMotivationViewModel, "the coupons");
             if (app.Top is PushNotificationMotivationViewModel) app.Type("tap Button_Cancel");
             app.WaitUntil(() => app.Top is AbstractDealsViewModel, "the coupons");
             app.Type("tap Button_Deal");
             help = app.WaitFor<HelpViewModel>();
-            Assert.Equal(new[] { 1, 2, 3, 4, 6 }.Select(n => NMResources.GetString($"HelpViewList1HeaderLine{n}Title")), help.Items.OfType<AndroidHelpViewItem>().Select(i => i.Title));
+            Assert.Equal(new[] { 1, 2, 3, 4 }.Select(n => NMResources.GetString($"HelpViewList2HeaderLine{n}Instruction")), help.Items.OfType<AndroidHelpViewItem>().Select(i => i.Details));
         }
 
         [Fact]
