@@ -109,12 +109,13 @@ namespace ObriVex.Core
 			get
 			{
 				// The reset screen differs per platform; both receive the typed email so the user
-				// need not retype it.
+				// need not retype it. On Android the intro shows the form over its own, and the
+				// login screen, which hosts no form, opens the reset host as other platforms do.
 				return new MvxCommand(() =>
 				{
 					var deviceService = Mvx.Resolve <INMDeviceInfoService>();
 
-					if(deviceService.Platform == NMPlatform.Droid)
+					if(deviceService.Platform == NMPlatform.Droid && this is IntroViewModel)
 					{
 						ShowViewModel <PasswordResetEmailViewModel>(new
 						{

@@ -228,7 +228,7 @@ namespace ObriVex.Tests
         }
 
         [Fact]
-        public async Task PasswordResetFromIntroMailsTheLinkWhichSetsTheNewPasswordAndLogsIn()
+        public async Task PasswordResetFromIntroOrLoginScreenMailsTheLinkWhichSetsTheNewPasswordAndLogsIn()
         {
             await using var app = await AppSession.StartAsync();
             app.WaitFor<IntroViewModel>();
@@ -243,6 +243,20 @@ namespace ObriVex.Tests
             // Back leaves the confirmation for the intro, not for the e-mail form.
             app.Type("back");
             Assert.Equal(new[] { typeof(IntroViewModel) }, AndroidHost.Host.ShownViewModels().Select(v => v.GetType()));
+
+            // From the login screen (Log in on the e-mail-taken screen) the form and its confirmation show on top of it.
+            app.Type("tap Button_Register");
+            app.WaitFor<RegisterStep1ViewModel>();
+            Type(app, "type RegisterStep1View_EmailField " + email, "type EditText_ConfirmEmail " + email, "enter RegisterStep1View_EmailField");
+            app.WaitFor<RegisterEmailAlreadyExistViewModel>();
+            app.Type("tap Button_Login");
+            app.WaitFor<LoginViewModel>();
+            Type(app, "type EditText_Email " + email, "tap Button_ForgotPassword");
+            app.WaitFor<PasswordResetEmailViewModel>();
+            app.Type("tap Button_SendEmail");
+            app.WaitFor<PasswordResetConfirmationViewModel>();
+            app.Type("back");
+            app.WaitUntil(() => app.Top is LoginViewModel, "the login screen");
 
             app.Type("open " + app.MailLink(email));
             app.WaitFor<PasswordResetViewModel>();
