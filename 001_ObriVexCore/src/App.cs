@@ -319,34 +319,30 @@ namespace ObriVex.Core
 
 		protected override async void OnNotification(string title, bool appWasInForeground, NMNotificationType type, string actionIdentifier, IDictionary<string, string> userInfo)
 		{
-			// Only taps that opened the app from the background launch it through a deep link;
-			// Android is excluded from this path here.
+			// Only taps that opened the app from the background launch it through a deep link.
 			if (!appWasInForeground)
 			{
-				if (Mvx.Resolve<INMDeviceInfoService>().Platform != NMPlatform.Droid)
+				NMDeepLink deepLink = null;
+
+				// No deeplink key, or a malformed URI, still launches the app, with a null
+				// deep link.
+				if (userInfo != null && userInfo.ContainsKey("deeplink"))
 				{
-					NMDeepLink deepLink = null;
-
-					// No deeplink key, or a malformed URI, still launches the app, with a null
-					// deep link.
-					if (userInfo != null && userInfo.ContainsKey("deeplink"))
+					try
 					{
-						try
+						deepLink = new NMDeepLink
 						{
-							deepLink = new NMDeepLink
-							{
-								Uri = new Uri(userInfo["deeplink"])
-							};
-						}
-						catch (Exception)
-						{
-							//If the dict has a deeplink entry, but it's not a well-formed URI, ignore it
-						}
+							Uri = new Uri(userInfo["deeplink"])
+						};
 					}
-
-					INMAppLaunchService appLaunchService = Mvx.Resolve<INMAppLaunchService>();
-					appLaunchService.LaunchApp(deepLink);
+					catch (Exception)
+					{
+						//If the dict has a deeplink entry, but it's not a well-formed URI, ignore it
+					}
 				}
+
+				INMAppLaunchService appLaunchService = Mvx.Resolve<INMAppLaunchService>();
+				appLaunchService.LaunchApp(deepLink);
 
 				RemoveNotificationsFromNotificationCenterAndResetAppBadge();
 			}

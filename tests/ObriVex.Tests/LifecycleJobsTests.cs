@@ -28,8 +28,8 @@ namespace ObriVex.Tests
         static void Pause(AppSession app, int ms) => app.Await(async () => { await Task.Delay(ms); return 0; });
 
         // The operator's push to the customer: the backend answers with the message the device receives.
-        static string Push(AppSession app, string email, string title)
-            => app.Await(async () => await (await new System.Net.Http.HttpClient().PostAsync(Backend.BackendServer.BaseUrl(app.Server) + "push/" + email + "?title=" + Uri.EscapeDataString(title), null)).Content.ReadAsStringAsync());
+        static string Push(AppSession app, string email, string title, string deeplink = "")
+            => app.Await(async () => await (await new System.Net.Http.HttpClient().PostAsync(Backend.BackendServer.BaseUrl(app.Server) + "push/" + email + "?title=" + Uri.EscapeDataString(title) + "&deeplink=" + Uri.EscapeDataString(deeplink), null)).Content.ReadAsStringAsync());
 
         static bool Confirmed(AppSession app, string message)
         {
@@ -200,7 +200,7 @@ namespace ObriVex.Tests
         {
             await using var app = await AppSession.StartAsync();
             var email = app.SignIn();
-            var first = Push(app, email, "Double points");
+            var first = Push(app, email, "Double points", "https://stage.loyalty.example/rewards");
             var second = Push(app, email, "News");
 
             app.Type("bg");
@@ -209,8 +209,9 @@ namespace ObriVex.Tests
             app.Type("notification 1");
             app.WaitUntil(() => Confirmed(app, first), "the receipt");
             Assert.Empty(AndroidDevice.Notifications);
+            // The tap brings the app to the front on the push's deep link.
+            app.WaitFor<RewardsViewModel>();
 
-            app.Type("fg");
             app.Type("push " + second);
             app.WaitUntil(() => Confirmed(app, second), "the receipt");
             Assert.Empty(AndroidDevice.Notifications);
