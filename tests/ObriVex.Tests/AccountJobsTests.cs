@@ -91,7 +91,7 @@ namespace ObriVex.Tests
                 app.Type("back");
             }
             var menu = app.WaitFor<AccountViewModel>();
-            Assert.Equal(NMResources.GetString("AccountVersionViewItem") + " 1.0.0", menu.Items.OfType<AccountVersionViewItem>().Single().AppVersionDisplayString);
+            Assert.Equal(NMResources.GetString("AccountVersionViewItem") + " 1.11.0", menu.Items.OfType<AccountVersionViewItem>().Single().AppVersionDisplayString);
         }
 
         [Fact]

@@ -78,7 +78,7 @@ namespace ObriVex.Tests
             Assert.Equal(1, backgrounds);
             lock (app.Store)
             {
-                Assert.Equal("1.0.0", Me(app, email).AppVersion);
+                Assert.Equal("1.11.0", Me(app, email).AppVersion);
                 Me(app, email).AppVersion = null;
                 Me(app, email).FirstName = "Berta";
             }
@@ -95,7 +95,7 @@ namespace ObriVex.Tests
         [Fact]
         public async Task ForceUpdateOnLaunchOpensTheStore()
         {
-            await using var app = await AppSession.StartAsync("--MinAppVersion=1.0.1");
+            await using var app = await AppSession.StartAsync("--MinAppVersion=1.11.1");
             app.SignIn();
             Relaunch(app);
             app.WaitFor<ForceUpdateViewModel>();

@@ -72,7 +72,9 @@ namespace ObriVex.Tests
             Assert.True(Mvx.Resolve<ISessionProcessService>().IsLoggedIn());
             var appId = Mvx.Resolve<IAppInstallationDataService>().AppIdentifier;
             Assert.Contains(appId, Me(app, email).Installations.Keys);
-            Assert.Equal("1.0.0", Me(app, email).AppVersion);
+            Assert.Equal("1.11.0", Me(app, email).AppVersion);
+            // This build is past 1.10.1: its push settings are migrated after a synchronization.
+            app.WaitUntil(() => Mvx.Resolve<IUserPreferencesService>().MigratedPushSettingsVersion == "1.11.0", "the push-settings migration");
         }
 
         [Fact]
