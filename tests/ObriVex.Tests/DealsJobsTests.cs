@@ -206,6 +206,7 @@ namespace ObriVex.Tests
             Assert.Equal(NMResources.GetString("DealsViewItemTopRewardSoldOutDevelopImageUrl"), top.ImageUrl.ToString());
             app.Type("page " + rewards.Pages.IndexOf(top));
             var page = app.Printed("show");
+            Assert.Contains("\"" + top.Title + "\"", page);
             Assert.DoesNotContain("Button_Deal", page);
             Assert.DoesNotContain(top.Details, page);
         }
