@@ -93,7 +93,7 @@ namespace ObriVex.Tests
                 app.Type("back");
             }
             var menu = app.WaitFor<AccountViewModel>();
-            Assert.Equal(NMResources.GetString("AccountVersionViewItem") + " 1.0.0", menu.Items.OfType<AccountVersionViewItem>().Single().AppVersionDisplayString);
+            Assert.Equal(NMResources.GetString("AccountVersionViewItem") + " 1.11.0", menu.Items.OfType<AccountVersionViewItem>().Single().AppVersionDisplayString);
         }
 
         [Fact]
@@ -219,6 +219,7 @@ namespace ObriVex.Tests
 
             Type(app, "type EditText_Password Secret123", "tap Button_Confirm");
             app.WaitFor<DeleteAccountSuccessViewModel>();
+            app.AssertShown("DeleteAccountSuccessViewHeaderTextDroid", "DeleteAccountSuccessViewText");
             Assert.Null(Me(app, email));
             Assert.False(Mvx.Resolve<ISessionProcessService>().IsLoggedIn());
             Go<IntroViewModel>(app, "back");
@@ -237,6 +238,10 @@ namespace ObriVex.Tests
             // The oldest points expire first: the 35 collected in the shop, a year after.
             var expiring = Assert.IsType<ExpiringPointsAccountActivityViewItem>(history.Items[0]);
             Assert.Equal(string.Format(NMResources.GetString("ExpiringPointsAccountActivityViewItem"), 35, at.AddDays(365).ToDotNotation()), expiring.Details);
+            // Its row shows that text with the date, and none without it.
+            var screen = app.Printed("show");
+            Assert.Contains("\"" + expiring.Details + "\"", screen);
+            Assert.DoesNotContain("\"" + string.Format(NMResources.GetString("ExpiringPointsAccountActivityViewItem"), 35, "") + "\"", screen);
             Assert.Equal(new[] { 200, 35 }, history.Items.Skip(1).Select(i => i.Points));
             Assert.Equal((null, "Ring 1, 1010 Wien"), (history.Items[1].Details, history.Items[2].Details));
         }
@@ -276,6 +281,7 @@ namespace ObriVex.Tests
             app.WaitUntil(() => add.SubmitCardNumberCommand.CanExecute(null), "the lock's end");
             Type(app, "type card_number 5901234123457", "enter card_number");
             app.WaitFor<CardAlreadyInUseViewModel>();
+            app.AssertShown("CardAlreadyInUseViewHeaderText", "CardAlreadyInUseViewInfoText");
             Go<NewCardViewModel>(app, "back");
             Type(app, "type card_number 4006381333931", "enter card_number");
             Assert.Equal(NMResources.GetString("SuccessViewModelTitleAddPlasticCard"), app.WaitFor<SuccessViewModelAndroid>().Title);
@@ -317,6 +323,7 @@ namespace ObriVex.Tests
                 }
             }
             app.WaitFor<CardReplacementNotAllowedViewModel>();
+            app.AssertShown("CardReplacementNotAllowedViewHeaderLabelText", "CardReplacementNotAllowedViewBodyLabelText");
             lock (app.Store)
                 Assert.Equal(new[] { "5901234123457" }, app.Store.Cards.Where(k => k.CustomerId == Me(app, email).Id && k.Active && !k.Virtual).Select(k => k.Number));
         }

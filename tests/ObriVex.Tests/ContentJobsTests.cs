@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Android.App;
@@ -39,23 +38,6 @@ namespace ObriVex.Tests
             return started;
         }
 
-        // What the device shows while the line runs
-        static string Printed(AppSession app, string line)
-        {
-            var old = AndroidDevice.Out;
-            var text = new StringWriter();
-            AndroidDevice.Out = text;
-            try
-            {
-                app.Type(line);
-            }
-            finally
-            {
-                AndroidDevice.Out = old;
-            }
-            return text.ToString();
-        }
-
         static void AssertMail(Intent chooser, string to, string subject)
         {
             Assert.Equal(Intent.ActionChooser, chooser.Action);
@@ -85,20 +67,21 @@ namespace ObriVex.Tests
             await using var app = await AppSession.StartAsync();
             app.SignIn();
             app.Type("tap Button_HelpOrCampaign");
+            // The help rows, with the top reward row
             var help = app.WaitFor<HelpViewModel>();
-            Assert.Equal(new[] { 1, 2, 3, 4 }.Select(n => NMResources.GetString($"HelpViewList2HeaderLine{n}Title")), help.Items.OfType<AndroidHelpViewItem>().Select(i => i.Title));
-            Assert.Equal(NMResources.GetString("HelpViewList2HeaderLine5Legal"), help.Items.OfType<AndroidHelpViewLegalItem>().Single().Details);
+            Assert.Equal(new[] { 1, 2, 3, 4, 6 }.Select(n => NMResources.GetString($"HelpViewList1HeaderLine{n}Instruction")), help.Items.OfType<AndroidHelpViewItem>().Select(i => i.Details));
+            Assert.Equal(NMResources.GetString("HelpViewList1HeaderLine5Legal"), help.Items.OfType<AndroidHelpViewLegalItem>().Single().Details);
             app.Type("up");
             app.WaitFor<HomeRootViewModel>();
 
-            // The coupons' info from a coupon's page: the help rows, with the top reward row
+            // The coupons' info from a coupon's page: the deal-info rows
             app.Type("tap Button_Coupons");
             app.WaitUntil(() => app.Top is AbstractDealsViewModel || app.Top is PushNotificationMotivationViewModel, "the coupons");
             if (app.Top is PushNotificationMotivationViewModel) app.Type("tap Button_Cancel");
             app.WaitUntil(() => app.Top is AbstractDealsViewModel, "the coupons");
             app.Type("tap Button_Deal");
             help = app.WaitFor<HelpViewModel>();
-            Assert.Equal(new[] { 1, 2, 3, 4, 6 }.Select(n => NMResources.GetString($"HelpViewList1HeaderLine{n}Title")), help.Items.OfType<AndroidHelpViewItem>().Select(i => i.Title));
+            Assert.Equal(new[] { 1, 2, 3, 4 }.Select(n => NMResources.GetString($"HelpViewList2HeaderLine{n}Instruction")), help.Items.OfType<AndroidHelpViewItem>().Select(i => i.Details));
         }
 
         [Fact]
@@ -120,8 +103,8 @@ namespace ObriVex.Tests
                 Assert.Equal(url, ((AbstractWebViewModel)app.Top).Url);
                 Assert.Contains("toolbar \"" + ((AbstractWebViewModel)app.Top).Title + "\"", Printed(app, "show"));
                 // A link of the page loads; the bridge's close request is taken by the bridge, which these pages leave alone.
-                Assert.Contains("[web] " + url + "/more", Printed(app, "load " + url + "/more"));
-                Assert.DoesNotContain("[web]", Printed(app, "load x-myburgerapp://close"));
+                Assert.Contains("[web] " + url + "/more", app.Printed("load " + url + "/more"));
+                Assert.DoesNotContain("[web]", app.Printed("load x-myburgerapp://close"));
                 Assert.IsType(type, app.Top);
                 app.Type("up");
                 app.WaitFor<AccountViewModel>();

@@ -28,8 +28,8 @@ namespace ObriVex.Tests
         static void Pause(AppSession app, int ms) => app.Await(async () => { await Task.Delay(ms); return 0; });
 
         // The operator's push to the customer: the backend answers with the message the device receives.
-        static string Push(AppSession app, string email, string title)
-            => app.Await(async () => await (await new System.Net.Http.HttpClient().PostAsync(Backend.BackendServer.BaseUrl(app.Server) + "push/" + email + "?title=" + Uri.EscapeDataString(title), null)).Content.ReadAsStringAsync());
+        static string Push(AppSession app, string email, string title, string deeplink = "")
+            => app.Await(async () => await (await new System.Net.Http.HttpClient().PostAsync(Backend.BackendServer.BaseUrl(app.Server) + "push/" + email + "?title=" + Uri.EscapeDataString(title) + "&deeplink=" + Uri.EscapeDataString(deeplink), null)).Content.ReadAsStringAsync());
 
         static bool Confirmed(AppSession app, string message)
         {
@@ -78,7 +78,7 @@ namespace ObriVex.Tests
             Assert.Equal(1, backgrounds);
             lock (app.Store)
             {
-                Assert.Equal("1.0.0", Me(app, email).AppVersion);
+                Assert.Equal("1.11.0", Me(app, email).AppVersion);
                 Me(app, email).AppVersion = null;
                 Me(app, email).FirstName = "Berta";
             }
@@ -95,7 +95,7 @@ namespace ObriVex.Tests
         [Fact]
         public async Task ForceUpdateOnLaunchOpensTheStore()
         {
-            await using var app = await AppSession.StartAsync("--MinAppVersion=1.0.1");
+            await using var app = await AppSession.StartAsync("--MinAppVersion=1.11.1");
             app.SignIn();
             Relaunch(app);
             app.WaitFor<ForceUpdateViewModel>();
@@ -147,6 +147,7 @@ namespace ObriVex.Tests
             app.Type("bg");
             app.Type("fg");
             var screen = app.WaitFor<BackendUnavailableViewModel>();
+            app.AssertShown("BackendUnavailableViewModelMessage");
             // The screen carries the customer's digital card.
             string number;
             lock (app.Store) number = app.Store.Cards.Single(k => k.CustomerId == Me(app, email).Id && k.Virtual).Number;
@@ -199,7 +200,7 @@ namespace ObriVex.Tests
         {
             await using var app = await AppSession.StartAsync();
             var email = app.SignIn();
-            var first = Push(app, email, "Double points");
+            var first = Push(app, email, "Double points", "https://stage.loyalty.example/rewards");
             var second = Push(app, email, "News");
 
             app.Type("bg");
@@ -208,8 +209,9 @@ namespace ObriVex.Tests
             app.Type("notification 1");
             app.WaitUntil(() => Confirmed(app, first), "the receipt");
             Assert.Empty(AndroidDevice.Notifications);
+            // The tap brings the app to the front on the push's deep link.
+            app.WaitFor<RewardsViewModel>();
 
-            app.Type("fg");
             app.Type("push " + second);
             app.WaitUntil(() => Confirmed(app, second), "the receipt");
             Assert.Empty(AndroidDevice.Notifications);

@@ -72,7 +72,9 @@ namespace ObriVex.Tests
             Assert.True(Mvx.Resolve<ISessionProcessService>().IsLoggedIn());
             var appId = Mvx.Resolve<IAppInstallationDataService>().AppIdentifier;
             Assert.Contains(appId, Me(app, email).Installations.Keys);
-            Assert.Equal("1.0.0", Me(app, email).AppVersion);
+            Assert.Equal("1.11.0", Me(app, email).AppVersion);
+            // This build is past 1.10.1: its push settings are migrated after a synchronization.
+            app.WaitUntil(() => Mvx.Resolve<IUserPreferencesService>().MigratedPushSettingsVersion == "1.11.0", "the push-settings migration");
         }
 
         [Fact]
@@ -189,6 +191,7 @@ namespace ObriVex.Tests
             Assert.Equal(NMResources.GetString("RegisterStep1ViewModelEmailVerficationAlertMessage"), Alert(app));
             Type(app, "type RegisterStep1View_EmailField " + taken, "type EditText_ConfirmEmail " + taken, "enter RegisterStep1View_EmailField");
             app.WaitFor<RegisterEmailAlreadyExistViewModel>();
+            app.AssertShown("RegisterEmailAdressAlreadyInUseViewModelHeaderText", "RegisterEmailAddressAlreadyInUseViewmModelBody");
             app.Type("back");
             app.WaitFor<RegisterStep1ViewModel>();
             Type(app, "type RegisterStep1View_EmailField " + email, "type EditText_ConfirmEmail " + email, "enter RegisterStep1View_EmailField");
@@ -207,6 +210,7 @@ namespace ObriVex.Tests
             app.WaitFor<RegisterStep3ViewModel>();
             Type(app, "tap EditText_Birthday", "date " + DateTime.Today.AddYears(-16).AddDays(1).ToString("yyyy-MM-dd"), "alert 1", "tap Button_Proceed");
             app.WaitFor<RegisterInvalidAgeViewModel>();
+            app.AssertShown("ReigstrationInvalidAgeViewModelHeader", "RegisterInvalidAgeViewModelBody");
             app.Type("back");
             app.WaitFor<RegisterStep3ViewModel>();
             Type(app, "tap EditText_Birthday", "date 1990-05-01", "alert 1", "tap Button_Proceed");
@@ -226,7 +230,7 @@ namespace ObriVex.Tests
         }
 
         [Fact]
-        public async Task PasswordResetFromIntroMailsTheLinkWhichSetsTheNewPasswordAndLogsIn()
+        public async Task PasswordResetFromIntroOrLoginScreenMailsTheLinkWhichSetsTheNewPasswordAndLogsIn()
         {
             await using var app = await AppSession.StartAsync();
             app.WaitFor<IntroViewModel>();
@@ -241,6 +245,20 @@ namespace ObriVex.Tests
             // Back leaves the confirmation for the intro, not for the e-mail form.
             app.Type("back");
             Assert.Equal(new[] { typeof(IntroViewModel) }, AndroidHost.Host.ShownViewModels().Select(v => v.GetType()));
+
+            // From the login screen (Log in on the e-mail-taken screen) the form and its confirmation show on top of it.
+            app.Type("tap Button_Register");
+            app.WaitFor<RegisterStep1ViewModel>();
+            Type(app, "type RegisterStep1View_EmailField " + email, "type EditText_ConfirmEmail " + email, "enter RegisterStep1View_EmailField");
+            app.WaitFor<RegisterEmailAlreadyExistViewModel>();
+            app.Type("tap Button_Login");
+            app.WaitFor<LoginViewModel>();
+            Type(app, "type EditText_Email " + email, "tap Button_ForgotPassword");
+            app.WaitFor<PasswordResetEmailViewModel>();
+            app.Type("tap Button_SendEmail");
+            app.WaitFor<PasswordResetConfirmationViewModel>();
+            app.Type("back");
+            app.WaitUntil(() => app.Top is LoginViewModel, "the login screen");
 
             app.Type("open " + app.MailLink(email));
             app.WaitFor<PasswordResetViewModel>();
