@@ -89,7 +89,7 @@ namespace ObriVex.Tests
                 Open(app, row);
                 app.WaitUntil(() => screen.IsInstanceOfType(app.Top), screen.Name);
                 // the title the screen's toolbar shows
-                Assert.Equal(title, AndroidHost.Host.Top.FindViewById<Android.Support.V7.Widget.Toolbar>(Resource.Id.toolbar).Title);
+                Assert.Contains("toolbar \"" + title + "\"", app.Printed("show"));
                 app.Type("back");
             }
             var menu = app.WaitFor<AccountViewModel>();

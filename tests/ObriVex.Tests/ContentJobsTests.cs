@@ -101,7 +101,7 @@ namespace ObriVex.Tests
                 app.Type("tap account__content_container." + (row + 1));
                 app.WaitUntil(() => type.IsInstanceOfType(app.Top), type.Name);
                 Assert.Equal(url, ((AbstractWebViewModel)app.Top).Url);
-                Assert.Contains("toolbar \"" + ((AbstractWebViewModel)app.Top).Title + "\"", Printed(app, "show"));
+                Assert.Contains("toolbar \"" + ((AbstractWebViewModel)app.Top).Title + "\"", app.Printed("show"));
                 // A link of the page loads; the bridge's close request is taken by the bridge, which these pages leave alone.
                 Assert.Contains("[web] " + url + "/more", app.Printed("load " + url + "/more"));
                 Assert.DoesNotContain("[web]", app.Printed("load x-myburgerapp://close"));
