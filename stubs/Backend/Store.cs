@@ -541,8 +541,9 @@ namespace Backend
 		{
 			c.Activities.Add(new Activity { At = Now, Points = points, Store = Seed.Till });
 			Touch(c);
-			_log.LogInformation("Purchase of {Email}: {Points} points, balance {Balance}", c.Email, points, Balance(c));
-			return Balance(c);
+			var balance = Balance(c);
+			_log.LogInformation("Purchase of {Email}: {Points} points, balance {Balance}", c.Email, points, balance);
+			return balance;
 		}
 
 		public IResult ConfirmNotification(Req r)

@@ -259,12 +259,18 @@ namespace Android.App
                 Home();
                 return null;
             }
-            var to = intent.GetStringArrayExtra(Intent.ExtraEmail) is string[] list ? string.Join(", ", list) : intent.Data?.SchemeSpecificPart;
-            var (what, text) = intent.Action == Intent.ActionSend || intent.Data?.Scheme == "mailto"
-                ? ("mail", $"to: {to}; subject: {extras?.GetString(Intent.ExtraSubject)}; text: {extras?.GetString(Intent.ExtraText)}")
-                : intent.Selector?.Categories.Contains(Intent.CategoryAppEmail) == true ? ("mail", "mail app opened")
-                : intent.Action == Intent.ActionView && intent.Data != null ? ("browser", intent.Data.ToString())
-                : ("intent", intent.ToString());
+            if (intent.Action == Intent.ActionSend || intent.Data?.Scheme == "mailto")
+            {
+                var to = intent.GetStringArrayExtra(Intent.ExtraEmail) is string[] list ? string.Join(", ", list) : intent.Data?.SchemeSpecificPart;
+                return ShowApp("mail", $"to: {to}; subject: {extras?.GetString(Intent.ExtraSubject)}; text: {extras?.GetString(Intent.ExtraText)}");
+            }
+            if (intent.Selector?.Categories.Contains(Intent.CategoryAppEmail) == true) return ShowApp("mail", "mail app opened");
+            if (intent.Action == Intent.ActionView && intent.Data != null) return ShowApp("browser", intent.Data.ToString());
+            return ShowApp("intent", intent.ToString());
+        }
+
+        static string ShowApp(string what, string text)
+        {
             Show(what, text);
             return $"[{what}] {text}";
         }
