@@ -73,6 +73,10 @@ namespace ObriVex.Tests
             Run(() => false, TimeSpan.FromMilliseconds(200));
         }
 
+        // The backend's answer to an operator's POST (a push, a till's booking) to the path
+        public string Post(string path)
+            => Await(async () => await (await new System.Net.Http.HttpClient().PostAsync(Backend.BackendServer.BaseUrl(Server) + path, null)).Content.ReadAsStringAsync());
+
         // What the device shows while the line runs
         public string Printed(string line)
         {

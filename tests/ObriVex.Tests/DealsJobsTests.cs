@@ -23,8 +23,7 @@ namespace ObriVex.Tests
         // The customer's balance at the backend, after the till booked the points given, if any; the app picks them up when it comes back to the foreground.
         static int Points(AppSession app, string email, int given = 0)
         {
-            if (given != 0)
-                return int.Parse(app.Await(async () => await (await new HttpClient().PostAsync(Backend.BackendServer.BaseUrl(app.Server) + "purchase/" + email + "?points=" + given, null)).Content.ReadAsStringAsync()));
+            if (given != 0) return int.Parse(app.Post("purchase/" + email + "?points=" + given));
             lock (app.Store) return app.Store.Balance(Customer(app, email));
         }
 

@@ -29,7 +29,7 @@ namespace ObriVex.Tests
 
         // The operator's push to the customer: the backend answers with the message the device receives.
         static string Push(AppSession app, string email, string title, string deeplink = "")
-            => app.Await(async () => await (await new System.Net.Http.HttpClient().PostAsync(Backend.BackendServer.BaseUrl(app.Server) + "push/" + email + "?title=" + Uri.EscapeDataString(title) + "&deeplink=" + Uri.EscapeDataString(deeplink), null)).Content.ReadAsStringAsync());
+            => app.Post("push/" + email + "?title=" + Uri.EscapeDataString(title) + "&deeplink=" + Uri.EscapeDataString(deeplink));
 
         static bool Confirmed(AppSession app, string message)
         {
