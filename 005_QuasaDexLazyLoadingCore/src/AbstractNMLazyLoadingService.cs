@@ -61,19 +61,20 @@ namespace QuasaDex.LazyLoading.Core
                     imageView.GetHashCode(), imageUrl, scaleImage);
                 loadRequest = CancelAndRequeueLoadForImageView(imageView, imageUrl, scaleImage, allowCachedResult, cacheKeyPrefix, clearImageViewBeforeLoad, onImageSet);
                 loadRequest.Task = StartLoadRequest(loadRequest);
-                // The entry is removed only on success or fault. A cancelled load was already
-                // removed by whoever cancelled it, and removing it here could drop a newer request
-                // registered for the same view.
+                // The entry is removed when the load ends. A cancelled load's task also ends as
+                // completed, because the cancellation is caught, after whoever cancelled it has
+                // already removed its entry.
                 loadRequest.Task.ContinueWith(previousTask =>
                 {
                     if (previousTask.Status == TaskStatus.RanToCompletion || previousTask.Status == TaskStatus.Faulted)
                     {
                         lock (_currentLoadRequests)
                         {
-                            // Removal is by view, not by request. If a newer request for the view
-                            // was registered before this continuation ran, that newer entry is
-                            // removed.
-                            _currentLoadRequests.Remove(loadRequest.ImageView);
+                            // Removal is by request: a newer request registered for the view
+                            // before this continuation ran keeps its entry.
+                            LoadRequest currentLoadRequest;
+                            if (_currentLoadRequests.TryGetValue(loadRequest.ImageView, out currentLoadRequest) && currentLoadRequest == loadRequest)
+                                _currentLoadRequests.Remove(loadRequest.ImageView);
                         }
                     }
                 });

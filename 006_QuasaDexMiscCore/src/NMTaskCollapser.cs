@@ -103,10 +103,11 @@ namespace QuasaDex.Misc.Core
             var continuationSpecificCancellationTokenSource = new CancellationTokenSource();
 
             // chain the continuation (of cancellation within a continuation) and the cancellation source for the base task
-            cancellationToken.Register(() => continuationSpecificCancellationTokenSource.Cancel());
+            var cancellationRegistration = cancellationToken.Register(() => continuationSpecificCancellationTokenSource.Cancel());
 
             return baseTask.ContinueWith(previousTask =>
             {
+                cancellationRegistration.Dispose();
                 if (onContinue != null)
                 {
                     onContinue();

@@ -147,9 +147,9 @@ namespace QuasaDex.MvvmCross.Droid
             var splashScreenType = GetSplashScreenType();
 
             var splashIntent = new Intent(activity, splashScreenType);
-            // ClearTask drops the existing activity stack so the app restarts at the splash
-            // screen.
-            splashIntent.AddFlags(ActivityFlags.ClearTask);
+            // ClearTask, which takes effect only together with NewTask, drops the existing
+            // activity stack so the app restarts at the splash screen.
+            splashIntent.AddFlags(ActivityFlags.ClearTask | ActivityFlags.NewTask);
             activity.StartActivity(splashIntent);
 
             // we stop the creation of another activity by finishing the current one

@@ -61,9 +61,8 @@ namespace QuasaDex.MvvmCross.Droid
                 }
                 else if (Count > 1)
                 {
-                    // ElementAt(0) on a Stack enumerates from the top, so this returns the most
-                    // recently pushed tag, not the bottom one.
-                    return _fragmentManager.FindFragmentByTag(_fragmentStack.ElementAt(0));
+                    // A Stack enumerates from the top, so the bottom (root) tag is the last one.
+                    return _fragmentManager.FindFragmentByTag(_fragmentStack.ElementAt(Count - 1));
                 }
                 else
                 {
@@ -133,7 +132,7 @@ namespace QuasaDex.MvvmCross.Droid
 
             if (Count > 0)
             {
-                var currentFragment = _fragmentManager.FindFragmentByTag(_fragmentStack.Peek());
+                var currentFragment = CurrentFragment;
                 if (currentFragment != null)
                     HideAndDetachFragment(currentFragment, tx);
             }

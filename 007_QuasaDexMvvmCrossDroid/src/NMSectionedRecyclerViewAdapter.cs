@@ -107,6 +107,8 @@ namespace QuasaDex.MvvmCross.Droid
                     var nmViewItem = item as NMSectionViewItem;
                     if (nmViewItem != null)
                     {
+                        if (_observableCollectionSubscriptions.TryGetValue(nmViewItem, out var subscription))
+                            subscription.Dispose();
                         _observableCollectionSubscriptions.Remove(nmViewItem);
                         nmViewItem.PropertyChanged -= OnSectionItemPropertyChanged;
                     }

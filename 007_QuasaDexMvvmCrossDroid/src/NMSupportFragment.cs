@@ -21,7 +21,7 @@ namespace QuasaDex.MvvmCross.Droid
         private bool _isShown;
         /// <summary>
         /// Defaults to true so a freshly created fragment, which has no saved state, is treated as
-        /// visible on its first start.
+        /// visible on its first start; it follows the fragment's hidden changes after that.
         /// </summary>
         private bool _wasFragmentVisibleBeforeDestroy = true;
 
@@ -82,6 +82,7 @@ namespace QuasaDex.MvvmCross.Droid
 
             base.OnHiddenChanged(hidden);
 
+            _wasFragmentVisibleBeforeDestroy = !hidden;
             if (hidden)
             {
                 NotifyOnHidden();

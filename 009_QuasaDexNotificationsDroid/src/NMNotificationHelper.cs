@@ -43,6 +43,11 @@ namespace QuasaDex.Notifications.Droid
         /// </summary>
         private static readonly long[] VibrationPattern = new long[] { 0, 300, 300, 300 };
 
+        /// <summary>
+        /// The one channel all notifications are posted to, so the user's channel settings apply.
+        /// </summary>
+        private static readonly Guid NotificationChannelId = new Guid("6f1c2d3e-4b5a-4c7d-8e9f-0a1b2c3d4e5f");
+
         public static PendingIntent CreateShowNotificationPendingIntent(
             Context ctx,
             Guid guid,
@@ -69,9 +74,9 @@ namespace QuasaDex.Notifications.Droid
             var channelId = new Guid();
             if ((int)Build.VERSION.SdkInt >= 26)
             {
-                // Each notification gets a fresh channel named after its title, so channels pile
-                // up over time and are never deleted here.
-                channelId = Guid.NewGuid();
+                // Every notification goes to the same channel; creating it again only updates its
+                // name, here the notification's title.
+                channelId = NotificationChannelId;
 
                 // Create NotificationChannel for android versions >= Oreo
                 var channel = CreateNotificationChannel(channelId, title, string.Empty, NotificationImportance.High);
@@ -373,8 +378,8 @@ namespace QuasaDex.Notifications.Droid
                 if (key.StartsWith(NMNotificationUserInfoKeyPrefix, StringComparison.Ordinal))
                 {
                     var value = extras.GetString(key);
-                    // Replace removes every occurrence of the prefix, not only the leading one.
-                    userInfo.Add(key.Replace(NMNotificationUserInfoKeyPrefix, string.Empty), value);
+                    // Only the leading prefix is removed.
+                    userInfo.Add(key.Substring(NMNotificationUserInfoKeyPrefix.Length), value);
                 }
             }
             return userInfo;
@@ -394,9 +399,9 @@ namespace QuasaDex.Notifications.Droid
             try
             {
                 var packageInfo = context.PackageManager.GetApplicationInfo(context.PackageName, PackageInfoFlags.MetaData);
-                // MetaData is null when the manifest declares no meta-data at all. The resulting
-                // exception is wrapped below.
-                return packageInfo.MetaData.GetInt(key);
+                // MetaData is null when the manifest declares no meta-data at all, which reads as
+                // an absent key.
+                return packageInfo.MetaData?.GetInt(key) ?? 0;
             }
             catch (PackageManager.NameNotFoundException)
             {

@@ -77,6 +77,23 @@ namespace ObriVex.Tests
         {
         }
 
+        private class SensitiveActivity : Activity, INMPreventResumeView
+        {
+            public bool ContainsSensitiveContent => true;
+        }
+
+        // The monitor as the app has it, with this class's splash screen as the app's splash screen.
+        private class SplashRestartingMonitor : NMAndroidLifetimeMonitor
+        {
+            protected override Type GetSplashScreenType() => typeof(SplashActivity);
+        }
+
+        private class AppearanceCountingViewModel : NMViewModel
+        {
+            public int Appeared;
+            public override void OnViewModelWillAppear() => Appeared++;
+        }
+
         private static RemoteMessage Push(string body) => new RemoteMessage.Builder("sender")
             .SetNotification("ObriVex", body)
             .AddData("aid", "42")
@@ -109,6 +126,61 @@ namespace ObriVex.Tests
                 typeof(NMAppWillFinishLaunchingMessage), typeof(NMAppFinishedLaunchingMessage),
                 typeof(NMAppDidEnterBackgroundMessage), typeof(NMAppWillEnterForegroundMessage)
             }, _messages.Select(m => m.GetType()));
+        }
+
+        [Fact]
+        public void LifetimeMonitor_SensitiveActivityFirstInForeground_RestartsTheTaskAtTheSplashScreen()
+        {
+            var context = Application.Context;
+            context.StartActivity(new Intent(context, typeof(ScreenActivity)).AddFlags(ActivityFlags.NewTask));
+            AndroidDevice.TopActivity.StartActivity(new Intent(context, typeof(SensitiveActivity)));
+            try
+            {
+                // back from the background, the sensitive activity is the first to start
+                new SplashRestartingMonitor().OnStart(AndroidDevice.TopActivity);
+
+                Assert.IsType<SplashActivity>(Assert.Single(AndroidDevice.Activities));
+            }
+            finally
+            {
+                foreach (var activity in AndroidDevice.Activities) activity.Finish();
+            }
+        }
+
+        #endregion
+
+        #region NMNavigationStack / NMSupportFragment
+
+        [Fact]
+        public void NavigationStack_RootFragment_IsTheBottomFragment()
+        {
+            var stack = new NMNavigationStack(new Android.Support.V4.App.FragmentActivity().SupportFragmentManager, 1);
+            var root = new Android.Support.V4.App.Fragment();
+            stack.PushFragment(root);
+            stack.PushFragment(new Android.Support.V4.App.Fragment());
+
+            Assert.Same(root, stack.RootFragment);
+        }
+
+        [Fact]
+        public void SupportFragment_HiddenFragment_DoesNotAppearWhenTheAppReturnsFromBackground()
+        {
+            Mvx.RegisterSingleton<IMvxMultipleViewModelCache>(new MvxMultipleViewModelCache());
+            var activity = new Android.Support.V4.App.FragmentActivity();
+            activity.PerformCreate(null);
+            activity.PerformStart();
+            activity.PerformResume();
+            var viewModel = new AppearanceCountingViewModel();
+            var fragment = new NMSupportFragment { ViewModel = viewModel };
+            activity.SupportFragmentManager.BeginTransaction().Add(fragment, "fragment").Commit();
+            activity.SupportFragmentManager.BeginTransaction().Hide(fragment).Commit();
+
+            activity.PerformPause();
+            activity.PerformStop();
+            activity.PerformStart();
+            activity.PerformResume();
+
+            Assert.Equal(1, viewModel.Appeared);
         }
 
         #endregion

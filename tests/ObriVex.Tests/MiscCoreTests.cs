@@ -143,5 +143,22 @@ namespace ObriVex.Tests
         {
             Assert.Equal(expected, new Uri(url).GetPaths());
         }
+
+        [Fact]
+        public void GetParameters_RepeatedKey_KeepsTheLastValue()
+        {
+            var parameters = new Uri("https://app.example/list?tag=a&tag=b&page=2").GetParameters();
+
+            Assert.Equal("b", parameters["tag"]);
+            Assert.Equal("2", parameters["page"]);
+        }
+
+        [Fact]
+        public void AddOrReplaceQueryParameter_ReplacesAnEmptyValue()
+        {
+            var url = new Uri("https://app.example/list?token=&page=2").AddOrReplaceQueryParameter("token", "abc");
+
+            Assert.Equal("https://app.example/list?token=abc&page=2", url.AbsoluteUri);
+        }
     }
 }

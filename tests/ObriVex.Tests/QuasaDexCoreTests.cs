@@ -265,6 +265,26 @@ namespace ObriVex.Tests
             Assert.Single(handler.Requests);
         }
 
+        [Fact]
+        public async Task LazyLoading_ViewReRequestedWhileLoading_NewerLoadCanStillBeJoined()
+        {
+            var handler = new GatedHandler();
+            RegisterImageServices(handler, new NMDataTransferMonitorService());
+            var service = new TestLazyLoadingService(new NMScalingDiskImageCache<string> { SaveScaledImages = false });
+            var imageView = new object();
+            var newUrl = new Uri("https://images.test/new.png");
+
+            var earlier = service.LoadImageAsync(new Uri("https://images.test/old.png"), imageView);
+            var newer = service.LoadImageAsync(newUrl, imageView);
+            // the earlier load is cancelled by the newer request; its end is handled on the pool
+            await earlier;
+            await Task.Delay(200);
+
+            Assert.Same(newer, service.LoadImageAsync(newUrl, imageView));
+            handler.Gate.SetResult(true);
+            await newer;
+        }
+
         #endregion
 
         #region AbstractNMPushNotificationService

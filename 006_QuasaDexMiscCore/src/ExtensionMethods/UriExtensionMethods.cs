@@ -34,12 +34,16 @@ namespace QuasaDex.Misc.Core.ExtensionMethods
             if (url.Contains("?" + key + "=") || url.Contains("&" + key + "="))
             {
                 // The key is inserted into the pattern unescaped, so regex metacharacters in it
-                // change the match; all occurrences of the key are replaced.
-                return Regex.Replace(url, "([?&]" + key + ")=[^?&]+", "$1=" + value);
+                // change the match; all occurrences of the key are replaced, empty values too,
+                // and a fragment stays.
+                return Regex.Replace(url, "([?&]" + key + ")=[^?&#]*", "$1=" + value);
             }
             else
             {
-                return url + (url.Contains("?") ? "&" : "?") + key + "=" + value;
+                // The new parameter goes before the fragment.
+                var fragment = url.Contains("#") ? url.Substring(url.IndexOf('#')) : string.Empty;
+                url = url.Substring(0, url.Length - fragment.Length);
+                return url + (url.Contains("?") ? "&" : "?") + key + "=" + value + fragment;
             }
         }
 
@@ -66,8 +70,8 @@ namespace QuasaDex.Misc.Core.ExtensionMethods
                     {
                         string key = Uri.UnescapeDataString(keyValue[0]);
                         string value = Uri.UnescapeDataString(keyValue[1]);
-                        // Add throws on a duplicate key, e.g. "?a=1&a=2".
-                        result.Add(key, value);
+                        // A repeated key, e.g. "?a=1&a=2", keeps its last value.
+                        result[key] = value;
                     }
                 }
             }

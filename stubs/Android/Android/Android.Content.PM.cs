@@ -143,7 +143,8 @@ namespace Android.Content.PM
                 PackageName = PackageName,
                 LabelRes = label == null ? 0 : Res.Resources.Shared.IdOfReference(label),
                 Icon = icon == null ? 0 : Res.Resources.Shared.IdOfReference(icon),
-                MetaData = metaData
+                // null when the manifest declares no meta-data, as on a device
+                MetaData = metaData.KeySet().Count == 0 ? null : metaData
             };
         }
     }

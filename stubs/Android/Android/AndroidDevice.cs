@@ -101,8 +101,9 @@ namespace Android.App
         static void Launch(Type type, Intent intent, Activity caller, int requestCode)
         {
             var attribute = type.GetCustomAttribute<ActivityAttribute>();
-            // A cleared task's activities stop after the new one has started, as on a device.
-            var cleared = intent.Flags.HasFlag(ActivityFlags.ClearTask) ? _activities.ToArray() : new Activity[0];
+            // A cleared task's activities stop after the new one has started, as on a device; ClearTask is ignored
+            // without NewTask.
+            var cleared = intent.Flags.HasFlag(ActivityFlags.ClearTask | ActivityFlags.NewTask) ? _activities.ToArray() : new Activity[0];
             _clearing = true;
             if (cleared.Length == 0 && intent.Flags.HasFlag(ActivityFlags.ClearTop) && _activities.Any(a => a.GetType() == type))
             {
