@@ -48,12 +48,12 @@ namespace ObriVex.Core
 
 		public bool IsPromotionOptinEnabled
 		{
-			// Throws if read before a customer has loaded, including when loading failed and was
-			// only reported.
-			get { return _customer.PromotionOptin; }
+			// Reads false and keeps no change until a customer has loaded, including when loading
+			// failed and was only reported.
+			get { return _customer != null && _customer.PromotionOptin; }
 			set
 			{
-				_customer.PromotionOptin = value;
+				_customer?.PromotionOptin = value;
 				RaisePropertyChanged(() => IsPromotionOptinEnabled);
 			}
 		}
@@ -78,10 +78,10 @@ namespace ObriVex.Core
 
 		public bool IsGeneralOptinEnabled
 		{
-			get { return _customer.GeneralOptin; }
+			get { return _customer != null && _customer.GeneralOptin; }
 			set
 			{
-				_customer.GeneralOptin = value;
+				_customer?.GeneralOptin = value;
 				RaisePropertyChanged(() => IsGeneralOptinEnabled);
 			}
 		}
@@ -204,9 +204,13 @@ namespace ObriVex.Core
 			{
 				IsLoading = true;
 				// Registration runs before the opt-ins are sent so the push opt-in reflects the
-				// attempted state; each step reports its own failure and the next still runs.
+				// attempted state; each step reports its own failure and the next still runs. The
+				// opt-ins are sent only for a loaded customer, whose values they are.
 				await UpdatePushNotificationsSettings(IsPushNotificationOptinEnabled);
-				await UpdateOptIns(IsGeneralOptinEnabled, IsPromotionOptinEnabled, IsPushNotificationOptinEnabled);
+				if (Customer != null)
+				{
+					await UpdateOptIns(IsGeneralOptinEnabled, IsPromotionOptinEnabled, IsPushNotificationOptinEnabled);
+				}
 				// Refetches with forceRefresh so the snapshot below reflects server state rather
 				// than a cached customer.
 				await UpdateCustomer(true);
