@@ -382,8 +382,9 @@ namespace ObriVex.Core
                     // rows, so in edit mode its index 0 is email and index 1 is password. Adding 2
                     // maps those onto the same numbers as the full layout, where email is 2 and
                     // password is 3. An item that is not in the list gives -1, which becomes 1 on
-                    // iOS, and neither branch runs.
-                    int currentIndex = Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.iOS ? Items.IndexOf(obj) + 2 : Items.IndexOf(obj);
+                    // iOS, and neither branch runs; so does any row in view mode, where the rows
+                    // only show, as on other platforms.
+                    int currentIndex = Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.iOS ? (IsEditMode ? Items.IndexOf(obj) + 2 : -1) : Items.IndexOf(obj);
 
                     // The index values below depend on the row order in InitializeTableViewList.
                     // Adding or moving a row there means changing these numbers too.
