@@ -1044,9 +1044,9 @@ namespace ObriVex.Core
 		{
 			base.OnViewModelWillAppear();
 
-			// Each appearance subscribes again. The token is cleared on disappear so the handler
-			// does not run for a hidden screen.
-			_refreshImageToken = _messenger.Subscribe<RefreshPromotionImageMessage>(RefreshImage);
+			// Each appearance subscribes unless a subscription is held. The token is cleared on
+			// disappear so the handler does not run for a hidden screen.
+			_refreshImageToken = _refreshImageToken ?? _messenger.Subscribe<RefreshPromotionImageMessage>(RefreshImage);
 
 			// && binds tighter than ||, so this reads (iOS and notifications enabled) or (Android
 			// and settings hidden). The same condition appears in OnAppWillEnterForeground, and
@@ -1108,10 +1108,9 @@ namespace ObriVex.Core
 		/// </summary>
 		private async void OnAppWillEnterForeground(NMAppWillEnterForegroundMessage message)
 		{
-			// This subscribes again each time the app returns to the foreground without first
-			// unsubscribing the token it replaces. Only the newest token is held, so
-			// OnViewModelWillDisappear can release just that one.
-			_refreshImageToken = _messenger.Subscribe<RefreshPromotionImageMessage>(RefreshImage);
+			// This subscribes only when no subscription is held, so a single token exists and
+			// OnViewModelWillDisappear releases it.
+			_refreshImageToken = _refreshImageToken ?? _messenger.Subscribe<RefreshPromotionImageMessage>(RefreshImage);
 
 			if (_deviceInfoService.Platform == NMPlatform.iOS &&
 				_notificationSettingsService.NotificationsEnabled ||
