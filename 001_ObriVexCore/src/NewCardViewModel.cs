@@ -56,6 +56,8 @@ namespace ObriVex.Core
 
                 RaisePropertyChanged(() => HasPlasticCard);
                 RaisePropertyChanged(() => HeaderLabelDisplayString);
+                RaisePropertyChanged(() => OrLabelDisplayString);
+                RaisePropertyChanged(() => ScanCardButtonDisplayString);
                 RaisePropertyChanged(() => NewCardButtonDisplayString);
             }
         }
