@@ -51,14 +51,14 @@ namespace ObriVex.Core
 			return new BasicAuthToken(_configurationService.BasicAuthCredentials);
 		}
 
-		public Uri GetLoginUrl(string email, string password)
+		public Uri GetLoginUrl()
 		{
-			return Api("oauth/token?grant_type=password&username=" + Escape(email) + "&password=" + Escape(password));
+			return Api("oauth/token?grant_type=password");
 		}
 
-		public Uri GetRefreshTokenUrl(string refreshToken)
+		public Uri GetRefreshTokenUrl()
 		{
-			return Api("oauth/token?grant_type=refresh_token&refresh_token=" + Escape(refreshToken));
+			return Api("oauth/token?grant_type=refresh_token");
 		}
 
 		public Uri GetLoginNotifyUrl(string applicationId)

@@ -10,11 +10,12 @@ namespace ObriVex.Core
 		Token GetBasicAuthCredentials();
 
 		/// <summary>
-		/// The login and refresh URLs take the credentials themselves as arguments.
+		/// The login and refresh URLs carry only the grant type; the credentials go in the
+		/// request body.
 		/// </summary>
-		Uri GetLoginUrl(string email, string password);
+		Uri GetLoginUrl();
 
-		Uri GetRefreshTokenUrl(string refreshToken);
+		Uri GetRefreshTokenUrl();
 
 		Uri GetLoginNotifyUrl(string applicationId);
 

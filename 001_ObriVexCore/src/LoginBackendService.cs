@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Threading.Tasks;
 
@@ -31,10 +32,10 @@ namespace ObriVex.Core
         /// <param name="password">Password.</param>
         public async Task<OAuthToken> Login(string email, string password)
         {
-            var url = _backendUrlService.GetLoginUrl(email, password);
+            var url = _backendUrlService.GetLoginUrl();
             // The login request uses basic auth credentials, and the user credentials go in the
-            // URL, with an empty body.
-            var loginRequest = await _backendService.PostJsonStringAsync(url, "", _backendUrlService.GetBasicAuthCredentials(), null, null);
+            // form-encoded body, so they stay out of the URL.
+            var loginRequest = await _backendService.PostFormEncodedDictionaryAsync(url, new Dictionary<string, string> { { "username", email }, { "password", password } }, _backendUrlService.GetBasicAuthCredentials());
             var result = loginRequest.Content;
             OAuthToken sessionData;
             switch (loginRequest.StatusCode)
@@ -67,8 +68,8 @@ namespace ObriVex.Core
         /// <param name="token">Current session token.</param>
         public async Task<OAuthToken> RefreshLogin(OAuthToken token)
         {
-            var url = _backendUrlService.GetRefreshTokenUrl(token.RefreshToken);
-            var request = await _backendService.PostJsonStringAsync(url, "", _backendUrlService.GetBasicAuthCredentials(), null, null).ConfigureAwait(false);
+            var url = _backendUrlService.GetRefreshTokenUrl();
+            var request = await _backendService.PostFormEncodedDictionaryAsync(url, new Dictionary<string, string> { { "refresh_token", token.RefreshToken } }, _backendUrlService.GetBasicAuthCredentials()).ConfigureAwait(false);
             // Any failure other than 500 or 503 is treated as an expired session, which signs the
             // user out in SessionProcessService.
             if (!request.IsSuccessStatusCode)

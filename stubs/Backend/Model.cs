@@ -109,8 +109,11 @@ namespace Backend
 		public string Param(string key)
 		{
 			string v = Ctx.Request.Query[key].FirstOrDefault();
-			return v ?? (Body.Contains('=') ? QueryHelpers.ParseQuery(Body)[key].FirstOrDefault() : null);
+			return v ?? Form(key);
 		}
+
+		// A field of a form-encoded body only (credentials, which the URL does not carry)
+		public string Form(string key) => Body.Contains('=') ? QueryHelpers.ParseQuery(Body)[key].FirstOrDefault() : null;
 
 		public string Header(string name) => Ctx.Request.Headers[name].FirstOrDefault();
 

@@ -224,14 +224,14 @@ namespace Backend
 			switch (r.Param("grant_type"))
 			{
 				case "password":
-					var c = Find(r.Param("username"));
-					if (c == null || c.Password != r.Param("password"))
+					var c = Find(r.Form("username"));
+					if (c == null || c.Password != r.Form("password"))
 					{
 						return OAuthErr(400, "invalid_grant", "Bad credentials");
 					}
 					return c.EmailVerified ? Issue(c.Id, null) : OAuthErr(400, "invalid_grant", "E-mail address not confirmed");
 				case "refresh_token":
-					if (!_refresh.TryGetValue(r.Param("refresh_token") ?? "", out var g) || g.RefreshExpires <= Now)
+					if (!_refresh.TryGetValue(r.Form("refresh_token") ?? "", out var g) || g.RefreshExpires <= Now)
 					{
 						return OAuthErr(401, "invalid_grant", "Invalid refresh token");
 					}

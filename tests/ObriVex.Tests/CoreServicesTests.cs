@@ -165,6 +165,50 @@ namespace ObriVex.Tests
             }
         }
 
+        [Fact]
+        public async Task Backend_LoginAndRefreshSendTheCredentialsInTheBodyAndNotInTheUrl()
+        {
+            var baseUrl = "http://localhost:" + FreePort() + "/";
+            var oldBaseUrl = Environment.GetEnvironmentVariable(AbstractConfigurationService.BaseUrlVariable);
+            Environment.SetEnvironmentVariable(AbstractConfigurationService.BaseUrlVariable, baseUrl);
+            try
+            {
+                using (var listener = new HttpListener())
+                {
+                    listener.Prefixes.Add(baseUrl);
+                    listener.Start();
+                    var configuration = new TestConfiguration();
+                    var service = new LoginBackendService(new BackendService(configuration), new BackendUrlService(configuration));
+
+                    var login = Request(listener);
+                    await Assert.ThrowsAsync<UnexpectedBackendException>(() => service.Login("anna@shop.example", "Secret123"));
+                    var (url, body) = await login;
+                    Assert.DoesNotContain("Secret123", url);
+                    Assert.Contains("password=Secret123", body);
+
+                    var refresh = Request(listener);
+                    await Assert.ThrowsAsync<SessionExpiredException>(() => service.RefreshLogin(new OAuthToken { RefreshToken = "refresh-1" }));
+                    (url, body) = await refresh;
+                    Assert.DoesNotContain("refresh-1", url);
+                    Assert.Contains("refresh_token=refresh-1", body);
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(AbstractConfigurationService.BaseUrlVariable, oldBaseUrl);
+            }
+        }
+
+        // The URL and body of the next request, answered with 409
+        private static async Task<(string, string)> Request(HttpListener listener)
+        {
+            var context = await listener.GetContextAsync();
+            var body = await new System.IO.StreamReader(context.Request.InputStream).ReadToEndAsync();
+            context.Response.StatusCode = 409;
+            context.Response.Close();
+            return (context.Request.RawUrl, body);
+        }
+
         private static async Task<string> Answer(HttpListener listener)
         {
             var context = await listener.GetContextAsync();
