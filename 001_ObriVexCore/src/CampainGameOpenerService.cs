@@ -25,9 +25,9 @@ namespace ObriVex.Core
         }
 
         /// <summary>
-        /// The token callback runs the URL build through Task.Run, and the task completes only when
-        /// SetResult is called. An exception thrown while building the URL is never set on tcs, so
-        /// the returned task never finishes.
+        /// The token callback runs the URL build through Task.Run, and the task completes when
+        /// SetResult is called. A failure of the session call or of the URL build is set on tcs, so
+        /// the returned task then fails with it.
         /// </summary>
         public Task<string> OpenGame()
         {
@@ -40,7 +40,7 @@ namespace ObriVex.Core
                         tcs.SetResult(webUrl);
                     });
                 }, true
-            );
+            ).ContinueWith(t => tcs.TrySetException(t.Exception.InnerExceptions), TaskContinuationOptions.OnlyOnFaulted);
 
             return tcs.Task;
         }
@@ -58,7 +58,7 @@ namespace ObriVex.Core
                         tcs.SetResult(webUrl);
                     });
                 }, true
-            );
+            ).ContinueWith(t => tcs.TrySetException(t.Exception.InnerExceptions), TaskContinuationOptions.OnlyOnFaulted);
 
             return tcs.Task;
         }
@@ -76,7 +76,7 @@ namespace ObriVex.Core
                         tcs.SetResult(webUrl);
                     });
                 }, true
-            );
+            ).ContinueWith(t => tcs.TrySetException(t.Exception.InnerExceptions), TaskContinuationOptions.OnlyOnFaulted);
 
             return tcs.Task;
         }
@@ -94,7 +94,7 @@ namespace ObriVex.Core
                         tcs.SetResult(webUrl);
                     });
                 }, true
-            );
+            ).ContinueWith(t => tcs.TrySetException(t.Exception.InnerExceptions), TaskContinuationOptions.OnlyOnFaulted);
 
             return tcs.Task;
         }
@@ -112,7 +112,7 @@ namespace ObriVex.Core
                         tcs.SetResult(webUrl);
                     });
                 }, true
-            );
+            ).ContinueWith(t => tcs.TrySetException(t.Exception.InnerExceptions), TaskContinuationOptions.OnlyOnFaulted);
 
             return tcs.Task;
         }
@@ -130,7 +130,7 @@ namespace ObriVex.Core
                         tcs.SetResult(webUrl);
                     });
                 }, true
-            );
+            ).ContinueWith(t => tcs.TrySetException(t.Exception.InnerExceptions), TaskContinuationOptions.OnlyOnFaulted);
 
             return tcs.Task;
         }

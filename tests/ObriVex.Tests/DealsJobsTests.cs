@@ -251,6 +251,22 @@ namespace ObriVex.Tests
             Assert.Equal(new[] { "NewsMcFirstTitle", "News1Title" }.Select(NMResources.GetString), news.Items.Select(i => i.Title));
         }
 
+        // Home's campaign command: a game link the backend could not give (its outage) ends the call, so a later tap opens the game.
+        [Fact]
+        public async Task CampaignGameOpensOnATapAfterOneThatFailed()
+        {
+            await using var app = await AppSession.StartAsync();
+            app.SignIn();
+            var home = (HomeRootViewModel)app.Top;
+            lock (app.Store) app.Store.Outage = 500;
+            home.CampainCommand.Execute(null);
+            app.Await(async () => { await Task.Delay(1000); return 0; });
+            lock (app.Store) app.Store.Outage = 0;
+
+            home.CampainCommand.Execute(null);
+            app.WaitFor<FullScreenWebViewViewModel>();
+        }
+
         [Theory]
         [InlineData("2017-11-10T00:00:00", true)]
         [InlineData("2017-12-24T23:59:59", true)]
