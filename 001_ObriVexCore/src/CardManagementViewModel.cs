@@ -173,13 +173,21 @@ namespace ObriVex.Core
         }
 
         /// <summary>
-        /// async void because it overrides a void lifecycle method; exceptions from All() are not
-        /// caught here and the card list is reloaded each time the view appears.
+        /// async void because it overrides a void lifecycle method; a failure of All() is reported
+        /// here and the card list is reloaded each time the view appears.
         /// </summary>
         public override async void OnViewModelWillAppear()
         {
             base.OnViewModelWillAppear();
-            System.Collections.Generic.IEnumerable<LoyalityCard> cards = await _loyalityCardDataService.All();
+            System.Collections.Generic.IEnumerable<LoyalityCard> cards = null;
+            try
+            {
+                cards = await _loyalityCardDataService.All();
+            }
+            catch (Exception exception)
+            {
+                _exceptionReportingService.ReportException(exception);
+            }
             // With a null card list nothing changes and any previously shown numbers stay on
             // screen.
             if (cards != null)

@@ -328,6 +328,23 @@ namespace ObriVex.Tests
                 Assert.Equal(new[] { "5901234123457" }, app.Store.Cards.Where(k => k.CustomerId == Me(app, email).Id && k.Active && !k.Virtual).Select(k => k.Number));
         }
 
+        // The cards stored on the device cannot be read: card management reports it and stays open.
+        [Fact]
+        public async Task CardManagementReportsCardsThatCannotBeRead()
+        {
+            await using var app = await AppSession.StartAsync();
+            app.SignIn();
+            Mvx.RegisterSingleton<ILoyalityCardDataService>(new UnreadableCards());
+            Open(app, 1);
+            app.WaitFor<CardManagementViewModel>();
+
+            var expected = Mvx.Resolve<IConfigurationService>().UseDebugMessagesInExceptionAlerts
+                ? string.Format(NMResources.GetString("GenericExceptionDebugMessage"), UnreadableCards.Message)
+                : NMResources.GetString("GenericExceptionMessage");
+            Assert.Equal(expected, Alert(app));
+            Assert.IsType<CardManagementViewModel>(app.Top);
+        }
+
         [Fact]
         public async Task ScanningACardHandsItsNumberToTheAddingFlow()
         {
@@ -342,6 +359,18 @@ namespace ObriVex.Tests
 
             Assert.Equal(NMResources.GetString("SuccessViewModelTitleAddPlasticCard"), app.WaitFor<SuccessViewModelAndroid>().Title);
             lock (app.Store) Assert.Contains(app.Store.Cards, k => k.CustomerId == Me(app, email).Id && k.Number == Plastic && k.Active);
+        }
+
+        sealed class UnreadableCards : ILoyalityCardDataService
+        {
+            public const string Message = "The stored cards cannot be read";
+
+            public Task Add(LoyalityCard item) => Task.CompletedTask;
+            public Task AddAll(System.Collections.Generic.IEnumerable<LoyalityCard> item) => Task.CompletedTask;
+            public Task Update(LoyalityCard item) => Task.CompletedTask;
+            public Task Delete(LoyalityCard item) => Task.CompletedTask;
+            public Task<System.Collections.Generic.IEnumerable<LoyalityCard>> All() => Task.FromException<System.Collections.Generic.IEnumerable<LoyalityCard>>(new System.IO.IOException(Message));
+            public void DeleteAll() { }
         }
     }
 }
