@@ -83,18 +83,14 @@ namespace ObriVex.Core
                 }
                 else
                 {
-                    // When restored from a saved bundle the tabs and subscriptions are skipped, so
-                    // a restore does not open the tabs or subscribe to quick actions and logout a
-                    // second time.
+                    // When restored from a saved bundle the tabs are skipped, so a restore does not
+                    // open them a second time.
                     if (!_isReloaded)
                     {
                         ShowViewModel<DealsDashboardViewModel>();
                         // The tabs are shown in this order: deals, news, then account.
                         ShowViewModel<NewsViewModel>();
 						ShowViewModel<AccountViewModel>();
-
-                        _quickActionToken = _messenger.Subscribe<QuickActionMessage>(OnQuickActionReceived);
-                        _logoutToken = _messenger.Subscribe<LogoutMessage>(OnLogoutReceived);
 
                         // A deep link opens its screen on top of the tabs just shown; targets not
                         // listed in the switch open nothing extra.
@@ -119,8 +115,10 @@ namespace ObriVex.Core
                         }
                     }
 
-                    // Subscribed on every Start, also after a reload, and the previous token is
-                    // overwritten each time.
+                    // Subscribed on every Start, also after a reload (a restored instance has no
+                    // subscriptions yet), and the previous token is overwritten each time.
+                    _quickActionToken = _messenger.Subscribe<QuickActionMessage>(OnQuickActionReceived);
+                    _logoutToken = _messenger.Subscribe<LogoutMessage>(OnLogoutReceived);
                     _appWillEnterForegroundToken = _messenger.Subscribe<QuasaDex.MvvmCross.Core.NMAppWillEnterForegroundMessage>(OnAppWillEnterForeground);
                     _networkConnectionMonitorService.ShowOfflineViewModelIfNecessary();
                     // The result is not used; only the await runs before Start returns control.
@@ -136,9 +134,6 @@ namespace ObriVex.Core
                     ShowViewModel<NewsViewModel>();
 					ShowViewModel<AccountViewModel>();
             
-                    _quickActionToken = _messenger.Subscribe<QuickActionMessage>(OnQuickActionReceived);
-                    _logoutToken = _messenger.Subscribe<LogoutMessage>(OnLogoutReceived);
-
                     if (_deeplinkTarget != DeepLinkConstants.DeeplinkTarget.None)
                     { 
                         switch (_deeplinkTarget)
@@ -158,6 +153,8 @@ namespace ObriVex.Core
                     }
                 }
 
+                _quickActionToken = _messenger.Subscribe<QuickActionMessage>(OnQuickActionReceived);
+                _logoutToken = _messenger.Subscribe<LogoutMessage>(OnLogoutReceived);
                 _appWillEnterForegroundToken = _messenger.Subscribe<QuasaDex.MvvmCross.Core.NMAppWillEnterForegroundMessage>(OnAppWillEnterForeground);
                 _networkConnectionMonitorService.ShowOfflineViewModelIfNecessary();
                 bool isInternetConnectionAvailable = await _networkConnectionMonitorService.IsInternetConnectionAvailable();

@@ -233,6 +233,25 @@ namespace ObriVex.Tests
             app.WaitFor<CardViewModel>();
         }
 
+        // After the OS ended the app's process, home is brought back from the state it saved: its quick actions and the
+        // logout still reach it.
+        [Fact]
+        public async Task HomeRestoredFromItsSavedStateFollowsQuickActionsAndLogout()
+        {
+            await using var app = await AppSession.StartAsync();
+            var intro = app.WaitFor<IntroViewModel>();
+            var saved = new MvxBundle();
+            ((IMvxViewModel)Mvx.IocConstruct<HomeRootViewModel>()).SaveState(saved);
+            var home = Mvx.Resolve<IMvxViewModelLoader>().LoadViewModel(new MvxViewModelRequest(typeof(HomeRootViewModel), null, null, null), saved);
+            var messenger = Mvx.Resolve<IMvxMessenger>();
+
+            messenger.Publish(new QuickActionMessage(this, QuickActionType.Card));
+            app.WaitFor<CardViewModel>();
+            messenger.Publish(new LogoutMessage(this));
+            app.WaitUntil(() => app.Top is IntroViewModel && app.Top != intro, "the intro screen");
+            GC.KeepAlive(home);
+        }
+
         [Fact]
         public async Task SettingsSaveTheOptInsAndThePushRegistrationFollowsThePushToggle()
         {
