@@ -55,10 +55,11 @@ namespace ObriVex.Core
         {
             return Exclusively(async () =>
             {
-                // Changes only cards whose Id already exists. If the set holds an equal item,
-                // HashSet.Add keeps the existing one.
+                // Changes only cards whose Id already exists; the stored card of that Id is
+                // replaced by the given one.
                 if (Exists(item))
                 {
+                    _loyalityCards.ExceptWith(_loyalityCards.Where(c => c.Id == item.Id).ToList());
                     _loyalityCards.Add(item);
 
                     await Persist().ConfigureAwait(false);
@@ -70,10 +71,10 @@ namespace ObriVex.Core
         {
             return Exclusively(async () =>
             {
-                // Exists matches by Id, but Remove uses set equality.
+                // Exists and the removal both match by Id.
                 if (Exists(item))
                 {
-                    _loyalityCards.Remove(item);
+                    _loyalityCards.ExceptWith(_loyalityCards.Where(c => c.Id == item.Id).ToList());
 
                     await Persist().ConfigureAwait(false);
                 }
