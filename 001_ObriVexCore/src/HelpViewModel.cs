@@ -134,9 +134,8 @@ namespace ObriVex.Core
                                 Title = NMResources.GetString("HelpViewList1HeaderLine1Title")
                             }
                         );
-                        // The second title row uses the Line2 resource key and the instruction
-                        // below it reads Line2 too. Here each key is picked on its own, not by
-                        // position in the list.
+                        // The two title rows are followed by the two instruction rows, Line1 then
+                        // Line2, as in the deal-info list.
                         Items.Add(new HelpHeaderTitleViewItem()
                             {
                                 Title = NMResources.GetString("HelpViewList1HeaderLine2Title")
@@ -147,6 +146,11 @@ namespace ObriVex.Core
                         Items.Add(new PaddingViewItem()
                             {
                                 Height = 15.0f
+                            }
+                        );
+                        Items.Add(new HelpInstructionViewItem()
+                            {
+                                Details = NMResources.GetString("HelpViewList1HeaderLine1Instruction")
                             }
                         );
                         Items.Add(new HelpInstructionViewItem()
