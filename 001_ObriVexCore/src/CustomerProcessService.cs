@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using QuasaDex.Misc.Core;
 using QuasaDex.Misc.Core.Device;
@@ -279,8 +280,11 @@ namespace ObriVex.Core
 
 		/// <summary>
 		/// Either creates the timer or cancels the running one, then starts it. At most one timer
-		/// exists, and every call pushes the next sync a full interval out.
+		/// exists, and every call pushes the next sync a full interval out. It and
+		/// CancelSynchronization run one caller at a time, as the timer and fetches call from other
+		/// threads.
 		/// </summary>
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void ScheduleSynchronization()
 		{
 			if (_customerSynchronizationTimer == null)
@@ -299,6 +303,7 @@ namespace ObriVex.Core
 		/// <summary>
 		/// Nulls the timer so the next ScheduleSynchronization builds a fresh one.
 		/// </summary>
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void CancelSynchronization()
 		{
 			if (_customerSynchronizationTimer != null)

@@ -83,18 +83,19 @@ namespace ObriVex.Core
 		}
 
 		/// <summary>
-		/// The token is taken as the second path component, e.g. ["confirm","abc"] gives "abc";
-		/// with fewer than two components the result is null.
+		/// The token is taken as the path component after "confirm", e.g. ["confirm","abc"] gives
+		/// "abc"; without a component after "confirm" the result is null.
 		/// </summary>
 		private string ExtractConfirmationToken(IList<string> pathComponents)
 		{
-			if(pathComponents.Count < 2)
+			var confirmIndex = pathComponents.IndexOf("confirm");
+			if(confirmIndex < 0 || confirmIndex + 1 >= pathComponents.Count)
 			{
 				Mvx.Trace($"Can't extract confirmation token components from: {string.Join("/", pathComponents)} ");
 				return null;
 			}
 
-			return pathComponents[1];
+			return pathComponents[confirmIndex + 1];
 		}
     }
 }
