@@ -19,8 +19,8 @@ namespace ObriVex.Core
 		Task<HttpResponseMessage> PostFormEncodedDictionaryAsync (Uri url, IDictionary<string, string> args, Token token = null);
 
 		/// <summary>
-		/// Only this verb also accepts HTTP basic credentials, which the OAuth login and refresh
-		/// calls can use.
+		/// Only this verb also accepts HTTP basic credentials as a user name and password; the
+		/// OAuth login and refresh pass theirs as a token to the form-encoded verb.
 		/// </summary>
 		Task<HttpResponseMessage> PostJsonStringAsync(
 			Uri url,
