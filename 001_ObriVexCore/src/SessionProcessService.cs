@@ -25,6 +25,7 @@ namespace ObriVex.Core
         readonly INMDeviceInfoService _deviceInfoService;
         readonly INMFileCacheService _fileCacheService;
         readonly ILoyalityCardDataService _loyalityCardDataService;
+        readonly ICustomerDataService _customerDataService;
         readonly IUserPreferencesService _userPreferencesService;
         /// <summary>
         /// Keyed by access token, so concurrent refreshes of the same token share one backend
@@ -47,6 +48,7 @@ namespace ObriVex.Core
         /// <param name="loyalityCardDataService">Loyality card data service.</param>
         /// <param name="messenger">Messenger.</param>
         /// <param name="userPreferencesService">User preferences service</param>
+        /// <param name="customerDataService">Customer data service holding the cached customer.</param>
         public SessionProcessService(ISessionDataService sessionDataService,
                                      ILoginBackendService loginBackendService,
                                      IExceptionReportingService exceptionReportingService,
@@ -54,13 +56,15 @@ namespace ObriVex.Core
                                      INMFileCacheService fileCacheService,
                                      ILoyalityCardDataService loyalityCardDataService,
                                      IMvxMessenger messenger,
-                                     IUserPreferencesService userPreferencesService)
+                                     IUserPreferencesService userPreferencesService,
+                                     ICustomerDataService customerDataService)
         {
             _sessionDataService = sessionDataService;
             _loginBackendService = loginBackendService;
             _exceptionReportingService = exceptionReportingService;
             _deviceInfoService = deviceInfoService;
             _loyalityCardDataService = loyalityCardDataService;
+            _customerDataService = customerDataService;
             _fileCacheService = fileCacheService;
 
             _messenger = messenger;
@@ -76,6 +80,7 @@ namespace ObriVex.Core
             // gone.
             _sessionDataService.ClearSession();
             _loyalityCardDataService.DeleteAll();
+            _customerDataService.Customer = null;
 			_fileCacheService.ClearAsync();
             _userPreferencesService.HasSyncPushAfterLogin = false;
         }

@@ -246,6 +246,24 @@ namespace ObriVex.Tests
             Assert.Equal((null, "Ring 1, 1010 Wien"), (history.Items[1].Details, history.Items[2].Details));
         }
 
+        // A customer the backend no longer knows is logged out; the next customer to log in on the device sees their own card.
+        [Fact]
+        public async Task CardAfterALogoutIsTheNextCustomersOwn()
+        {
+            await using var app = await AppSession.StartAsync();
+            var first = app.SignIn();
+            lock (app.Store) app.Store.Customers.Remove(Me(app, first));
+            app.WaitFor<IntroViewModel>();
+            var email = app.SignIn();
+            string number;
+            lock (app.Store) number = app.Store.Cards.Single(k => k.CustomerId == Me(app, email).Id && k.Virtual).Number;
+
+            var card = Go<CardViewModel>(app, "tap Button_Card");
+            app.WaitUntil(() => card.DigitalCardNumber != null, "the card number");
+            var image = (BitmapDrawable)AndroidHost.Host.Top.FindViewById<ImageView>(Resource.Id.QRCodeView_ImageView).Drawable;
+            Assert.Equal(number, Decode(image.Bitmap));
+        }
+
         [Fact]
         public async Task CardDrawsTheDigitalCardNumberAndTheOfflineScreenKeepsIt()
         {
