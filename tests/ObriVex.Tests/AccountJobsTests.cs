@@ -346,9 +346,10 @@ namespace ObriVex.Tests
                 Assert.Equal(new[] { "5901234123457" }, app.Store.Cards.Where(k => k.CustomerId == Me(app, email).Id && k.Active && !k.Virtual).Select(k => k.Number));
         }
 
-        // The cards stored on the device: a card given with a stored card's Id (as the backend sends it) replaces it.
+        // The cards stored on the device: a card given with a stored card's Id (as the backend sends it) replaces it, and
+        // is deleted by it.
         [Fact]
-        public async Task StoredCardIsUpdatedByItsId()
+        public async Task StoredCardIsUpdatedAndDeletedByItsId()
         {
             await using var app = await AppSession.StartAsync();
             app.WaitFor<IntroViewModel>();
@@ -357,16 +358,6 @@ namespace ObriVex.Tests
 
             app.Await(async () => { await cards.Update(new LoyalityCard { Id = 7, UniqueName = Plastic, Active = false }); return 0; });
             Assert.False(Assert.Single(app.Await(() => cards.All())).Active);
-        }
-
-        // ... and a card given with a stored card's Id is deleted.
-        [Fact]
-        public async Task StoredCardIsDeletedByItsId()
-        {
-            await using var app = await AppSession.StartAsync();
-            app.WaitFor<IntroViewModel>();
-            var cards = Mvx.Resolve<ILoyalityCardDataService>();
-            app.Await(async () => { await cards.Add(new LoyalityCard { Id = 7, UniqueName = Plastic, Active = true }); return 0; });
 
             app.Await(async () => { await cards.Delete(new LoyalityCard { Id = 7, UniqueName = Plastic, Active = true }); return 0; });
             Assert.Empty(app.Await(() => cards.All()));

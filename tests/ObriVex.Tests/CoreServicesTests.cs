@@ -148,20 +148,20 @@ namespace ObriVex.Tests
 
                 var bearer = Answer(listener);
                 var response = await service.GetAsync(url, new OAuthToken { AccessToken = "abc" });
-                Assert.Equal("Bearer abc", await bearer);
+                Assert.Equal("Bearer abc", (await bearer).Authorization);
                 Assert.Equal(HttpStatusCode.Conflict, response.StatusCode);
 
                 var client = Answer(listener);
                 await service.PostJsonStringAsync(url, "", new BasicAuthToken("Y2xpZW50OnNlY3JldA=="));
-                Assert.Equal("Basic Y2xpZW50OnNlY3JldA==", await client);
+                Assert.Equal("Basic Y2xpZW50OnNlY3JldA==", (await client).Authorization);
 
                 var user = Answer(listener);
                 await service.PostJsonStringAsync(url, "{}", null, "user", "pass");
-                Assert.Equal("Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("user:pass")), await user);
+                Assert.Equal("Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("user:pass")), (await user).Authorization);
 
                 var none = Answer(listener);
                 await service.PutJsonStringAsync(url, null);
-                Assert.Null(await none);
+                Assert.Null((await none).Authorization);
             }
         }
 
@@ -180,15 +180,15 @@ namespace ObriVex.Tests
                     var configuration = new TestConfiguration();
                     var service = new LoginBackendService(new BackendService(configuration), new BackendUrlService(configuration));
 
-                    var login = Request(listener);
+                    var login = Answer(listener);
                     await Assert.ThrowsAsync<UnexpectedBackendException>(() => service.Login("anna@shop.example", "Secret123"));
-                    var (url, body) = await login;
+                    var (_, url, body) = await login;
                     Assert.DoesNotContain("Secret123", url);
                     Assert.Contains("password=Secret123", body);
 
-                    var refresh = Request(listener);
+                    var refresh = Answer(listener);
                     await Assert.ThrowsAsync<SessionExpiredException>(() => service.RefreshLogin(new OAuthToken { RefreshToken = "refresh-1" }));
-                    (url, body) = await refresh;
+                    (_, url, body) = await refresh;
                     Assert.DoesNotContain("refresh-1", url);
                     Assert.Contains("refresh_token=refresh-1", body);
                 }
@@ -199,23 +199,14 @@ namespace ObriVex.Tests
             }
         }
 
-        // The URL and body of the next request, answered with 409
-        private static async Task<(string, string)> Request(HttpListener listener)
+        // The authorization, URL and body of the next request, answered with 409
+        private static async Task<(string Authorization, string Url, string Body)> Answer(HttpListener listener)
         {
             var context = await listener.GetContextAsync();
             var body = await new System.IO.StreamReader(context.Request.InputStream).ReadToEndAsync();
             context.Response.StatusCode = 409;
             context.Response.Close();
-            return (context.Request.RawUrl, body);
-        }
-
-        private static async Task<string> Answer(HttpListener listener)
-        {
-            var context = await listener.GetContextAsync();
-            var authorization = context.Request.Headers["Authorization"];
-            context.Response.StatusCode = 409;
-            context.Response.Close();
-            return authorization;
+            return (context.Request.Headers["Authorization"], context.Request.RawUrl, body);
         }
 
         private static int FreePort()
