@@ -130,23 +130,23 @@ namespace QuasaDex.LazyLoading.Core
         {
             lock (_currentLoadRequests)
             {
-                var timageViews = this._currentLoadRequests.Keys;
-                var timageViewsToRemove = new List<TImageView>();
-                foreach (var timageView in timageViews)
+                var pendingImageViews = this._currentLoadRequests.Keys;
+                var imageViewsToRemove = new List<TImageView>();
+                foreach (var pendingImageView in pendingImageViews)
                 {
                     // A null view cancels every pending load.
-                    if (imageView == null || timageView.Equals(imageView))
+                    if (imageView == null || pendingImageView.Equals(imageView))
                     {
-                        PrepareImageViewForLoadRequestCancellation(timageView);
-                        _currentLoadRequests[timageView].CancellationTokenSource.Cancel();
-                        timageViewsToRemove.Add(timageView);
+                        PrepareImageViewForLoadRequestCancellation(pendingImageView);
+                        _currentLoadRequests[pendingImageView].CancellationTokenSource.Cancel();
+                        imageViewsToRemove.Add(pendingImageView);
                     }
                 }
                 // Entries are removed in a second pass because a dictionary cannot be modified
                 // while its keys are being enumerated.
-                foreach (var timageView in timageViewsToRemove)
+                foreach (var imageViewToRemove in imageViewsToRemove)
                 {
-                    _currentLoadRequests.Remove(timageView);
+                    _currentLoadRequests.Remove(imageViewToRemove);
                 }
             }
         }
