@@ -78,10 +78,10 @@ namespace QuasaDex.LazyLoading.Core
                 _dataTransferMonitorService.StartDataTransfer();
                 var httpRequestMessage = new HttpRequestMessage(HttpMethod.Get, url);
                 PrepareHttpRequestMessage(httpRequestMessage);
-                NMLog.Log("NMImageDownloadingService","Starting image download from url: {0}", url);
+                NMLog.Log(LogTag, "Starting image download from url: {0}", url);
                 using (var response = await HttpClient.SendAsync(httpRequestMessage, cancellationToken).ConfigureAwait(false))
                 {
-                    NMLog.Log("NMImageDownloadingService", "Response received with status code: {0}", response.StatusCode);
+                    NMLog.Log(LogTag, "Response received with status code: {0}", response.StatusCode);
                     // Non-success statuses throw before anything is written, so no file is
                     // produced for error responses.
                     response.EnsureSuccessStatusCode();
@@ -89,7 +89,7 @@ namespace QuasaDex.LazyLoading.Core
                     {
                         _fileStore.EnsureFolderExists(Path.GetDirectoryName(tempFilePath));
                         _backupService.SetSkipBackupAttribute(Path.GetDirectoryName(absoluteTempFilePath), true);
-                        NMLog.Log("NMImageDownloadingService","Writing image data to disk location: {0}", tempFilePath);
+                        NMLog.Log(LogTag, "Writing image data to disk location: {0}", tempFilePath);
                         // The response stream is copied synchronously inside the file store's
                         // write callback.
                         _fileStore.WriteFile(tempFilePath, stream => httpStream.CopyTo(stream));
