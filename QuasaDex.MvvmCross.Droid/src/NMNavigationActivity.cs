@@ -78,9 +78,9 @@ namespace QuasaDex.MvvmCross.Droid
         {
             if (ShouldClearNavigationStackBeforeShowingRequest(request, fragment))
             {
-                var tx = SupportFragmentManager.BeginTransaction();
-                NavigationStack.ReplaceWithRootFragment(tx, fragment);
-                tx.Commit();
+                var transaction = SupportFragmentManager.BeginTransaction();
+                NavigationStack.ReplaceWithRootFragment(transaction, fragment);
+                transaction.Commit();
             }
             else
             {

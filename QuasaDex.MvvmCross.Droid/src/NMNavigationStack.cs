@@ -113,14 +113,14 @@ namespace QuasaDex.MvvmCross.Droid
 
         public event EventHandler NavigationStackChanged;
 
-        public void PushFragment(Fragment fragment, FragmentTransaction tx = null, bool animated = true, string tag = null)
+        public void PushFragment(Fragment fragment, FragmentTransaction transaction = null, bool animated = true, string tag = null)
         {
             // When the caller supplies a transaction, the caller commits it; this method only
             // commits transactions it began itself.
             var commitTransaction = false;
-            if (tx == null)
+            if (transaction == null)
             {
-                tx = _fragmentManager.BeginTransaction();
+                transaction = _fragmentManager.BeginTransaction();
                 commitTransaction = true;
             }
 
@@ -128,36 +128,36 @@ namespace QuasaDex.MvvmCross.Droid
                 tag = Guid.NewGuid().ToString();
 
             if(animated)
-                tx.SetTransition(FragmentTransaction.TransitFragmentOpen);
+                transaction.SetTransition(FragmentTransaction.TransitFragmentOpen);
 
             if (Count > 0)
             {
                 var currentFragment = CurrentFragment;
                 if (currentFragment != null)
-                    HideAndDetachFragment(currentFragment, tx);
+                    HideAndDetachFragment(currentFragment, transaction);
             }
 
-            tx.Add(_containerResourceId, fragment, tag);
+            transaction.Add(_containerResourceId, fragment, tag);
 
             _fragmentStack.Push(tag);
             _mostRecentlyAddedFragment = fragment;
 
             if(commitTransaction)
-                tx.Commit();
+                transaction.Commit();
 
             // Raised immediately, before a caller-supplied or committed transaction has actually
             // run.
             NotifyOnNavigationStackChanged();
         }
 
-        public void PopFragment(FragmentTransaction tx = null, bool animated = true)
+        public void PopFragment(FragmentTransaction transaction = null, bool animated = true)
         {
             if (Count > 0)
             {
                 var commitTransaction = false;
-                if (tx == null)
+                if (transaction == null)
                 {
-                    tx = _fragmentManager.BeginTransaction();
+                    transaction = _fragmentManager.BeginTransaction();
                     commitTransaction = true;
                 }
 
@@ -169,20 +169,20 @@ namespace QuasaDex.MvvmCross.Droid
                 var fragment = _fragmentManager.FindFragmentByTag(fragmentTag);
 
                 if(animated)
-                    tx.SetTransition(FragmentTransaction.TransitFragmentClose);
+                    transaction.SetTransition(FragmentTransaction.TransitFragmentClose);
 
                 if (fragment != null)
-                    tx.Remove(fragment);
+                    transaction.Remove(fragment);
 
                 if (Count > 0)
                 {
                     var fragmentBelow = _fragmentManager.FindFragmentByTag(_fragmentStack.Peek());
                     if (fragmentBelow != null)
-                        AttachAndShowFragment(fragmentBelow, tx);
+                        AttachAndShowFragment(fragmentBelow, transaction);
                 }
 
                 if(commitTransaction)
-                    tx.Commit();
+                    transaction.Commit();
 
                 NotifyOnNavigationStackChanged();
             }
@@ -193,12 +193,12 @@ namespace QuasaDex.MvvmCross.Droid
             }
         }
 
-        public void PopToRootFragment(FragmentTransaction tx = null, bool animated = true)
+        public void PopToRootFragment(FragmentTransaction transaction = null, bool animated = true)
         {
             var commitTransaction = false;
-            if (tx == null)
+            if (transaction == null)
             {
-                tx = _fragmentManager.BeginTransaction();
+                transaction = _fragmentManager.BeginTransaction();
                 commitTransaction = true;
             }
 
@@ -212,21 +212,21 @@ namespace QuasaDex.MvvmCross.Droid
                 var fragment = _fragmentManager.FindFragmentByTag(fragmentTag);
 
                 if(animated)
-                    tx.SetTransition(FragmentTransaction.TransitFragmentClose);
+                    transaction.SetTransition(FragmentTransaction.TransitFragmentClose);
 
                 if (fragment != null)
-                    tx.Remove(fragment);
+                    transaction.Remove(fragment);
             }
 
             if (Count > 0)
             {
                 var fragmentBelow = _fragmentManager.FindFragmentByTag(_fragmentStack.Peek());
                 if (fragmentBelow != null)
-                    AttachAndShowFragment(fragmentBelow, tx);
+                    AttachAndShowFragment(fragmentBelow, transaction);
             }
 
             if(commitTransaction)
-                tx.Commit();
+                transaction.Commit();
 
             NotifyOnNavigationStackChanged();
         }
@@ -235,17 +235,17 @@ namespace QuasaDex.MvvmCross.Droid
         /// Removes every stacked fragment and leaves the given fragment as the sole entry; the
         /// caller must commit the transaction.
         /// </summary>
-        public void ReplaceWithRootFragment(FragmentTransaction tx, Fragment fragment)
+        public void ReplaceWithRootFragment(FragmentTransaction transaction, Fragment fragment)
         {
             foreach (var fragmentTag in _fragmentStack)
             {
                 var currentFragment = _fragmentManager.FindFragmentByTag(fragmentTag);
                 if (currentFragment != null)
-                    tx.Remove(currentFragment);
+                    transaction.Remove(currentFragment);
             }
 
             var tag = Guid.NewGuid().ToString();
-            tx.Add(_containerResourceId, fragment, tag);
+            transaction.Add(_containerResourceId, fragment, tag);
 
             _fragmentStack.Clear();
             _fragmentStack.Push(tag);
@@ -258,13 +258,13 @@ namespace QuasaDex.MvvmCross.Droid
         /// Empties the stack; the removals only take effect when the caller commits the
         /// transaction.
         /// </summary>
-        public void Clear(FragmentTransaction tx)
+        public void Clear(FragmentTransaction transaction)
         {
             foreach (var fragmentTag in _fragmentStack)
             {
                 var currentFragment = _fragmentManager.FindFragmentByTag(fragmentTag);
                 if (currentFragment != null)
-                    tx.Remove(currentFragment);
+                    transaction.Remove(currentFragment);
             }
 
             _fragmentStack.Clear();
@@ -288,7 +288,7 @@ namespace QuasaDex.MvvmCross.Droid
 
             // After restore only the top fragment is shown and all others hidden, independent of
             // the mode.
-            var tx = _fragmentManager.BeginTransaction();
+            var transaction = _fragmentManager.BeginTransaction();
 
             foreach (var fragmentTag in _fragmentStack)
             {
@@ -296,26 +296,26 @@ namespace QuasaDex.MvvmCross.Droid
                 if (fragment != null)
                 {
                     if(fragment != CurrentFragment)
-                        tx.Hide(fragment);
+                        transaction.Hide(fragment);
                     else
-                        tx.Show(fragment);
+                        transaction.Show(fragment);
                 }
             }
 
-            tx.Commit();
+            transaction.Commit();
         }
 
-        private void AttachAndShowFragment(Fragment fragment, FragmentTransaction tx)
+        private void AttachAndShowFragment(Fragment fragment, FragmentTransaction transaction)
         {
-            if (_mode == NMNavigationStackMode.AttachDetach) tx.Attach(fragment);
+            if (_mode == NMNavigationStackMode.AttachDetach) transaction.Attach(fragment);
 
-            tx.Show(fragment);
+            transaction.Show(fragment);
         }
 
-        private void HideAndDetachFragment(Fragment fragment, FragmentTransaction tx)
+        private void HideAndDetachFragment(Fragment fragment, FragmentTransaction transaction)
         {
-            tx.Hide(fragment);
-            if (_mode == NMNavigationStackMode.AttachDetach) tx.Detach(fragment);
+            transaction.Hide(fragment);
+            if (_mode == NMNavigationStackMode.AttachDetach) transaction.Detach(fragment);
         }
 
         private void NotifyOnNavigationStackChanged()

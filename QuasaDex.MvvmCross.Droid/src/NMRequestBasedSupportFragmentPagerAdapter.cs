@@ -152,9 +152,9 @@ namespace QuasaDex.MvvmCross.Droid
 
             // The fragment is removed in a separate committed transaction after the base call, so
             // destroyed pages do not stay in the FragmentManager.
-            var ft = _fragmentManager.BeginTransaction();
-            ft.Remove((Fragment) objectValue);
-            ft.Commit();
+            var transaction = _fragmentManager.BeginTransaction();
+            transaction.Remove((Fragment) objectValue);
+            transaction.Commit();
         }
 
         public override void RestoreState(IParcelable state, ClassLoader loader)
