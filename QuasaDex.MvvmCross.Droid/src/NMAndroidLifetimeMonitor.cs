@@ -116,7 +116,7 @@ namespace QuasaDex.MvvmCross.Droid
                 {
                     // A return from background outside the launch phase publishes
                     // will-enter-foreground.
-                    NotifyWillEnterForegroundBackground();
+                    NotifyWillEnterForeground();
                 }
             }
 
@@ -199,7 +199,7 @@ namespace QuasaDex.MvvmCross.Droid
             messenger.Publish(new NMAppFinishedLaunchingMessage(this));
         }
 
-        private void NotifyWillEnterForegroundBackground()
+        private void NotifyWillEnterForeground()
         {
             var messenger = Mvx.Resolve<IMvxMessenger>();
             messenger.Publish(new NMAppWillEnterForegroundMessage(this));
