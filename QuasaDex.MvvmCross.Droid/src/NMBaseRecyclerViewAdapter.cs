@@ -217,10 +217,10 @@ namespace QuasaDex.MvvmCross.Droid
             var itemCount = 0;
             for (var sectionIndex = 0; sectionIndex < Sections; sectionIndex++)
             {
-                var rowsInCurrentSection = GetAdapterItemCountOfSection(sectionIndex);
+                var itemsInCurrentSection = GetAdapterItemCountOfSection(sectionIndex);
                 // This is a linear scan over sections. Each section spans 2 + rows positions, even
                 // when it has no rows.
-                if (itemCount <= adapterPosition && adapterPosition < itemCount + rowsInCurrentSection)
+                if (itemCount <= adapterPosition && adapterPosition < itemCount + itemsInCurrentSection)
                 {
                     section = sectionIndex;
                     row = adapterPosition - itemCount;
@@ -233,7 +233,7 @@ namespace QuasaDex.MvvmCross.Droid
                         isHeader = true;
                         row = -1;
                     }
-                    else if (row == rowsInCurrentSection - 1)
+                    else if (row == itemsInCurrentSection - 1)
                     {
                         isFooter = true;
                         row = -1;
@@ -247,7 +247,7 @@ namespace QuasaDex.MvvmCross.Droid
                     return true;
                 }
 
-                itemCount += rowsInCurrentSection;
+                itemCount += itemsInCurrentSection;
             }
 
             // On failure section and row are -1 and both flags are false.
@@ -264,17 +264,17 @@ namespace QuasaDex.MvvmCross.Droid
 
         public int GetAdapterPositionForSectionAndRow(int section, int row)
         {
-            var adapterPosition1 = GetAdapterPositionOfSection(section);
+            var adapterPosition = GetAdapterPositionOfSection(section);
             // The +1 skips the section header.
-            return adapterPosition1 + 1 + row;
+            return adapterPosition + 1 + row;
         }
 
         public int GetAdapterPositionForSectionFooter(int section)
         {
-            var adapterPosition1 = GetAdapterPositionOfSection(section);
+            var adapterPosition = GetAdapterPositionOfSection(section);
             // The footer follows all cached rows: for a section starting at 4 with 3 rows, the
             // footer is at 4 + 1 + 3 = 8.
-            return adapterPosition1 + 1 + _cachedSectionRowCounts[section];
+            return adapterPosition + 1 + _cachedSectionRowCounts[section];
         }
         #endregion
 
