@@ -72,7 +72,7 @@ namespace QuasaDex.Notifications.Droid
             // Below API 26 this stays as an all-zero Guid. It is passed along but never read,
             // because the builder ignores the channel there.
             var channelId = new Guid();
-            if ((int)Build.VERSION.SdkInt >= 26)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
             {
                 // Every notification goes to the same channel; creating it again only updates its
                 // name, here the notification's title.
@@ -160,7 +160,7 @@ namespace QuasaDex.Notifications.Droid
 
             // Builder
             NotificationCompat.Builder builder;
-            if ((int)Build.VERSION.SdkInt >= 26)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
             {
                 // With channel for android versions >= Oreo
                 builder = new NotificationCompat.Builder(ctx, channelId.ToString());
