@@ -30,7 +30,7 @@ namespace QuasaDex.Notifications.Droid
             {
                 // "[DEFAULT]" is the name Firebase gives the default app. If it already exists,
                 // manual setup is skipped to avoid initializing twice.
-                if (app.Name.Equals("[DEFAULT]"))
+                if (app.Name.Equals(FirebaseApp.DefaultAppName))
                 {
                     hasInitializedFirebaseApp = true;
                     break;
