@@ -22,7 +22,7 @@ namespace QuasaDex.Misc.Droid.Alerts
             _androidGlobals = androidGlobals;
         }
 
-        private Context Context => (Context)_topActivity.Activity ?? _androidGlobals.ApplicationContext;
+        private Context Context => _topActivity.Activity ?? _androidGlobals.ApplicationContext;
 
         protected override void ShowInfoAlertOnMainThread(string title, string message, string buttonText,
             Action onConfirm, Action onDismissedWithConfirm)
