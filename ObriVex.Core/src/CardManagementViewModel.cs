@@ -1,7 +1,6 @@
 using MvvmCross.Core.ViewModels;
 using QuasaDex.Resources.Core;
 using System;
-using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 
 namespace ObriVex.Core
@@ -36,8 +35,8 @@ namespace ObriVex.Core
                 RaisePropertyChanged("HasPlasticCard");
                 // Footer and plastic-card title both derive from HasPlasticCard, so both are
                 // re-announced.
-                RaisePropertyChanged<string>(Expression.Lambda<Func<string>>(Expression.Property(Expression.Constant(this, typeof(CardManagementViewModel)), typeof(CardManagementViewModel).GetMethod("get_FooterDisplayString", new Type[0])), new ParameterExpression[0]));
-                RaisePropertyChanged<string>(Expression.Lambda<Func<string>>(Expression.Property(Expression.Constant(this, typeof(CardManagementViewModel)), typeof(CardManagementViewModel).GetMethod("get_PlasticCardTitleDisplayString", new Type[0])), new ParameterExpression[0]));
+                RaisePropertyChanged(() => FooterDisplayString);
+                RaisePropertyChanged(() => PlasticCardTitleDisplayString);
             }
         }
 
@@ -73,7 +72,7 @@ namespace ObriVex.Core
             {
                 _digitalCardNumber = value;
                 RaisePropertyChanged("DigitalCardNumber");
-                RaisePropertyChanged<string>(Expression.Lambda<Func<string>>(Expression.Property(Expression.Constant(this, typeof(CardManagementViewModel)), typeof(CardManagementViewModel).GetMethod("get_DigitalCardDisplayString", new Type[0])), new ParameterExpression[0]));
+                RaisePropertyChanged(() => DigitalCardDisplayString);
             }
         }
 
@@ -96,7 +95,7 @@ namespace ObriVex.Core
             {
                 _plasticCardNumber = value;
                 RaisePropertyChanged("PlasticCardNumber");
-                RaisePropertyChanged<string>(Expression.Lambda<Func<string>>(Expression.Property(Expression.Constant(this, typeof(CardManagementViewModel)), typeof(CardManagementViewModel).GetMethod("get_PlasticCardDisplayString", new Type[0])), new ParameterExpression[0]));
+                RaisePropertyChanged(() => PlasticCardDisplayString);
             }
         }
 
