@@ -1,6 +1,7 @@
 using MvvmCross.Core.ViewModels;
 using QuasaDex.Resources.Core;
 using System;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
 namespace ObriVex.Core
@@ -119,7 +120,7 @@ namespace ObriVex.Core
                 {
                     // Passes the current flag so the next screen knows whether a plastic card
                     // already exists.
-                    ShowViewModel<NewCardViewModel>(new { hasPlasticCard = HasPlasticCard }, null, null);
+                    ShowViewModel<NewCardViewModel>(new { hasPlasticCard = HasPlasticCard });
                 });
             }
         }
@@ -134,7 +135,7 @@ namespace ObriVex.Core
 
         private void OnReplaceCardClicked()
         {
-            ShowViewModel<ReplaceCardConfirmationViewModel>(null, null, null);
+            ShowViewModel<ReplaceCardConfirmationViewModel>();
         }
 
         public IMvxCommand AddOrReplaceCardCommand
@@ -178,7 +179,7 @@ namespace ObriVex.Core
         public override async void OnViewModelWillAppear()
         {
             base.OnViewModelWillAppear();
-            System.Collections.Generic.IEnumerable<LoyalityCard> cards = null;
+            IEnumerable<LoyalityCard> cards = null;
             try
             {
                 cards = await _loyalityCardDataService.All();
@@ -191,7 +192,7 @@ namespace ObriVex.Core
             // screen.
             if (cards != null)
             {
-                LoyalityCard digitalCard = LoyalityCardsExtensionMethods.GetActiveCard(cards, true);
+                LoyalityCard digitalCard = cards.GetActiveCard(true);
                 // A missing digital card leaves DigitalCardNumber at its previous value rather
                 // than clearing it.
                 if (digitalCard != null)
@@ -199,7 +200,7 @@ namespace ObriVex.Core
                     DigitalCardNumber = digitalCard.UniqueName;
                 }
 				// The second argument selects digital (true) or plastic (false) cards.
-				LoyalityCard platicCard = LoyalityCardsExtensionMethods.GetActiveCard(cards, false);
+				LoyalityCard platicCard = cards.GetActiveCard(false);
 				if (platicCard != null)
 				{
 					PlasticCardNumber = platicCard.UniqueName;
