@@ -200,10 +200,10 @@ namespace ObriVex.Core
                     DigitalCardNumber = digitalCard.UniqueName;
                 }
 				// The second argument selects digital (true) or plastic (false) cards.
-				LoyalityCard platicCard = cards.GetActiveCard(false);
-				if (platicCard != null)
+				LoyalityCard plasticCard = cards.GetActiveCard(false);
+				if (plasticCard != null)
 				{
-					PlasticCardNumber = platicCard.UniqueName;
+					PlasticCardNumber = plasticCard.UniqueName;
 					HasPlasticCard = true;
 				}
 				else
