@@ -21,14 +21,14 @@ namespace ObriVex.Core
     {
         private readonly IBackendService _backendService;
         private readonly IBackendUrlService _backendUrlService;
-        private readonly ITempPreferencesService _userPreferencesService;
+        private readonly ITempPreferencesService _tempPreferencesService;
 
 
-        public CustomerBackendService(IBackendService backendService, IBackendUrlService backendUrlService, ITempPreferencesService userPreferencesService)
+        public CustomerBackendService(IBackendService backendService, IBackendUrlService backendUrlService, ITempPreferencesService tempPreferencesService)
         {
             _backendService = backendService;
             _backendUrlService = backendUrlService;
-            _userPreferencesService = userPreferencesService;
+            _tempPreferencesService = tempPreferencesService;
         }
 
 
