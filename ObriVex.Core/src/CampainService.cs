@@ -12,8 +12,8 @@ namespace ObriVex.Core
         public bool IsMcFirstTime()
         {
             // Strictly after 10:30 local time on that day. At exactly 10:30:00 this returns false.
-            var now = new DateTime(2018, 4, 10, 10, 30, 0, DateTimeKind.Local);
-            return now < DateTime.Now;
+            var start = new DateTime(2018, 4, 10, 10, 30, 0, DateTimeKind.Local);
+            return start < DateTime.Now;
         }
 
 
