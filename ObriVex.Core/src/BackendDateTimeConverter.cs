@@ -21,8 +21,7 @@ namespace ObriVex.Core
                 // Resolved on every read, so the service must be registered before any JSON is
                 // deserialized.
                 ITimeZoneConverterService converterService = Mvx.Resolve<ITimeZoneConverterService>();
-                DateTime convertedDateTime = converterService.ConvertUnspecifiedDateTimeToUtcByApplyingGermanTimeZoneInfo(dateTime);
-                return convertedDateTime;
+                return converterService.ConvertUnspecifiedDateTimeToUtcByApplyingGermanTimeZoneInfo(dateTime);
             }
             else
             {

@@ -19,8 +19,7 @@ namespace ObriVex.Core
 			if (String.IsNullOrEmpty(value))
 			{
 
-				MvxColor color = NMResources.GetColor("everGreen");
-				return color;
+				return NMResources.GetColor("everGreen");
           
 			} else
 			{
