@@ -196,9 +196,9 @@ namespace ObriVex.Core
 
 			// The offline flag is reset before the monitor starts so that a value left from an
 			// earlier run cannot hide the offline screen.
-			INetworkConnectionMonitorService reachabilityService = Mvx.Resolve<INetworkConnectionMonitorService>();
-			reachabilityService.IsOfflineViewModelShown = false;
-			reachabilityService.Initialize();
+			INetworkConnectionMonitorService networkConnectionMonitorService = Mvx.Resolve<INetworkConnectionMonitorService>();
+			networkConnectionMonitorService.IsOfflineViewModelShown = false;
+			networkConnectionMonitorService.Initialize();
 
 			// Migration is scheduled before synchronization is started, because it waits for the
 			// next completed synchronization.
@@ -222,8 +222,8 @@ namespace ObriVex.Core
 			base.OnAppWillEnterForeground();
 			TrimCacheSize();
 
-			INetworkConnectionMonitorService reachabilityService = Mvx.Resolve<INetworkConnectionMonitorService>();
-			reachabilityService.ShowOfflineViewModelIfNecessary();
+			INetworkConnectionMonitorService networkConnectionMonitorService = Mvx.Resolve<INetworkConnectionMonitorService>();
+			networkConnectionMonitorService.ShowOfflineViewModelIfNecessary();
 
 			ScheduleMigrationIfNecessary();
 			ScheduleCustomerInfoSynchronization();
