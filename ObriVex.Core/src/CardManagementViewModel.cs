@@ -1,7 +1,7 @@
 using MvvmCross.Core.ViewModels;
 using QuasaDex.Resources.Core;
 using System;
-using System.Linq.Expressions;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
 namespace ObriVex.Core
@@ -36,8 +36,8 @@ namespace ObriVex.Core
                 RaisePropertyChanged("HasPlasticCard");
                 // Footer and plastic-card title both derive from HasPlasticCard, so both are
                 // re-announced.
-                RaisePropertyChanged<string>(Expression.Lambda<Func<string>>(Expression.Property(Expression.Constant(this, typeof(CardManagementViewModel)), typeof(CardManagementViewModel).GetMethod("get_FooterDisplayString", new Type[0])), new ParameterExpression[0]));
-                RaisePropertyChanged<string>(Expression.Lambda<Func<string>>(Expression.Property(Expression.Constant(this, typeof(CardManagementViewModel)), typeof(CardManagementViewModel).GetMethod("get_PlasticCardTitleDisplayString", new Type[0])), new ParameterExpression[0]));
+                RaisePropertyChanged(() => FooterDisplayString);
+                RaisePropertyChanged(() => PlasticCardTitleDisplayString);
             }
         }
 
@@ -73,7 +73,7 @@ namespace ObriVex.Core
             {
                 _digitalCardNumber = value;
                 RaisePropertyChanged("DigitalCardNumber");
-                RaisePropertyChanged<string>(Expression.Lambda<Func<string>>(Expression.Property(Expression.Constant(this, typeof(CardManagementViewModel)), typeof(CardManagementViewModel).GetMethod("get_DigitalCardDisplayString", new Type[0])), new ParameterExpression[0]));
+                RaisePropertyChanged(() => DigitalCardDisplayString);
             }
         }
 
@@ -96,7 +96,7 @@ namespace ObriVex.Core
             {
                 _plasticCardNumber = value;
                 RaisePropertyChanged("PlasticCardNumber");
-                RaisePropertyChanged<string>(Expression.Lambda<Func<string>>(Expression.Property(Expression.Constant(this, typeof(CardManagementViewModel)), typeof(CardManagementViewModel).GetMethod("get_PlasticCardDisplayString", new Type[0])), new ParameterExpression[0]));
+                RaisePropertyChanged(() => PlasticCardDisplayString);
             }
         }
 
@@ -120,7 +120,7 @@ namespace ObriVex.Core
                 {
                     // Passes the current flag so the next screen knows whether a plastic card
                     // already exists.
-                    ShowViewModel<NewCardViewModel>(new { hasPlasticCard = HasPlasticCard }, null, null);
+                    ShowViewModel<NewCardViewModel>(new { hasPlasticCard = HasPlasticCard });
                 });
             }
         }
@@ -135,7 +135,7 @@ namespace ObriVex.Core
 
         private void OnReplaceCardClicked()
         {
-            ShowViewModel<ReplaceCardConfirmationViewModel>(null, null, null);
+            ShowViewModel<ReplaceCardConfirmationViewModel>();
         }
 
         public IMvxCommand AddOrReplaceCardCommand
@@ -179,7 +179,7 @@ namespace ObriVex.Core
         public override async void OnViewModelWillAppear()
         {
             base.OnViewModelWillAppear();
-            System.Collections.Generic.IEnumerable<LoyalityCard> cards = null;
+            IEnumerable<LoyalityCard> cards = null;
             try
             {
                 cards = await _loyalityCardDataService.All();
@@ -192,7 +192,7 @@ namespace ObriVex.Core
             // screen.
             if (cards != null)
             {
-                LoyalityCard digitalCard = LoyalityCardsExtensionMethods.GetActiveCard(cards, true);
+                LoyalityCard digitalCard = cards.GetActiveCard(true);
                 // A missing digital card leaves DigitalCardNumber at its previous value rather
                 // than clearing it.
                 if (digitalCard != null)
@@ -200,10 +200,10 @@ namespace ObriVex.Core
                     DigitalCardNumber = digitalCard.UniqueName;
                 }
 				// The second argument selects digital (true) or plastic (false) cards.
-				LoyalityCard platicCard = LoyalityCardsExtensionMethods.GetActiveCard(cards, false);
-				if (platicCard != null)
+				LoyalityCard plasticCard = cards.GetActiveCard(false);
+				if (plasticCard != null)
 				{
-					PlasticCardNumber = platicCard.UniqueName;
+					PlasticCardNumber = plasticCard.UniqueName;
 					HasPlasticCard = true;
 				}
 				else
