@@ -184,7 +184,7 @@ namespace ObriVex.Core
 
         void RaiseShouldShowSnowFlakes()
         {
-            RaisePropertyChanged(() => ShouldShownSnowFlakes);
+            RaisePropertyChanged(() => ShouldShowSnowFlakes);
         }
 
         protected override void SaveStateToBundle(IMvxBundle bundle)
@@ -293,7 +293,7 @@ namespace ObriVex.Core
             }
         }
 
-        public bool ShouldShownSnowFlakes
+        public bool ShouldShowSnowFlakes
         { 
             get
             {
