@@ -20,9 +20,9 @@ namespace ObriVex.Core
 			bool showAlert = true,
 			[CallerMemberName] string memberName = "",
 			[CallerFilePath] string sourceFilePath = "",
-			[CallerLineNumber] int soruceLineNumber = 0)
+			[CallerLineNumber] int sourceLineNumber = 0)
 		{
-			Mvx.Error("{0} in {1} ({2}:{3}): {4}", exception.GetType().Name, memberName, sourceFilePath, soruceLineNumber, exception);
+			Mvx.Error("{0} in {1} ({2}:{3}): {4}", exception.GetType().Name, memberName, sourceFilePath, sourceLineNumber, exception);
 
 			if (showAlert)
 			{

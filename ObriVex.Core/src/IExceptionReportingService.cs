@@ -15,7 +15,7 @@ namespace ObriVex.Core
 			bool showAlert = true,
 			[CallerMemberName] string memberName = "",
 			[CallerFilePath] string sourceFilePath = "",
-			[CallerLineNumber] int soruceLineNumber = 0
+			[CallerLineNumber] int sourceLineNumber = 0
 		);
 
         Task ReportExceptionAsync(
