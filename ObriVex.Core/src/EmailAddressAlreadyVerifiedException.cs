@@ -18,8 +18,8 @@ namespace ObriVex.Core
         {
 			get
 			{
-				var deguMessage = NMResources.GetString("EmailAddressAlreadyVerifiedExceptionDebugMessage");
-				return string.Format(deguMessage, Message);
+				var debugMessage = NMResources.GetString("EmailAddressAlreadyVerifiedExceptionDebugMessage");
+				return string.Format(debugMessage, Message);
 			}
 		}
     }
