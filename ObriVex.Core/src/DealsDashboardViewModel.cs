@@ -107,7 +107,7 @@ namespace ObriVex.Core
 
 			_appWillEnterForegroundToken = _messenger.Subscribe<NMAppWillEnterForegroundMessage>(OnAppWillEnterForeground);
 
-            ShouldShowGameplayBatch();
+            ShouldShowGameplayBadge();
 
             // A failed image load is reported but does not stop the rest of the start-up.
             // RewardImage keeps its old value, which may be null, and ShowFallBackImage then
@@ -487,11 +487,11 @@ namespace ObriVex.Core
                             try
                             {
                                 // The badge is re-checked first so it reflects today's week.
-                                // HideBatch then records that week as played before the game
+                                // HideBadge then records that week as played before the game
                                 // opens, so the week is marked as played even if opening the game
                                 // fails.
-                                ShouldShowGameplayBatch();
-                                HideBatch();
+                                ShouldShowGameplayBadge();
+                                HideBadge();
 
                                 var url = await _campainGameOpenerService.OpenEasterGame();
 
@@ -515,8 +515,8 @@ namespace ObriVex.Core
 
                             try
                             {
-                                ShouldShowGameplayBatch();
-                                HideBatch();
+                                ShouldShowGameplayBadge();
+                                HideBadge();
                                 
                                 var url = await _campainGameOpenerService.OpenBigMacRocksGame();
 
@@ -1084,7 +1084,7 @@ namespace ObriVex.Core
 
             // The badge is re-checked on each appearance, so a new campaign week shows it again
             // without a restart.
-            ShouldShowGameplayBatch();
+            ShouldShowGameplayBadge();
             ShowSchirmespannenOverlayIfNecessary();
 			ShowGlobalAppOverlayIfNecessary();
         }
@@ -1183,7 +1183,7 @@ namespace ObriVex.Core
         /// played wins. If no week is active, or the active week was already played, the badge flag
         /// is cleared.
         /// </summary>
-        private void ShouldShowGameplayBatch()
+        private void ShouldShowGameplayBadge()
         {            
             if (_campainService.OldFirstBigMacRocksWeek() && !_userPreferencesService.HasPlayedInTheOldFirstCampainWeek)
             {
@@ -1228,11 +1228,11 @@ namespace ObriVex.Core
         }
 
         /// <summary>
-        /// This uses the same branch order as ShouldShowGameplayBatch, so it marks as played
+        /// This uses the same branch order as ShouldShowGameplayBadge, so it marks as played
         /// exactly the week that set the badge. Changing the order in one method but not the other
         /// would clear a different week's flag.
         /// </summary>
-        private void HideBatch()
+        private void HideBadge()
         {
             if (_campainService.OldFirstBigMacRocksWeek() && !_userPreferencesService.HasPlayedInTheOldFirstCampainWeek)
             {
