@@ -190,7 +190,7 @@ namespace ObriVex.Core
             }
             catch (Exception e)
             {
-                _exceptionReportingService.ReportException(e, true, "OnSaveCommandClicked", "/Users/builduser/JenkinsWorkspace/workspace/ObriVexXamarin/ObriVex.Core/Classes/ViewModels/Home/Account/Profile/EditAccount/EditAccountEmailViewModel.cs", 179);
+                _exceptionReportingService.ReportException(e);
             }
             finally
             {

@@ -129,7 +129,7 @@ namespace ObriVex.Core
                     }
                     catch (Exception ex)
                     {
-                        _exceptionReportingService.ReportException(ex, true, "OnSaveCommandClicked", "/Users/builduser/JenkinsWorkspace/workspace/ObriVexXamarin/ObriVex.Core/Classes/ViewModels/Home/Account/Profile/EditAccount/EditAccountNameViewModel.cs", 118);
+                        _exceptionReportingService.ReportException(ex);
                         return;
                     }
                     // On phone this screen closes after pushing the success screen; elsewhere it
@@ -147,7 +147,7 @@ namespace ObriVex.Core
 			}
 			catch (Exception e)
 			{
-				_exceptionReportingService.ReportException(e, true, "OnSaveCommandClicked", "/Users/builduser/JenkinsWorkspace/workspace/ObriVexXamarin/ObriVex.Core/Classes/ViewModels/Home/Account/Profile/EditAccount/EditAccountNameViewModel.cs", 137);
+				_exceptionReportingService.ReportException(e);
 			}
 			finally
 			{

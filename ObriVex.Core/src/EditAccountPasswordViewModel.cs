@@ -136,7 +136,7 @@ namespace ObriVex.Core
 			{
 				// Any failure is reported and neither the success screen nor the close happens,
 				// leaving the form as filled in.
-				_exceptionReportingService.ReportException(e, true, "OnSaveCommandClicked", "/Users/builduser/JenkinsWorkspace/workspace/ObriVexXamarin/ObriVex.Core/Classes/ViewModels/Home/Account/Profile/EditAccount/EditAccountPasswordViewModel.cs", 142);
+				_exceptionReportingService.ReportException(e);
 			}
 			finally
 			{
