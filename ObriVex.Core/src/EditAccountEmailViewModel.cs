@@ -5,7 +5,6 @@ using QuasaDex.Misc.Core.Alerts;
 using QuasaDex.Misc.Core.Device;
 using QuasaDex.Resources.Core;
 using System;
-using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
@@ -39,14 +38,13 @@ namespace ObriVex.Core
                 RaisePropertyChanged("Email");
                 // IsEmailMatch and IsEmailAddressValid depend on this field, so bindings are told
                 // they changed too.
-                RaisePropertyChanged<bool>(Expression.Lambda<Func<bool>>(Expression.Property(Expression.Constant(this, typeof(EditAccountEmailViewModel)), typeof(EditAccountEmailViewModel).GetMethod("get_IsEmailMatch", new Type[0])), new ParameterExpression[0]));
-                RaisePropertyChanged<bool>(Expression.Lambda<Func<bool>>(Expression.Property(Expression.Constant(this, typeof(EditAccountEmailViewModel)), typeof(EditAccountEmailViewModel).GetMethod("get_IsEmailAddressValid", new Type[0])), new ParameterExpression[0]));
+                RaisePropertyChanged(() => IsEmailMatch);
+                RaisePropertyChanged(() => IsEmailAddressValid);
                 // The save command is created lazily and may not exist yet when Init sets Email,
                 // hence the null check.
-                IMvxCommand mvxCommand = _saveCommand;
-                if (mvxCommand != null)
+                if (_saveCommand != null)
                 {
-                    mvxCommand.RaiseCanExecuteChanged();
+                    _saveCommand.RaiseCanExecuteChanged();
                 }
             }
         }
@@ -63,12 +61,11 @@ namespace ObriVex.Core
                 RaisePropertyChanged("RetypeEmail");
                 // Announces IsEmailAddressValid too even though it reads only Email, keeping the
                 // same notification set as the Email setter.
-                RaisePropertyChanged<bool>(Expression.Lambda<Func<bool>>(Expression.Property(Expression.Constant(this, typeof(EditAccountEmailViewModel)), typeof(EditAccountEmailViewModel).GetMethod("get_IsEmailMatch", new Type[0])), new ParameterExpression[0]));
-                RaisePropertyChanged<bool>(Expression.Lambda<Func<bool>>(Expression.Property(Expression.Constant(this, typeof(EditAccountEmailViewModel)), typeof(EditAccountEmailViewModel).GetMethod("get_IsEmailAddressValid", new Type[0])), new ParameterExpression[0]));
-                IMvxCommand mvxCommand = _saveCommand;
-                if (mvxCommand != null)
+                RaisePropertyChanged(() => IsEmailMatch);
+                RaisePropertyChanged(() => IsEmailAddressValid);
+                if (_saveCommand != null)
                 {
-                    mvxCommand.RaiseCanExecuteChanged();
+                    _saveCommand.RaiseCanExecuteChanged();
                 }
             }
         }
