@@ -130,7 +130,7 @@ namespace ObriVex.Core
                 {
                     // Cached so the RaiseCanExecuteChanged calls in the setters reach the same
                     // instance the view is bound to.
-                    _saveCommand = new MvxAsyncCommand(OnSaveCommandClicked, null, false);
+                    _saveCommand = new MvxAsyncCommand(OnSaveCommandClicked);
                 }
                 return _saveCommand;
             }
@@ -168,7 +168,7 @@ namespace ObriVex.Core
                     await _customerProcessService.UpdateEmail(Password, Email);
                     // On phone this screen closes after the success screen is pushed; on other
                     // platforms it stays underneath and the success screen unwinds to the profile.
-                    ShowViewModel<SuccessViewModel>(new { successType = LUMSuccessType.EmailEdit }, null, null);
+                    ShowViewModel<SuccessViewModel>(new { successType = LUMSuccessType.EmailEdit });
                     if (Mvx.Resolve<INMDeviceInfoService>().FormFactor == NMFormFactor.Phone)
                     {
                         Close(this);
@@ -178,11 +178,11 @@ namespace ObriVex.Core
                 {
                     // The address check comes before the match check, so an invalid address never
                     // shows the mismatch message.
-                    _alertService.ShowInfoAlert(NMResources.GetString("InvalidEmailExceptionTitle"), NMResources.GetString("InvalidEmailExceptionMessage"), "OK", null, null);
+                    _alertService.ShowInfoAlert(NMResources.GetString("InvalidEmailExceptionTitle"), NMResources.GetString("InvalidEmailExceptionMessage"), "OK");
                 }
                 else if (!IsEmailMatch)
                 {
-                    _alertService.ShowInfoAlert(NMResources.GetString("InvalidEmailExceptionTitle"), NMResources.GetString("NotMatchEmailExceptionMessage"), "OK", null, null);
+                    _alertService.ShowInfoAlert(NMResources.GetString("InvalidEmailExceptionTitle"), NMResources.GetString("NotMatchEmailExceptionMessage"), "OK");
                 }
             }
             catch (Exception e)

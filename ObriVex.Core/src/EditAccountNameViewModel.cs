@@ -100,7 +100,7 @@ namespace ObriVex.Core
 		{
 			get
 			{
-				return new MvxAsyncCommand(OnSaveCommandClicked, null, false);
+				return new MvxAsyncCommand(OnSaveCommandClicked);
 			}
 		}
 
@@ -134,7 +134,7 @@ namespace ObriVex.Core
                     }
                     // On phone this screen closes after pushing the success screen; elsewhere it
                     // stays and the success screen returns to the profile.
-                    ShowViewModel<SuccessViewModel>(new { successType = LUMSuccessType.NameEdit }, null, null);
+                    ShowViewModel<SuccessViewModel>(new { successType = LUMSuccessType.NameEdit });
 					if (Mvx.Resolve<INMDeviceInfoService>().FormFactor == NMFormFactor.Phone)
 					{
 						Close(this);
@@ -142,7 +142,7 @@ namespace ObriVex.Core
 				}
 				else
 				{
-					Mvx.Resolve<INMAlertService>().ShowInfoAlert(NMResources.GetString("EditAccountNameViewAlertTitle"), NMResources.GetString("EditAccountNameViewAlertMessage"), "OK", null, null);
+					Mvx.Resolve<INMAlertService>().ShowInfoAlert(NMResources.GetString("EditAccountNameViewAlertTitle"), NMResources.GetString("EditAccountNameViewAlertMessage"), "OK");
 				}
 			}
 			catch (Exception e)

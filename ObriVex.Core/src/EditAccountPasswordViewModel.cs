@@ -80,7 +80,7 @@ namespace ObriVex.Core
         {
             get
             {
-                return new MvxAsyncCommand(OnSaveCommandClicked, null, false);
+                return new MvxAsyncCommand(OnSaveCommandClicked);
             }
         }
 
@@ -104,11 +104,11 @@ namespace ObriVex.Core
                     // Phone and other platforms open different password-reset screens.
                     if (Mvx.Resolve<INMDeviceInfoService>().FormFactor == NMFormFactor.Phone)
                     {
-                        ShowViewModel<PasswordResetRequestHostViewModel>(null, null, null);
+                        ShowViewModel<PasswordResetRequestHostViewModel>();
                     }
                     else
                     {
-                        ShowViewModel<PasswordResetEmailViewModel>(null, null, null);
+                        ShowViewModel<PasswordResetEmailViewModel>();
                     }
                 });
             }
@@ -126,7 +126,7 @@ namespace ObriVex.Core
 				await _customerProcessService.UpdatePassword(OldPassword, NewPassword, RetypeNewPassword);
                 // isAlreadyLoggedIn is true because this flow starts from the profile, so closing
                 // the success screen returns there on tablet.
-                ShowViewModel<SuccessViewModel>(new { successType = LUMSuccessType.PasswordEdit, isAlreadyLoggedIn = true }, null, null);
+                ShowViewModel<SuccessViewModel>(new { successType = LUMSuccessType.PasswordEdit, isAlreadyLoggedIn = true });
 				if (Mvx.Resolve<INMDeviceInfoService>().FormFactor == NMFormFactor.Phone)
 				{
 					Close(this);
