@@ -122,7 +122,7 @@ namespace ObriVex.Core
                     _appWillEnterForegroundToken = _messenger.Subscribe<QuasaDex.MvvmCross.Core.NMAppWillEnterForegroundMessage>(OnAppWillEnterForeground);
                     _networkConnectionMonitorService.ShowOfflineViewModelIfNecessary();
                     // The result is not used; only the await runs before Start returns control.
-                    bool isInternetConnectionAvailable = await _networkConnectionMonitorService.IsInternetConnectionAvailable();
+                    await _networkConnectionMonitorService.IsInternetConnectionAvailable();
                 }
             }
             else
@@ -157,7 +157,7 @@ namespace ObriVex.Core
                 _logoutToken = _messenger.Subscribe<LogoutMessage>(OnLogoutReceived);
                 _appWillEnterForegroundToken = _messenger.Subscribe<QuasaDex.MvvmCross.Core.NMAppWillEnterForegroundMessage>(OnAppWillEnterForeground);
                 _networkConnectionMonitorService.ShowOfflineViewModelIfNecessary();
-                bool isInternetConnectionAvailable = await _networkConnectionMonitorService.IsInternetConnectionAvailable();
+                await _networkConnectionMonitorService.IsInternetConnectionAvailable();
             }
         }
 
