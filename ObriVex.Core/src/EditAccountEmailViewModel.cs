@@ -5,7 +5,6 @@ using QuasaDex.Misc.Core.Alerts;
 using QuasaDex.Misc.Core.Device;
 using QuasaDex.Resources.Core;
 using System;
-using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
@@ -39,14 +38,13 @@ namespace ObriVex.Core
                 RaisePropertyChanged("Email");
                 // IsEmailMatch and IsEmailAddressValid depend on this field, so bindings are told
                 // they changed too.
-                RaisePropertyChanged<bool>(Expression.Lambda<Func<bool>>(Expression.Property(Expression.Constant(this, typeof(EditAccountEmailViewModel)), typeof(EditAccountEmailViewModel).GetMethod("get_IsEmailMatch", new Type[0])), new ParameterExpression[0]));
-                RaisePropertyChanged<bool>(Expression.Lambda<Func<bool>>(Expression.Property(Expression.Constant(this, typeof(EditAccountEmailViewModel)), typeof(EditAccountEmailViewModel).GetMethod("get_IsEmailAddressValid", new Type[0])), new ParameterExpression[0]));
+                RaisePropertyChanged(() => IsEmailMatch);
+                RaisePropertyChanged(() => IsEmailAddressValid);
                 // The save command is created lazily and may not exist yet when Init sets Email,
                 // hence the null check.
-                IMvxCommand mvxCommand = _saveCommand;
-                if (mvxCommand != null)
+                if (_saveCommand != null)
                 {
-                    mvxCommand.RaiseCanExecuteChanged();
+                    _saveCommand.RaiseCanExecuteChanged();
                 }
             }
         }
@@ -63,12 +61,11 @@ namespace ObriVex.Core
                 RaisePropertyChanged("RetypeEmail");
                 // Announces IsEmailAddressValid too even though it reads only Email, keeping the
                 // same notification set as the Email setter.
-                RaisePropertyChanged<bool>(Expression.Lambda<Func<bool>>(Expression.Property(Expression.Constant(this, typeof(EditAccountEmailViewModel)), typeof(EditAccountEmailViewModel).GetMethod("get_IsEmailMatch", new Type[0])), new ParameterExpression[0]));
-                RaisePropertyChanged<bool>(Expression.Lambda<Func<bool>>(Expression.Property(Expression.Constant(this, typeof(EditAccountEmailViewModel)), typeof(EditAccountEmailViewModel).GetMethod("get_IsEmailAddressValid", new Type[0])), new ParameterExpression[0]));
-                IMvxCommand mvxCommand = _saveCommand;
-                if (mvxCommand != null)
+                RaisePropertyChanged(() => IsEmailMatch);
+                RaisePropertyChanged(() => IsEmailAddressValid);
+                if (_saveCommand != null)
                 {
-                    mvxCommand.RaiseCanExecuteChanged();
+                    _saveCommand.RaiseCanExecuteChanged();
                 }
             }
         }
@@ -133,7 +130,7 @@ namespace ObriVex.Core
                 {
                     // Cached so the RaiseCanExecuteChanged calls in the setters reach the same
                     // instance the view is bound to.
-                    _saveCommand = new MvxAsyncCommand(OnSaveCommandClicked, null, false);
+                    _saveCommand = new MvxAsyncCommand(OnSaveCommandClicked);
                 }
                 return _saveCommand;
             }
@@ -171,7 +168,7 @@ namespace ObriVex.Core
                     await _customerProcessService.UpdateEmail(Password, Email);
                     // On phone this screen closes after the success screen is pushed; on other
                     // platforms it stays underneath and the success screen unwinds to the profile.
-                    ShowViewModel<SuccessViewModel>(new { successType = LUMSuccessType.EmailEdit }, null, null);
+                    ShowViewModel<SuccessViewModel>(new { successType = LUMSuccessType.EmailEdit });
                     if (Mvx.Resolve<INMDeviceInfoService>().FormFactor == NMFormFactor.Phone)
                     {
                         Close(this);
@@ -181,16 +178,16 @@ namespace ObriVex.Core
                 {
                     // The address check comes before the match check, so an invalid address never
                     // shows the mismatch message.
-                    _alertService.ShowInfoAlert(NMResources.GetString("InvalidEmailExceptionTitle"), NMResources.GetString("InvalidEmailExceptionMessage"), "OK", null, null);
+                    _alertService.ShowInfoAlert(NMResources.GetString("InvalidEmailExceptionTitle"), NMResources.GetString("InvalidEmailExceptionMessage"), "OK");
                 }
                 else if (!IsEmailMatch)
                 {
-                    _alertService.ShowInfoAlert(NMResources.GetString("InvalidEmailExceptionTitle"), NMResources.GetString("NotMatchEmailExceptionMessage"), "OK", null, null);
+                    _alertService.ShowInfoAlert(NMResources.GetString("InvalidEmailExceptionTitle"), NMResources.GetString("NotMatchEmailExceptionMessage"), "OK");
                 }
             }
             catch (Exception e)
             {
-                _exceptionReportingService.ReportException(e, true, "OnSaveCommandClicked", "/Users/builduser/JenkinsWorkspace/workspace/ObriVexXamarin/ObriVex.Core/Classes/ViewModels/Home/Account/Profile/EditAccount/EditAccountEmailViewModel.cs", 179);
+                _exceptionReportingService.ReportException(e);
             }
             finally
             {

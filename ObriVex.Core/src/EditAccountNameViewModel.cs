@@ -100,7 +100,7 @@ namespace ObriVex.Core
 		{
 			get
 			{
-				return new MvxAsyncCommand(OnSaveCommandClicked, null, false);
+				return new MvxAsyncCommand(OnSaveCommandClicked);
 			}
 		}
 
@@ -129,12 +129,12 @@ namespace ObriVex.Core
                     }
                     catch (Exception ex)
                     {
-                        _exceptionReportingService.ReportException(ex, true, "OnSaveCommandClicked", "/Users/builduser/JenkinsWorkspace/workspace/ObriVexXamarin/ObriVex.Core/Classes/ViewModels/Home/Account/Profile/EditAccount/EditAccountNameViewModel.cs", 118);
+                        _exceptionReportingService.ReportException(ex);
                         return;
                     }
                     // On phone this screen closes after pushing the success screen; elsewhere it
                     // stays and the success screen returns to the profile.
-                    ShowViewModel<SuccessViewModel>(new { successType = LUMSuccessType.NameEdit }, null, null);
+                    ShowViewModel<SuccessViewModel>(new { successType = LUMSuccessType.NameEdit });
 					if (Mvx.Resolve<INMDeviceInfoService>().FormFactor == NMFormFactor.Phone)
 					{
 						Close(this);
@@ -142,12 +142,12 @@ namespace ObriVex.Core
 				}
 				else
 				{
-					Mvx.Resolve<INMAlertService>().ShowInfoAlert(NMResources.GetString("EditAccountNameViewAlertTitle"), NMResources.GetString("EditAccountNameViewAlertMessage"), "OK", null, null);
+					Mvx.Resolve<INMAlertService>().ShowInfoAlert(NMResources.GetString("EditAccountNameViewAlertTitle"), NMResources.GetString("EditAccountNameViewAlertMessage"), "OK");
 				}
 			}
 			catch (Exception e)
 			{
-				_exceptionReportingService.ReportException(e, true, "OnSaveCommandClicked", "/Users/builduser/JenkinsWorkspace/workspace/ObriVexXamarin/ObriVex.Core/Classes/ViewModels/Home/Account/Profile/EditAccount/EditAccountNameViewModel.cs", 137);
+				_exceptionReportingService.ReportException(e);
 			}
 			finally
 			{

@@ -80,7 +80,7 @@ namespace ObriVex.Core
         {
             get
             {
-                return new MvxAsyncCommand(OnSaveCommandClicked, null, false);
+                return new MvxAsyncCommand(OnSaveCommandClicked);
             }
         }
 
@@ -104,11 +104,11 @@ namespace ObriVex.Core
                     // Phone and other platforms open different password-reset screens.
                     if (Mvx.Resolve<INMDeviceInfoService>().FormFactor == NMFormFactor.Phone)
                     {
-                        ShowViewModel<PasswordResetRequestHostViewModel>(null, null, null);
+                        ShowViewModel<PasswordResetRequestHostViewModel>();
                     }
                     else
                     {
-                        ShowViewModel<PasswordResetEmailViewModel>(null, null, null);
+                        ShowViewModel<PasswordResetEmailViewModel>();
                     }
                 });
             }
@@ -126,7 +126,7 @@ namespace ObriVex.Core
 				await _customerProcessService.UpdatePassword(OldPassword, NewPassword, RetypeNewPassword);
                 // isAlreadyLoggedIn is true because this flow starts from the profile, so closing
                 // the success screen returns there on tablet.
-                ShowViewModel<SuccessViewModel>(new { successType = LUMSuccessType.PasswordEdit, isAlreadyLoggedIn = true }, null, null);
+                ShowViewModel<SuccessViewModel>(new { successType = LUMSuccessType.PasswordEdit, isAlreadyLoggedIn = true });
 				if (Mvx.Resolve<INMDeviceInfoService>().FormFactor == NMFormFactor.Phone)
 				{
 					Close(this);
@@ -136,7 +136,7 @@ namespace ObriVex.Core
 			{
 				// Any failure is reported and neither the success screen nor the close happens,
 				// leaving the form as filled in.
-				_exceptionReportingService.ReportException(e, true, "OnSaveCommandClicked", "/Users/builduser/JenkinsWorkspace/workspace/ObriVexXamarin/ObriVex.Core/Classes/ViewModels/Home/Account/Profile/EditAccount/EditAccountPasswordViewModel.cs", 142);
+				_exceptionReportingService.ReportException(e);
 			}
 			finally
 			{

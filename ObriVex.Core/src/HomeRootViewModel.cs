@@ -122,7 +122,7 @@ namespace ObriVex.Core
                     _appWillEnterForegroundToken = _messenger.Subscribe<QuasaDex.MvvmCross.Core.NMAppWillEnterForegroundMessage>(OnAppWillEnterForeground);
                     _networkConnectionMonitorService.ShowOfflineViewModelIfNecessary();
                     // The result is not used; only the await runs before Start returns control.
-                    bool isInternetConnectionAvailable = await _networkConnectionMonitorService.IsInternetConnectionAvailable();
+                    await _networkConnectionMonitorService.IsInternetConnectionAvailable();
                 }
             }
             else
@@ -157,7 +157,7 @@ namespace ObriVex.Core
                 _logoutToken = _messenger.Subscribe<LogoutMessage>(OnLogoutReceived);
                 _appWillEnterForegroundToken = _messenger.Subscribe<QuasaDex.MvvmCross.Core.NMAppWillEnterForegroundMessage>(OnAppWillEnterForeground);
                 _networkConnectionMonitorService.ShowOfflineViewModelIfNecessary();
-                bool isInternetConnectionAvailable = await _networkConnectionMonitorService.IsInternetConnectionAvailable();
+                await _networkConnectionMonitorService.IsInternetConnectionAvailable();
             }
         }
 
@@ -184,7 +184,7 @@ namespace ObriVex.Core
 
         void RaiseShouldShowSnowFlakes()
         {
-            RaisePropertyChanged(() => ShouldShownSnowFlakes);
+            RaisePropertyChanged(() => ShouldShowSnowFlakes);
         }
 
         protected override void SaveStateToBundle(IMvxBundle bundle)
@@ -293,7 +293,7 @@ namespace ObriVex.Core
             }
         }
 
-        public bool ShouldShownSnowFlakes
+        public bool ShouldShowSnowFlakes
         { 
             get
             {
