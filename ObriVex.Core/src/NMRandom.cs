@@ -16,10 +16,10 @@ namespace ObriVex.Core
         public float GetRandom(float lower, float upper)
         {
             // Bounds are ordered first, so GetRandom(5, 2) gives a value in the range 2 to 5.
-            float lower_upper = Math.Min(lower, upper);
-            float upper_upper = Math.Max(lower, upper);
+            float lowerBound = Math.Min(lower, upper);
+            float upperBound = Math.Max(lower, upper);
 
-            return GetRandom(upper_upper - lower_upper) + lower_upper;
+            return GetRandom(upperBound - lowerBound) + lowerBound;
         }
 
         public float GetRandom(float upper)
