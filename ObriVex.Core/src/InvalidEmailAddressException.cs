@@ -13,8 +13,7 @@ namespace ObriVex.Core
         {
             get
             {
-				var titleMessage = NMResources.GetString("InvalidEmailAddressExceptionTitleMessage");
-	            return titleMessage;
+				return NMResources.GetString("InvalidEmailAddressExceptionTitleMessage");
             }
         }
         
