@@ -42,8 +42,8 @@ namespace ObriVex.Core
                 RaisePropertyChanged("SuccessType");
                 // Title and Details are computed from SuccessType, so both are re-announced
                 // whenever it changes.
-                RaisePropertyChanged<string>(Expression.Lambda<Func<string>>(Expression.Property(Expression.Constant(this, typeof(SuccessViewModel)), typeof(SuccessViewModel).GetMethod("get_Title", new Type[0])), new ParameterExpression[0]));
-                RaisePropertyChanged<string>(Expression.Lambda<Func<string>>(Expression.Property(Expression.Constant(this, typeof(SuccessViewModel)), typeof(SuccessViewModel).GetMethod("get_Details", new Type[0])), new ParameterExpression[0]));
+                RaisePropertyChanged(() => Title);
+                RaisePropertyChanged(() => Details);
             }
         }
 
