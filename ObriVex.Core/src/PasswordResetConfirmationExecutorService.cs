@@ -19,7 +19,7 @@ namespace ObriVex.Core
 		public bool CanExecuteDeepLink(IList<string> pathComponents)
 		{
 			var path = "/" + string.Join("/", pathComponents);
-			return Regex.IsMatch(path, "/password/([^/]+)");
+			return Regex.IsMatch(path, DeepLinkConstants.PasswordResetPathPattern);
 		}
 
 		/// <summary>

@@ -32,7 +32,7 @@ namespace ObriVex.Core
 			// Components "rewards" become "/rewards"; extra segments prevent a match.
 			var path = "/" + string.Join("/", pathComponents);
 
-			return "/rewards".Equals(path, StringComparison.OrdinalIgnoreCase);
+			return DeepLinkConstants.RewardsPathPattern.Equals(path, StringComparison.OrdinalIgnoreCase);
 		}
 
 		/// <summary>

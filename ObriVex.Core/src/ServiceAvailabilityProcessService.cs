@@ -43,7 +43,7 @@ namespace ObriVex.Core
 					// handlers open the screen.
 					_messenger.Publish(new DeepLinkOpenedMessage(this, new NMDeepLink()
 					{
-						Uri = new Uri("https://my.loyalty-app.example" + (_deviceInfoService.Platform == QuasaDex.Misc.Core.NMPlatform.iOS ? "/backendunavailable" : "/backendunavailable"))
+						Uri = new Uri("https://my.loyalty-app.example" + (_deviceInfoService.Platform == QuasaDex.Misc.Core.NMPlatform.iOS ? DeepLinkConstants.BackendUnavailablePathPattern : DeepLinkConstants.BackendUnavailablePathPatternAndroid))
 					}));
 				}
 			}
