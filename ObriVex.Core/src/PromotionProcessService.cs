@@ -19,7 +19,7 @@ namespace ObriVex.Core
     /// <summary>
     /// Starts as true so the first call always hits the backend even if a cached image exists.
     /// </summary>
-    private bool _shouldRefreshToken = true;
+    private bool _shouldRefreshImage = true;
 
     public PromotionProcessService(
       ISessionProcessService sessionProcessService,
@@ -42,21 +42,21 @@ namespace ObriVex.Core
 
     public async Task<ImageResource> GetPromotionImage()
     {
-      if (_shouldRefreshToken || _promotionDataService.PromotionImage == null)
+      if (_shouldRefreshImage || _promotionDataService.PromotionImage == null)
       {
         // If the backend call throws, both the cache and the flag stay unchanged, so the next call
         // retries.
         _promotionDataService.PromotionImage = await _sessionProcessService
                   .InvokeWithSessionToken(async (token) => await _promotionBackendService.GetPromotionImage(token).ConfigureAwait(false))
                   .ConfigureAwait(false);
-        _shouldRefreshToken = false;
+        _shouldRefreshImage = false;
       }
       return _promotionDataService.PromotionImage;
     }
 
     void OnAppWillEnterForeground(NMAppWillEnterForegroundMessage message)
     {
-      _shouldRefreshToken = true;
+      _shouldRefreshImage = true;
       // Publishes the message right away so screens can request the image again, and the next
       // request will refetch.
       _messenger.Publish(new RefreshPromotionImageMessage(this));
