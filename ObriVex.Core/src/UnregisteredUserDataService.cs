@@ -8,22 +8,22 @@ namespace ObriVex.Core
 	/// </summary>
 	public class UnregisteredUserDataService : IUnregisteredUserDataService
 	{
-		private UnregisteredUserAccount _unregisteredUserDataService;
+		private UnregisteredUserAccount _unregisteredUserAccount;
 		public UnregisteredUserAccount UnregisteredUserAccount
 		{
 			get
 			{
-				return _unregisteredUserDataService;
+				return _unregisteredUserAccount;
 			}
 			set
 			{
-				_unregisteredUserDataService = value;
+				_unregisteredUserAccount = value;
 			}
 		}
 
 		public void Clear()
 		{
-			_unregisteredUserDataService = null;
+			_unregisteredUserAccount = null;
 		}
 	}
 }
