@@ -157,7 +157,7 @@ namespace ObriVex.Core
 		/// <summary>
 		/// Any element other than the first four reads City.
 		/// </summary>
-		private string GetAddressElementValue(Address _adress)
+		private string GetAddressElementValue(Address address)
 		{
 			if (AddressElement == AddressElement.Phone)
 			{
