@@ -21,11 +21,11 @@ namespace ObriVex.Core
 		private readonly INMVersionService _versionService;
 		private readonly IForceUpdateService _forceUpdateService;
 
-		public SplashViewModel(ISessionProcessService sessionProcessService, INMVersionService versionService, INMDeepLinkResolverService deepLinkResolverService, INetworkConnectionMonitorService reachabilityService, IExceptionReportingService exceptionReportingService, IForceUpdateService forceUpdateService)
+		public SplashViewModel(ISessionProcessService sessionProcessService, INMVersionService versionService, INMDeepLinkResolverService deepLinkResolverService, INetworkConnectionMonitorService networkConnectionMonitorService, IExceptionReportingService exceptionReportingService, IForceUpdateService forceUpdateService)
 		{
 			_sessionProcessService = sessionProcessService;
 			_deepLinkResolverService = deepLinkResolverService;
-			_networkConnectionMonitorService = reachabilityService;
+			_networkConnectionMonitorService = networkConnectionMonitorService;
 			_exceptionReportingService = exceptionReportingService;
 			_versionService = versionService;
 			_forceUpdateService = forceUpdateService;
