@@ -65,7 +65,7 @@ namespace ObriVex.Core
             else
             {
                 // Update products count
-                RefreshNonFoodReqwardsProductCount();
+                RefreshNonFoodRewardsProductCount();
             }
         }
 
@@ -175,19 +175,19 @@ namespace ObriVex.Core
 			Pages = listOfDealsPages;
 
             // Get products count
-            RefreshNonFoodReqwardsProductCount();
+            RefreshNonFoodRewardsProductCount();
 		}
 
         public void RefreshCounts()
         {
-            RefreshNonFoodReqwardsProductCount();
+            RefreshNonFoodRewardsProductCount();
         }
 
         /// <summary>
         /// async void, so callers cannot await it. Each top-reward page queries the service in
         /// turn.
         /// </summary>
-        private async void RefreshNonFoodReqwardsProductCount()
+        private async void RefreshNonFoodRewardsProductCount()
         {
             foreach (var page in Pages)
             {
