@@ -24,8 +24,8 @@ namespace ObriVex.Core
         {
 			get
 			{
-				var deguMessage = NMResources.GetString("PasswordsDoesNotMatchExceptionDebugMessage");
-				return string.Format(deguMessage, MaskSecret(_password), MaskSecret(_passwordRetype));
+				var debugMessage = NMResources.GetString("PasswordsDoesNotMatchExceptionDebugMessage");
+				return string.Format(debugMessage, MaskSecret(_password), MaskSecret(_passwordRetype));
 			}
 		}
 
