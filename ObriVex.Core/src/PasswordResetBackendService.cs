@@ -73,8 +73,7 @@ namespace ObriVex.Core
             // The reset token travels in the URL and the new password as the raw body.
             var url = _backendUrlService.GetPasswordResetConfirmUrl(token);
 
-            var body = password;
-            var request = await _backendService.PostJsonStringAsync(url, body);
+            var request = await _backendService.PostJsonStringAsync(url, password);
 
             if (request.IsSuccessStatusCode)
             {

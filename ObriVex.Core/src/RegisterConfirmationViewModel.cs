@@ -102,8 +102,7 @@ namespace ObriVex.Core
                 // The resource string must contain a {0} placeholder for the address; a
                 // placeholder such as {1} would make string.Format throw. A null _email is
                 // formatted as an empty string.
-                var constructedResult = string.Format(NMResources.GetString("RegistrationConfirmationViewModelConfirmLongDescription"), _email);
-                return constructedResult;
+                return string.Format(NMResources.GetString("RegistrationConfirmationViewModelConfirmLongDescription"), _email);
             }
         }
 

@@ -77,8 +77,7 @@ namespace ObriVex.Core
 		public override void OnViewModelWillDisappear()
 		{
 			base.OnViewModelWillDisappear();
-			IUserPreferencesService tempPreferencesService = Mvx.Resolve<IUserPreferencesService>();
-			tempPreferencesService.HasShownForceUpdateScreen = false;
+			Mvx.Resolve<IUserPreferencesService>().HasShownForceUpdateScreen = false;
 		}
 
 		private void UpdateDeepLinkStatesIfNecessary()

@@ -36,8 +36,7 @@ namespace ObriVex.Core
       {
         // On 200 the transaction id is the raw response body.
         case HttpStatusCode.OK:
-          var transactionId = await request.Content.ReadAsStringAsync().ConfigureAwait(false);
-          return transactionId;
+          return await request.Content.ReadAsStringAsync().ConfigureAwait(false);
         // 403 means the customer's redemption limit is reached.
         case HttpStatusCode.Forbidden:
           throw new TopRewardLimitReachedException();

@@ -27,8 +27,7 @@ namespace ObriVex.Core
         {
             get
             {
-				var deguMessage = NMResources.GetString("UserNotActivatedExceptionDebugMessage");
-				return deguMessage;
+				return NMResources.GetString("UserNotActivatedExceptionDebugMessage");
             }
         }
     }
