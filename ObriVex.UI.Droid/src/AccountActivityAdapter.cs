@@ -29,7 +29,7 @@ namespace ObriVex.UI.Droid
 		    else if(item is AccountActivityViewItem)
 		        return Resource.Layout.RecyclerViewCell_AccountActivityRow;
 		    else
-                return -23;
+                return InvalidItemViewType;
         }
 
         #endregion
