@@ -18,7 +18,7 @@ namespace ObriVex.UI.Droid
         /// <summary>
         /// Needed by Xamarin when the Java side hands back an existing native instance.
         /// </summary>
-        public CustomFontTextView(IntPtr a, JniHandleOwnership b) : base(a, b)
+        public CustomFontTextView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 
