@@ -23,10 +23,10 @@ namespace ObriVex.UI.Droid
         {
             // Only these two view models are shown inside this host; the email step comes before
             // the confirmation step.
-            var nvms = new List<Type> ();
-            nvms.Add (typeof(PasswordResetEmailViewModel));
-            nvms.Add (typeof(PasswordResetConfirmationViewModel));
-            SetSupportedViewModels (nvms);
+            var supportedVmTypes = new List<Type> ();
+            supportedVmTypes.Add (typeof(PasswordResetEmailViewModel));
+            supportedVmTypes.Add (typeof(PasswordResetConfirmationViewModel));
+            SetSupportedViewModels (supportedVmTypes);
         }
 
         protected override void OnCreate (Bundle bundle)
