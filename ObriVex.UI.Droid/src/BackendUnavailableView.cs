@@ -31,7 +31,7 @@ namespace ObriVex.UI.Droid
     public abstract class ServiceNotAvailableView<TViewModel> : LUActivity<TViewModel> where TViewModel : AbstractCustomerInfoViewModel
     {
         RelativeLayout _card;
-        View _v;
+        View _layout;
         ImageView _imageView;
 
         protected abstract int ContentViewResourceId { get; }
@@ -42,7 +42,7 @@ namespace ObriVex.UI.Droid
 
             SetContentView(ContentViewResourceId);
             // Every layout used here must contain these ids; a missing one leaves its field null.
-            _v = FindViewById<RelativeLayout>(Resource.Id.ServiceNotAvailableView_Layout);
+            _layout = FindViewById<RelativeLayout>(Resource.Id.ServiceNotAvailableView_Layout);
             _imageView = FindViewById<ImageView>(Resource.Id.QRCodeView_ImageView);
             _card = FindViewById<RelativeLayout>(Resource.Id.ServiceNotAvailableView_Card);
 
@@ -62,9 +62,9 @@ namespace ObriVex.UI.Droid
             // Full screen brightness makes the QR code easier to scan.
             SetBrightness(1.0f);
 
-            if (_v != null)
+            if (_layout != null)
             {
-                var observer = _v.ViewTreeObserver;
+                var observer = _layout.ViewTreeObserver;
 
                 if (observer.IsAlive)
                 {
