@@ -48,9 +48,8 @@ namespace ObriVex.UI.Droid
 
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            var resId = item.ItemId;
             // Up arrow closes through the view model.
-            if (resId == Android.Resource.Id.Home)
+            if (item.ItemId == Android.Resource.Id.Home)
             {
                 this.ViewModel.CloseCommand.Execute();
                 return true;

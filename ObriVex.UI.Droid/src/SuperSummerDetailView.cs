@@ -61,10 +61,9 @@ namespace ObriVex.UI.Droid
 
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            var resId = item.ItemId;
             // The toolbar's up arrow arrives as Android's Home id; it closes through the view
             // model instead of the default handling.
-            if (resId == Android.Resource.Id.Home)
+            if (item.ItemId == Android.Resource.Id.Home)
             {
                 this.ViewModel.CloseCommand.Execute();
                 return true;
