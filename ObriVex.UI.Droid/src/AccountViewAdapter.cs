@@ -44,9 +44,7 @@ namespace ObriVex.UI.Droid
         {
 			// The section is ignored because there is only one section; the row indexes
 			// ItemsSource directly.
-			var item = ItemsSource.ElementAt(row);
-
-			return item;
+			return ItemsSource.ElementAt(row);
         }
 
         protected override object GetItemForSectionHeader(int section)

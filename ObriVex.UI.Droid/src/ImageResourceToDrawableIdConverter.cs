@@ -13,9 +13,7 @@ namespace ObriVex.UI.Droid
 		Context Context 
 		{
 			get { 
-				var context = Mvx.Resolve<IMvxAndroidGlobals> ().ApplicationContext;
-
-				return context;
+				return Mvx.Resolve<IMvxAndroidGlobals> ().ApplicationContext;
 			}
 		}
 
@@ -30,9 +28,7 @@ namespace ObriVex.UI.Droid
 				return 0;
 			} else {
 				var imageFile = value.ResourceName.ToLowerInvariant();
-				var resourceId = Context.Resources.GetIdentifier(imageFile, "drawable", Context.PackageName);
-
-    			return resourceId;
+				return Context.Resources.GetIdentifier(imageFile, "drawable", Context.PackageName);
 			}
 		}
 	}

@@ -17,9 +17,7 @@ namespace ObriVex.UI.Droid
 			if (value == null) {
 				return null;
 			} else {
-				var uri = new Uri(value.ResourceName);
-
-				return uri;
+				return new Uri(value.ResourceName);
 			}
 		}
 	}
