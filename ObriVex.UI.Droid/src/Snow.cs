@@ -96,12 +96,12 @@ namespace ObriVex.UI.Droid
     public class SnowFlake
     {
         #region Angle
-        private static float AngeRange = 0.10F;
+        private static float AngleRange = 0.10F;
         /// <summary>
         /// Start angles lie within plus or minus 0.05 rad of pi/2, which points down in screen
         /// coordinates.
         /// </summary>
-        private static float HalfAngleRange = AngeRange / 2;
+        private static float HalfAngleRange = AngleRange / 2;
         private static float HalfPi = (float)(Math.PI / 2);
         private static float AngleSeed = 25;
         /// <summary>
@@ -112,7 +112,7 @@ namespace ObriVex.UI.Droid
 
         #region Increment
         private static float IncrementLower = 2;
-        private static float IincrementUpper = 5;
+        private static float IncrementUpper = 5;
         #endregion
 
         #region Flake size
@@ -152,19 +152,19 @@ namespace ObriVex.UI.Droid
 
             var rnd = new NMRandom();
             // Heights of 50 to 120 px, with width at height / 1.5, e.g. 90 gives 60 x 90.
-            var rndInt1 = rnd.GetRandom(50F, 120F);
-            var rndInt2 = rnd.GetRandom(50F, 120F);
-            var rndInt3 = rnd.GetRandom(50F, 120F);
-            var rndInt4 = rnd.GetRandom(50F, 120F);
-            var rndInt5 = rnd.GetRandom(50F, 120F);
-            var rndInt6 = rnd.GetRandom(50F, 120F);
+            var rndHeight1 = rnd.GetRandom(50F, 120F);
+            var rndHeight2 = rnd.GetRandom(50F, 120F);
+            var rndHeight3 = rnd.GetRandom(50F, 120F);
+            var rndHeight4 = rnd.GetRandom(50F, 120F);
+            var rndHeight5 = rnd.GetRandom(50F, 120F);
+            var rndHeight6 = rnd.GetRandom(50F, 120F);
 
-            _bitmaps[0] = GetResizedBitmap(_bmp, rndInt1 / 1.50F, rndInt1);
-            _bitmaps[1] = GetResizedBitmap(_bmp1, rndInt2 / 1.50F, rndInt2);
-            _bitmaps[2] = GetResizedBitmap(_bmp2, rndInt3 / 1.50F, rndInt3);
-            _bitmaps[3] = GetResizedBitmap(_bmp3, rndInt4 / 1.50F, rndInt4);
-            _bitmaps[4] = GetResizedBitmap(_bmp4, rndInt5 / 1.50F, rndInt5);
-            _bitmaps[5] = GetResizedBitmap(_bmp5, rndInt6 / 1.50F, rndInt6);
+            _bitmaps[0] = GetResizedBitmap(_bmp, rndHeight1 / 1.50F, rndHeight1);
+            _bitmaps[1] = GetResizedBitmap(_bmp1, rndHeight2 / 1.50F, rndHeight2);
+            _bitmaps[2] = GetResizedBitmap(_bmp2, rndHeight3 / 1.50F, rndHeight3);
+            _bitmaps[3] = GetResizedBitmap(_bmp3, rndHeight4 / 1.50F, rndHeight4);
+            _bitmaps[4] = GetResizedBitmap(_bmp4, rndHeight5 / 1.50F, rndHeight5);
+            _bitmaps[5] = GetResizedBitmap(_bmp5, rndHeight6 / 1.50F, rndHeight6);
             // Six scaled bitmaps are made for each flake, but only one is kept.
             _bitmap = _bitmaps[_rnd.Next(6)];
 
@@ -178,8 +178,8 @@ namespace ObriVex.UI.Droid
             var position = new Point(x, y);
             // A random 0..25 divided by 25 gives 0..1, scaled to 0..0.10 and shifted to pi/2 -
             // 0.05 .. pi/2 + 0.05.
-            var angle = rnd.GetRandom(SnowFlake.AngleSeed) / SnowFlake.AngleSeed * SnowFlake.AngeRange + SnowFlake.HalfPi - SnowFlake.HalfAngleRange;
-            var increment = rnd.GetRandom(SnowFlake.IncrementLower, SnowFlake.IincrementUpper);
+            var angle = rnd.GetRandom(SnowFlake.AngleSeed) / SnowFlake.AngleSeed * SnowFlake.AngleRange + SnowFlake.HalfPi - SnowFlake.HalfAngleRange;
+            var increment = rnd.GetRandom(SnowFlake.IncrementLower, SnowFlake.IncrementUpper);
             var flakeSize = rnd.GetRandom(SnowFlake.FlakeSizeLower, SnowFlake.FlakeSizeUpper);
 
             return new SnowFlake(rnd, position, angle, increment, flakeSize, paint);
@@ -212,7 +212,7 @@ namespace ObriVex.UI.Droid
             this._position.X = _random.GetRandom(width);
             // Restarts just above the top edge at a random x.
             this._position.Y = (int)(-_flakeSize - 1);
-            this._angle = _random.GetRandom(AngleSeed) / AngleSeed * AngeRange + HalfPi - HalfAngleRange;
+            this._angle = _random.GetRandom(AngleSeed) / AngleSeed * AngleRange + HalfPi - HalfAngleRange;
         }
 
         public void Draw(Canvas canvas)
