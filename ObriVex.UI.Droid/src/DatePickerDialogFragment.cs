@@ -124,9 +124,9 @@ namespace ObriVex.UI.Droid
             var diff = start - startofUnix;
             var xDaysFromToday = diff.Days + days;
 
-            var timepSpan = System.TimeSpan.FromDays(xDaysFromToday);
+            var timeSpan = System.TimeSpan.FromDays(xDaysFromToday);
 
-            return (long)timepSpan.TotalMilliseconds;
+            return (long)timeSpan.TotalMilliseconds;
         }
 	}
 

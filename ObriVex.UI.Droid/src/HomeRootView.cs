@@ -76,8 +76,8 @@ namespace ObriVex.UI.Droid
                 // Invisible, not Gone, so the layout keeps its space.
                 if (e.Position == 0)
                 {
-                    var campaignSevice = Mvx.Resolve<ICampainService>();
-                    if (campaignSevice.IsEasterTime() || campaignSevice.IsEasterPreviewTime() || campaignSevice.BigMacRocksTime())
+                    var campaignService = Mvx.Resolve<ICampainService>();
+                    if (campaignService.IsEasterTime() || campaignService.IsEasterPreviewTime() || campaignService.BigMacRocksTime())
                     {
                         _fab.Visibility = Android.Views.ViewStates.Visible;
                     }
@@ -166,8 +166,8 @@ namespace ObriVex.UI.Droid
             // change.
             if (_viewPager.CurrentItem == 0)
             {
-                var campaignSevice = Mvx.Resolve<ICampainService>();
-                if (campaignSevice.IsEasterTime() || campaignSevice.IsEasterPreviewTime() || campaignSevice.BigMacRocksTime())
+                var campaignService = Mvx.Resolve<ICampainService>();
+                if (campaignService.IsEasterTime() || campaignService.IsEasterPreviewTime() || campaignService.BigMacRocksTime())
                 {
                     _fab.Visibility = Android.Views.ViewStates.Visible;
                 }
