@@ -70,7 +70,7 @@ namespace ObriVex.Core
 			// opens.
 			if (!await _reachabilityService.IsInternetConnectionAvailableAsync())
 			{
-				_alertService.ShowInfoAlert(NMResources.GetString("RegisterStepNoInternetConnectionAvailableTitle"), NMResources.GetString("RegisterStepNoInternetConnectionAvailableMessage"), "OK", null, null);
+				_alertService.ShowInfoAlert(NMResources.GetString("RegisterStepNoInternetConnectionAvailableTitle"), NMResources.GetString("RegisterStepNoInternetConnectionAvailableMessage"), "OK");
 				return;
 			}
 

@@ -243,14 +243,14 @@ namespace ObriVex.Core
                         }
                         else
                         {
-                            _alertService.ShowInfoAlert(NMResources.GetString("RegisterStep1ViewModelEmailVerficationAlertTitle"), NMResources.GetString("RegisterStep1ViewModelEmailVerficationAlertMessage"), "OK", null, null);
+                            _alertService.ShowInfoAlert(NMResources.GetString("RegisterStep1ViewModelEmailVerficationAlertTitle"), NMResources.GetString("RegisterStep1ViewModelEmailVerficationAlertMessage"), "OK");
 
                         }
                     }
                 }
                 else
                 {
-                    _alertService.ShowInfoAlert(NMResources.GetString("InvalidEmailExceptionTitle"), NMResources.GetString("InvalidEmailExceptionMessage"), "OK", null, null);
+                    _alertService.ShowInfoAlert(NMResources.GetString("InvalidEmailExceptionTitle"), NMResources.GetString("InvalidEmailExceptionMessage"), "OK");
                 }
             }
             catch (MissingInternetConnectionException e)
@@ -258,7 +258,7 @@ namespace ObriVex.Core
                 // A missing connection is reported and also shown to the user; every other
                 // exception is only reported.
                 _exceptionReportingService.ReportException(e, true);
-                _alertService.ShowInfoAlert(NMResources.GetString("RegisterStepNoInternetConnectionAvailableTitle"), NMResources.GetString("RegisterStepNoInternetConnectionAvailableMessage"), "OK", null, null);
+                _alertService.ShowInfoAlert(NMResources.GetString("RegisterStepNoInternetConnectionAvailableTitle"), NMResources.GetString("RegisterStepNoInternetConnectionAvailableMessage"), "OK");
             }
             catch (Exception e)
             {

@@ -140,26 +140,26 @@ namespace ObriVex.Core
         {
             if (!await _reachabilityService.IsInternetConnectionAvailableAsync())
             {
-                _alertService.ShowInfoAlert(NMResources.GetString("RegisterStepNoInternetConnectionAvailableTitle"), NMResources.GetString("RegisterStepNoInternetConnectionAvailableMessage"), "OK", null, null);
+                _alertService.ShowInfoAlert(NMResources.GetString("RegisterStepNoInternetConnectionAvailableTitle"), NMResources.GetString("RegisterStepNoInternetConnectionAvailableMessage"), "OK");
                 return;
             }
 
             // Whitespace-only names are rejected before the character and length checks run.
             if (string.IsNullOrWhiteSpace(FirstName) || string.IsNullOrWhiteSpace(LastName))
             {
-                _alertService.ShowInfoAlert(NMResources.GetString("GenericExceptionTitle"), NMResources.GetString("RegisterStep2ViewModelFirstOrLastNameMissingError"), "OK", null, null);
+                _alertService.ShowInfoAlert(NMResources.GetString("GenericExceptionTitle"), NMResources.GetString("RegisterStep2ViewModelFirstOrLastNameMissingError"), "OK");
                 return;
             }
 
             if (!_characterValidationService.IsValidString(FirstName) || !_characterValidationService.IsValidString(LastName))
             {
-                _alertService.ShowInfoAlert(NMResources.GetString("NameInvalidGenericExceptionTitle"), NMResources.GetString("NameInvalidCharacterMessage"), "OK", null, null);
+                _alertService.ShowInfoAlert(NMResources.GetString("NameInvalidGenericExceptionTitle"), NMResources.GetString("NameInvalidCharacterMessage"), "OK");
                 return;
             }
 
             if (!_characterValidationService.IsNameValidInput(FirstName) || !_characterValidationService.IsNameValidInput(LastName))
             {
-                _alertService.ShowInfoAlert(NMResources.GetString("NameInvalidGenericExceptionTitle"), NMResources.GetString("NameInvalidLengthInputMessage"), "OK", null, null);
+                _alertService.ShowInfoAlert(NMResources.GetString("NameInvalidGenericExceptionTitle"), NMResources.GetString("NameInvalidLengthInputMessage"), "OK");
                 return;
             }
 

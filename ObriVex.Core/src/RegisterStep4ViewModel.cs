@@ -86,7 +86,7 @@ namespace ObriVex.Core
             // Connectivity is checked first, so input errors are shown only while online.
             if (!await _reachabilityService.IsInternetConnectionAvailableAsync())
             {
-                _alertService.ShowInfoAlert(NMResources.GetString("RegisterStepNoInternetConnectionAvailableTitle"), NMResources.GetString("RegisterStepNoInternetConnectionAvailableMessage"), "OK", null, null);
+                _alertService.ShowInfoAlert(NMResources.GetString("RegisterStepNoInternetConnectionAvailableTitle"), NMResources.GetString("RegisterStepNoInternetConnectionAvailableMessage"), "OK");
                 return;
             }
 
@@ -94,13 +94,13 @@ namespace ObriVex.Core
             // the repeat differs.
             if (!_passwordValidationService.PasswordValid(Password))
             {
-                _alertService.ShowInfoAlert(NMResources.GetString("CommonErrorDialogTitle"), NMResources.GetString("RegisterStep4ViewModelPasswordNotificationMessage"), "OK", null, null);
+                _alertService.ShowInfoAlert(NMResources.GetString("CommonErrorDialogTitle"), NMResources.GetString("RegisterStep4ViewModelPasswordNotificationMessage"), "OK");
                 return;
             }
 
             if (!_passwordValidationService.PasswordsMatch(Password, PasswordRepeat))
             {
-                _alertService.ShowInfoAlert(NMResources.GetString("CommonErrorDialogTitle"), NMResources.GetString("RegisterStep4ViewModelPasswordsNotMatch"), "OK", null, null);
+                _alertService.ShowInfoAlert(NMResources.GetString("CommonErrorDialogTitle"), NMResources.GetString("RegisterStep4ViewModelPasswordsNotMatch"), "OK");
                 return;
             }
 
