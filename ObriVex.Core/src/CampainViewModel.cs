@@ -47,7 +47,7 @@ namespace ObriVex.Core
                 // A new command is made on each property read. Closing marks the promotion as
                 // shown.
                 return new MvxCommand(() => {
-                    this._userPreferencesService.DidShowSummerGamePormotionView = true;
+                    this._userPreferencesService.DidShowSummerGamePromotionView = true;
                     this.Close(this);
                 });
             }

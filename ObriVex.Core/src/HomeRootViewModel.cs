@@ -279,7 +279,7 @@ namespace ObriVex.Core
                             // was.
                             ShowViewModel<FullScreenWebViewViewModel>(new { url = url });
                             IsCampainTime = false;
-                            _userPreferencesService.DidShowSummerGamePormotionView = true;
+                            _userPreferencesService.DidShowSummerGamePromotionView = true;
                         } 
                         catch (Exception ex) {
                             ReportException(ex, true, "CampainCommand");

@@ -8,8 +8,8 @@ namespace ObriVex.Core
 		bool PushNotificationsPopupShown { get; set; }
 		bool HasShownWelcomeScreen { get; set; }
 		bool DidShowAdventCalendarView { get; set; }
-		bool DidShowEasterPormotionView { get; set; }
-		bool DidShowSummerGamePormotionView { get; set; }
+		bool DidShowEasterPromotionView { get; set; }
+		bool DidShowSummerGamePromotionView { get; set; }
 		/// <summary>
 		/// Read-only, so the value is derived rather than stored.
 		/// </summary>

@@ -97,7 +97,7 @@ namespace ObriVex.Core
 			}
 		}
 
-		public bool DidShowEasterPormotionView
+		public bool DidShowEasterPromotionView
 		{
 			get
 			{
@@ -109,7 +109,7 @@ namespace ObriVex.Core
 			}
 		}
 
-		public bool DidShowSummerGamePormotionView
+		public bool DidShowSummerGamePromotionView
 		{
 			get
 			{
