@@ -18,7 +18,7 @@ namespace ObriVex.Core
 	{
 		readonly INMDeviceInfoService _deviceInfoService;
 		readonly INMReachabilityService _reachabilityService;
-		readonly IAdventCalendarService _advendCalendarService;
+		readonly IAdventCalendarService _adventCalendarService;
 
 
 		IList<IntroPageViewItem> _pages;
@@ -32,12 +32,12 @@ namespace ObriVex.Core
 			}
 		}
 
-		public IntroViewModel(INMAlertService alertService, ILoginProcessService loginProcessService, IExceptionReportingService exceptionReportingService, INMDeviceInfoService deviceInfoService, INMReachabilityService reachabilityService, IAdventCalendarService advendCalendarService, IPushSettingsSyncService pushSettingsSyncService, IAppVersionService appVersionService)
+		public IntroViewModel(INMAlertService alertService, ILoginProcessService loginProcessService, IExceptionReportingService exceptionReportingService, INMDeviceInfoService deviceInfoService, INMReachabilityService reachabilityService, IAdventCalendarService adventCalendarService, IPushSettingsSyncService pushSettingsSyncService, IAppVersionService appVersionService)
 			: base(alertService, loginProcessService, exceptionReportingService, pushSettingsSyncService, appVersionService)
 		{
 			_deviceInfoService = deviceInfoService;
 			_reachabilityService = reachabilityService;
-			_advendCalendarService = advendCalendarService;
+			_adventCalendarService = adventCalendarService;
 			InitializePages();
 		}
 
