@@ -60,7 +60,7 @@ namespace ObriVex.Core
         public async Task<OAuthToken> RefreshLogin(OAuthToken token)
         {
             await Task.Delay(DefaultMockBackendDelay).ConfigureAwait(false);
-            MockUtil.TryToRandomlyThowException<UnexpectedBackendException>();
+            MockUtil.TryToRandomlyThrowException<UnexpectedBackendException>();
             var account = MockUtil.FindForSession(token);
             if (account == null)
             {

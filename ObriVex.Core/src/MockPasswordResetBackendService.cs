@@ -11,7 +11,7 @@ namespace ObriVex.Core
         public async Task RequestPasswordReset(string email)
         {
             await Task.Delay(300);
-            MockUtil.TryToRandomlyThowException<UnexpectedBackendException>();
+            MockUtil.TryToRandomlyThrowException<UnexpectedBackendException>();
             // Only addresses ending in ".de" count as known customers; the rest throw
             // CustomerNotFoundException.
             if (!email.EndsWith(".de", StringComparison.CurrentCultureIgnoreCase))
@@ -23,7 +23,7 @@ namespace ObriVex.Core
         public async Task<UserAccount> ResetPassword(string token, string password)
         {
             await Task.Delay(1000);
-            MockUtil.TryToRandomlyThowException<UnexpectedBackendException>();
+            MockUtil.TryToRandomlyThrowException<UnexpectedBackendException>();
             // Terms of use come back accepted at random in about 20% of calls, to exercise both UI
             // paths.
             return new UserAccount

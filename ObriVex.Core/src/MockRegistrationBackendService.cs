@@ -67,7 +67,7 @@ namespace ObriVex.Core
         public async Task<Customer> ConfirmEmailAddress(string token, string applicationId)
         {
             await Task.Delay(300);
-            MockUtil.TryToRandomlyThowException<UnexpectedBackendException>();
+            MockUtil.TryToRandomlyThrowException<UnexpectedBackendException>();
             return new Customer
             {
                 EmailVerified = true

@@ -31,7 +31,7 @@ namespace ObriVex.Core
         public async Task<string> GetVersionInfo(OAuthToken sessionData)
         {
             await Task.Delay(300);
-            MockUtil.TryToRandomlyThowException<UnexpectedBackendException>();
+            MockUtil.TryToRandomlyThrowException<UnexpectedBackendException>();
             return _appVersion;
         }
 
@@ -50,7 +50,7 @@ namespace ObriVex.Core
         public async Task UpdateCustomerName(OAuthToken token, Customer customer)
         {
             await Task.Delay(500);
-            MockUtil.TryToRandomlyThowException<UnexpectedBackendException>();
+            MockUtil.TryToRandomlyThrowException<UnexpectedBackendException>();
             var account = FindAccount(token);
             account.FirstName = customer.FirstName;
             account.LastName = customer.LastName;
@@ -67,28 +67,28 @@ namespace ObriVex.Core
         public async Task UpdateCustomerAddress(OAuthToken token, Customer customer)
         {
             await Task.Delay(500);
-            MockUtil.TryToRandomlyThowException<UnexpectedBackendException>();
+            MockUtil.TryToRandomlyThrowException<UnexpectedBackendException>();
             FindAccount(token);
         }
 
         public async Task UpdatePassword(OAuthToken token, string oldPassword, string newPassword)
         {
             await Task.Delay(500);
-            MockUtil.TryToRandomlyThowException<UnexpectedBackendException>();
+            MockUtil.TryToRandomlyThrowException<UnexpectedBackendException>();
             FindAccount(token);
         }
 
         public async Task UpdateEmail(OAuthToken token, MailUpdateModel mailUpdaterObject)
         {
             await Task.Delay(500);
-            MockUtil.TryToRandomlyThowException<UnexpectedBackendException>();
+            MockUtil.TryToRandomlyThrowException<UnexpectedBackendException>();
             FindAccount(token).Email = mailUpdaterObject.NewEmail;
         }
 
         public async Task UpdateOptIns(OAuthToken token, bool generalOptIn, bool promotionOptIn, bool pushOptIn)
         {
             await Task.Delay(500);
-            MockUtil.TryToRandomlyThowException<UnexpectedBackendException>();
+            MockUtil.TryToRandomlyThrowException<UnexpectedBackendException>();
             var account = FindAccount(token);
             account.UserPreferences.GeneralOptin = generalOptIn;
             account.UserPreferences.PromotionsOptin = promotionOptIn;
@@ -97,7 +97,7 @@ namespace ObriVex.Core
         public async Task UpdatePushIdentifier(OAuthToken token, string pushIdentifier)
         {
             await Task.Delay(300);
-            MockUtil.TryToRandomlyThowException<UnexpectedBackendException>();
+            MockUtil.TryToRandomlyThrowException<UnexpectedBackendException>();
             FindAccount(token);
         }
 
@@ -110,7 +110,7 @@ namespace ObriVex.Core
         public async Task<bool> Delete(OAuthToken token, string password)
         {
             await Task.Delay(1000);
-            MockUtil.TryToRandomlyThowException<UnexpectedBackendException>();
+            MockUtil.TryToRandomlyThrowException<UnexpectedBackendException>();
             FindAccount(token);
             return true;
         }

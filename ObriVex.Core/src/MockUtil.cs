@@ -44,7 +44,7 @@ namespace ObriVex.Core
 		}
 
 		// Throws a new T in about one of five calls.
-		public static void TryToRandomlyThowException<T>() where T : Exception, new()
+		public static void TryToRandomlyThrowException<T>() where T : Exception, new()
 		{
 			int next;
 			lock (_random)
