@@ -149,7 +149,7 @@ namespace ObriVex.Core
         /// Unlike the other updates, the PUT is sent without the token. The token is used only to
         /// build SessionExpiredException.
         /// </summary>
-        public async Task UpdateBasicCostumerInfo(OAuthToken token, Customer customer)
+        public async Task UpdateBasicCustomerInfo(OAuthToken token, Customer customer)
         {
             var objectAsString = await customer.ToJson().ConfigureAwait(false);
             var url = _backendUrlService.GetBasicCustomerInfoUpdateUrl();

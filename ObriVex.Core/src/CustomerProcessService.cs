@@ -139,11 +139,11 @@ namespace ObriVex.Core
 		/// Every profile update ends with a forced fetch so the cached customer reflects what the
 		/// backend stored, not what was sent.
 		/// </summary>
-		public async Task UpdateBasicCostumerInfo(Customer customer)
+		public async Task UpdateBasicCustomerInfo(Customer customer)
 		{
 			await _sessionProcessService.InvokeWithSessionToken(async (token) =>
 			{
-				await _customerBackendService.UpdateBasicCostumerInfo(token, customer).ConfigureAwait(false);
+				await _customerBackendService.UpdateBasicCustomerInfo(token, customer).ConfigureAwait(false);
 			}, false).ConfigureAwait(false);
 
 			await FetchCustomerData(true).ConfigureAwait(false);

@@ -22,7 +22,7 @@ namespace ObriVex.Core
 
 		Task UpdateCustomerName(OAuthToken token, Customer customer);
 
-        Task UpdateBasicCostumerInfo(OAuthToken token, Customer customer);
+        Task UpdateBasicCustomerInfo(OAuthToken token, Customer customer);
 
 		Task UpdateCustomerAddress(OAuthToken token, Customer customer);
 

@@ -19,7 +19,7 @@ namespace ObriVex.Core
 
         Task UpdateCustomerAddress(Address address);
 
-        Task UpdateBasicCostumerInfo(Customer customer);
+        Task UpdateBasicCustomerInfo(Customer customer);
 
 		/// <summary>
 		/// Takes the retyped password so the match check happens inside this call.

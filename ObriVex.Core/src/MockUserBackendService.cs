@@ -56,7 +56,7 @@ namespace ObriVex.Core
             account.LastName = customer.LastName;
         }
 
-        public async Task UpdateBasicCostumerInfo(OAuthToken token, Customer customer)
+        public async Task UpdateBasicCustomerInfo(OAuthToken token, Customer customer)
         {
             await UpdateCustomerName(token, customer);
             var account = FindAccount(token);

@@ -239,7 +239,7 @@ namespace ObriVex.Tests
             me.Address = new Address { Street = "Main", StreetNumber = "5", City = "Town", Zip = "12345", Phone = "0171" };
             await Customers.UpdateCustomerAddress(token, me);
             me.LastName = "Basic";
-            await Customers.UpdateBasicCostumerInfo(token, me);
+            await Customers.UpdateBasicCustomerInfo(token, me);
             await Customers.UpdateOptIns(token, true, false, true);
             await Customers.UpdatePushIdentifier(token, "push-1");
             await Customers.UpdatePassword(token, Password, "Changed34");
@@ -278,7 +278,7 @@ namespace ObriVex.Tests
             await Assert.ThrowsAsync<SessionExpiredException>(() => Customers.UpdateCustomerName(Bogus, me));
             await Assert.ThrowsAsync<UnexpectedBackendException>(() => Customers.UpdatePushIdentifier(Bogus, "push-1"));
             me.Id = "unknown";
-            await Assert.ThrowsAsync<SessionExpiredException>(() => Customers.UpdateBasicCostumerInfo(Bogus, me));
+            await Assert.ThrowsAsync<SessionExpiredException>(() => Customers.UpdateBasicCustomerInfo(Bogus, me));
 
             var gone = await DeletedMember();
             await Assert.ThrowsAsync<CustomerNotFoundException>(() => Customers.GetUserAccountInfo(gone));
@@ -304,7 +304,7 @@ namespace ObriVex.Tests
             await Assert.ThrowsAsync<InvalidRequestException>(() => Customers.UpdateCustomerAddress(token, me));
             me.Address = new Address { Street = "Main" };
             me.DateOfBirth = DateTime.Today.AddYears(-10);
-            await Assert.ThrowsAsync<InvalidAgeException>(() => Customers.UpdateBasicCostumerInfo(token, me));
+            await Assert.ThrowsAsync<InvalidAgeException>(() => Customers.UpdateBasicCustomerInfo(token, me));
             await Assert.ThrowsAsync<InvalidAgeException>(() => Customers.UpdateCustomerName(token, me));
             await Assert.ThrowsAsync<InvalidAgeException>(() => Customers.UpdateCustomerAddress(token, me));
 
