@@ -79,8 +79,7 @@ namespace ObriVex.Core
             // which is null the first time.
             if (cards != null)
             {
-                // The flag passed to GetActiveCard is defined elsewhere. Its meaning is not shown
-                // here.
+                // True asks GetActiveCard for the digital card.
                 var card = cards.GetActiveCard(true);
 
                 if (card != null)
